@@ -102,7 +102,7 @@ public class FlowMap : MonoBehaviour
 		cursorNowX = 0;
 		cursorNowY = 0;
 		SetMainCursor();
-		mainCursor.GetComponent<imageAnimation>().show(show: true);
+		mainCursor.GetComponent<imageAnimation>().show(flag: true);
 		// Each arrow button loops forever, drifting 20 units outward from its start over 0.8 s
 		// after a 0.6 s delay.
 		buttonUp.transform.DOLocalMoveY(buttonUp.transform.localPosition.y + 20f, 0.8f).SetLoops(-1).SetDelay(0.6f).SetEase(Ease.InCirc);

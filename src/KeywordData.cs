@@ -5,6 +5,15 @@ using UnityEngine.UI;
 
 public static partial class KeywordData
 {
+	//用語の一覧（言語ごとにCreateKeywordData_xxで作り直す）
+	static KeywordSingle[] keywords;
+
+	//グループ名の一覧
+	public static string[] groupTextList;
+
+	//読み込み済みの言語（-1は未読み込み）
+	static int loadedLanguage = -1;
+
 	/// <summary>
 	/// Group 0 lists only terms whose saved keyword state is 0; any other group filters by
 	/// groupIndex. The returned list is new on each call, but its entries are the shared keyword

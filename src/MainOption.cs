@@ -249,9 +249,9 @@ public class MainOption : MonoBehaviour
 		// as the selection.
 		for (int i = 0; i < optionList.Count; i++)
 		{
-			optionList[i].GetComponent<OptionSelectBase>().SetEnable(enable: false);
+			optionList[i].GetComponent<OptionSelectBase>().SetEnable(_enable: false);
 		}
-		optionList[index].GetComponent<OptionSelectBase>().SetEnable(enable: true);
+		optionList[index].GetComponent<OptionSelectBase>().SetEnable(_enable: true);
 		lastSelect = index;
 	}
 

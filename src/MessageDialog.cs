@@ -458,7 +458,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
     public bool isOpened(){
         return root.activeSelf;
     }
-    public void OpenYesNoDialog(string mes, System.Action cbYes, System.Action cbNo){
+    public void OpenYesNoDialog(string mes, System.Action cbYes, System.Action cbNo = null){
         int offsetY = SetBgSizeAuto(mes, true);
         TextObject.GetComponent<Text>().text = mes;
         TextObject.GetComponent<Text>().alignment = TextAnchor.UpperCenter;

@@ -879,6 +879,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         }
     };
 
+    // BGMのチャンネル番号（PlayBGM/StopBGMのchannelに渡す）
+    public static class CHANNEL_NUM
+    {
+        public const int CH_0 = 0;
+    }
+
     private const int BGM_CHANNEL_MAX = 2;
     private const int SE_CHANNEL_MAX = 2;
     private const int VOICE_CHANNEL_MAX = 1;

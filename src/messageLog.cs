@@ -58,7 +58,7 @@ public class messageLog : SingletonMonoBehaviour<messageLog>
 			return;
 
 		// The button group reacts to the mouse only while the pointer is over the scroll area.
-		if (inputEvent.instance.isMouseInGameObject(scrollObj, targetCam))
+		if (inputEvent.Instance.isMouseInGameObject(scrollObj, targetCam))
 		{
 			messageRoot.GetComponent<ButtonGroup>().updateFlag=true;
 		}

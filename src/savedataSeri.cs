@@ -118,7 +118,7 @@ public class savedataSeri : SingletonMonoBehaviour<savedataSeri>
         endCallback = endCb;
     }
 
-    public void ExchangeOrder(int index, int group, Action endCb)
+    public void ExchangeOrder(int index, int group, Action endCb = null)
     {
         // Uses the index stored by OpenMenu as the first slot. The group and callback are ignored.
         userDataUtil.ExchangeSavedata(saveDataIndex, index);

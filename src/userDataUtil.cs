@@ -911,7 +911,7 @@ public static class userDataUtil
         singleSaveData = new ScriptSaveData();
     }
 
-    public static bool IsDataLanguageMatch(int index, bool quick)
+    public static bool IsDataLanguageMatch(int index, bool quick = false)
     {
         int currentLanguageIndex = LocalizedAssetMgr.Instance.GetLanguageIndexNow();
 

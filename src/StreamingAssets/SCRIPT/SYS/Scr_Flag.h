@@ -1,0 +1,2 @@
+// Flag values
+#define F_ON	1

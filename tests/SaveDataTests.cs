@@ -1,0 +1,40 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SaveDataTests : GameTest
+{
+    [Fact]
+    public void OptionAndSystemDataSurviveARestart()
+    {
+        userDataUtil.optionSaveData.textintervalLV = 2;
+        userDataUtil.optionSaveData.languageIdx = 3;
+        userDataUtil.optionSaveData.textColor = new Color(0.5f, 0.25f, 1f, 1f);
+        userDataUtil.setValue("SSF_SAVED", 7);
+        userDataUtil.SetReaded("s01.AS");
+        userDataUtil.saveOption();
+        userDataUtil.saveSystemData();
+
+        Engine.Reset();
+        userDataUtil.optionSaveData = new userDataUtil.OptionData();
+        userDataUtil.SystemDataTable.Clear();
+        userDataUtil.loadOption();
+        userDataUtil.loadSystemData();
+
+        Assert.Equal(2, userDataUtil.optionSaveData.textintervalLV);
+        Assert.Equal(3, userDataUtil.optionSaveData.languageIdx);
+        Assert.Equal(new Color(0.5f, 0.25f, 1f, 1f), userDataUtil.optionSaveData.textColor);
+        Assert.Equal(7, userDataUtil.getValue("SSF_SAVED"));
+        Assert.True(userDataUtil.isReaded("s01.AS"));
+        Assert.True(File.Exists(Path.Combine(dataPath, "sv_option.dat")));
+    }
+
+    [Fact]
+    public void WithNoOptionFileTheDefaultLanguageIsKept()
+    {
+        userDataUtil.optionSaveData.languageIdx = 2;
+        userDataUtil.loadOption();
+
+        Assert.Equal(0, userDataUtil.optionSaveData.languageIdx);
+    }
+}
