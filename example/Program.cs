@@ -1,5 +1,6 @@
 // Plays the engine's part: creates the objects of the scene the game starts in, runs frames and
-// prints what the game did.
+// prints what the game did. With a script path (relative to StreamingAssets) it plays that script
+// in the scriptPlayer scene instead, printing each message as it is shown.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,20 +10,13 @@ static class Program
 {
     static int Main(string[] args)
     {
-        GameObject root = new GameObject("DontDestroyOnLoad");
-        root.AddComponent<DontDestroyOnLoadBase>();
-        foreach (Type t in new[] { typeof(LocalizedAssetMgr), typeof(SoundManager), typeof(inputEvent), typeof(PCGamepadInput), typeof(NS_CpuBoost) })
-            new GameObject(t.Name).AddComponent(t).transform.SetParent(root.transform);
-        GameObject overlay = new GameObject("loading");
-        overlay.SetActive(false);
-        GameObject loadingUI = new GameObject("OnLoadingUI");
-        overlay.transform.SetParent(loadingUI.transform);
-        loadingUI.transform.SetParent(root.transform);
-        Engine.Serialize(loadingUI.AddComponent<OnLoadingUI>(), "loadingObj", overlay);
+        return args.Length > 0 ? PlayScript(args[0]) : Start();
+    }
 
-        Image logo = new GameObject("logo").AddComponent<Image>();
-        logo.color = new Color(1, 1, 1, 0);
-        Engine.Serialize(new GameObject("boot").AddComponent<boot>(), "imgLogo", logo);
+    static int Start()
+    {
+        Image logo = Scenes.Boot();
+        GameObject overlay = OnLoadingUI.Instance.transform.GetChild(0).gameObject;
 
         Engine.Step();
         Console.WriteLine("frame " + Time.frameCount + ": SYS headers parsed: FADE_TIME = " + constValue.GetIntValue("FADE_TIME")
@@ -41,15 +35,45 @@ static class Program
                 Console.WriteLine("frame " + Time.frameCount + ": " + now + " (alpha " + logo.color.a.ToString("0.00") + ")");
                 step = now;
             }
-            if (overlay.activeSelf && step != "loading")
+            if (overlay.activeSelf)
             {
                 Console.WriteLine("frame " + Time.frameCount + ": loading overlay shown, common localized assets loaded: " + LocalizedAssetMgr.Instance.IsCommonLoaded());
                 step = "loading";
             }
-            return SceneManager.GetActiveScene().name == "Title";
+            return false;
         }, 1000);
         Console.WriteLine("frame " + Time.frameCount + ": scene " + SceneManager.GetActiveScene().name + " loaded, loading overlay "
             + (overlay.activeSelf ? "shown" : "hidden"));
+        return done ? 0 : 1;
+    }
+
+    static int PlayScript(string path)
+    {
+        Scenes.Managers();
+        boot.BootInit();
+        userDataUtil.loadSystemData();
+        userDataUtil.loadOption();
+        userDataUtil.start_script_name = path;
+        userDataUtil.LoadSaveDataIndex = -1;
+        Engine.sceneContents["scriptPlayer"] = () => Scenes.ScriptPlayer().mesController.autoPlayFalg = true;
+        SceneManager.LoadScene("scriptPlayer");
+        Engine.Step();
+        Console.WriteLine("scene " + SceneManager.GetActiveScene().name + ": playing " + path);
+
+        string shown = "";
+        bool done = Engine.RunUntil(() =>
+        {
+            string mes = userDataUtil.getNowMessageText();
+            if (mes != null && mes != shown && SceneManager.GetActiveScene().name == "scriptPlayer")
+            {
+                string name = userDataUtil.getNowMessageName();
+                Console.WriteLine("frame " + Time.frameCount + ": " + (string.IsNullOrEmpty(name) ? "" : name + ": ") + mes);
+                shown = mes;
+            }
+            return SceneManager.GetActiveScene().name == "Title";
+        }, 100000);
+        Console.WriteLine("frame " + Time.frameCount + ": script ended, scene " + SceneManager.GetActiveScene().name
+            + ", flags: " + string.Join(", ", userDataUtil.SingleDataTable) + ", read: " + userDataUtil.isReaded(System.IO.Path.GetFileName(path)));
         return done ? 0 : 1;
     }
 }

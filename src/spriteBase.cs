@@ -259,20 +259,20 @@ public class spriteBase : Image
         isWave = false;
     }
 
-    //percent（0～100）の不透明度までsec秒でフェードする
+    //透明な状態からpercent（0～100）の不透明度までsec秒でフェードインする
     public void FadeIn(int type, float sec, float percent)
     {
-        fadeTo(type, percent, sec);
+        fadeTo(0f, percent, sec);
     }
 
+    //現在の不透明度からpercent（0～100）までsec秒でフェードアウトする
     public void FadeOut(int type, float sec, float percent)
     {
-        fadeTo(type, percent, sec);
+        fadeTo(color.a, percent, sec);
     }
 
-    private void fadeTo(int type, float percent, float sec)
+    private void fadeTo(float from, float percent, float sec)
     {
-        float from = color.a;
         float to = percent / 100f;
         fadeAction = startAction(0, sec, (v) => color = new Color(color.r, color.g, color.b, from + (to - from) * v));
     }

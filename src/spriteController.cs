@@ -218,13 +218,12 @@ public class spriteController : MonoBehaviour
 	{
 		int iNo = constValue.GetIntValue( no );
 		int t   = constValue.GetIntValue( time );
-		// The rate picks the direction: below the current alpha fades out to it, otherwise fades
-		// in to it.
+		// The rate is a percent: above the current alpha fades in to it, otherwise fades out to it.
 		float rate = constValue.GetIntValue( fadeRate )*1f;
 		//★☆★スキップ★☆★
 		if (scriptPlayer.skip || scriptPlayer.skipSwitch || scriptPlayer.doJump) t = 0;
 		//表示されていなければ表示から
-		if (imageList[ iNo ].color.a < rate)
+		if (imageList[ iNo ].color.a * 100f < rate)
 		{
 			imageList[iNo].FadeIn( 0, t / 60f, rate);
 		}

@@ -12,7 +12,7 @@ namespace UnityEngine.Video
         public VideoClip clip;
         public string url;
         public bool isLooping;
-        public bool playOnAwake;
+        public bool playOnAwake = true;
         public long frame;
         public RenderTexture targetTexture;
         public bool isPlaying { get; private set; }
@@ -29,6 +29,11 @@ namespace UnityEngine.Video
         public void Stop() { isPlaying = false; frame = 0; }
         public void SetDirectAudioVolume(ushort track, float v) { volume = v; }
         public float GetDirectAudioVolume(ushort track) { return volume; }
+
+        void OnEnable()
+        {
+            if (playOnAwake) Play();
+        }
 
         void Update()
         {

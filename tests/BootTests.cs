@@ -9,9 +9,7 @@ public class BootTests : GameTest
     [Fact]
     public void BootFadesTheLogoAndLoadsTitle()
     {
-        MakeManagers();
-        Image logo = new GameObject("logo").AddComponent<Image>();
-        Make<boot>("boot", null, ("imgLogo", logo));
+        Image logo = Scenes.Boot();
 
         float maxAlpha = 0;
         bool loaded = Engine.RunUntil(() =>

@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dataPath);
         Engine.Reset();
         scriptPlayer.skip = scriptPlayer.skipSwitch = scriptPlayer.doJump = scriptPlayer.pause = false;
+        userDataUtil.SystemDataTable.Clear();
         userDataUtil.loadSystemData();
         userDataUtil.loadOption();
         userDataUtil.clearSingleData();
@@ -29,29 +30,10 @@ public abstract class GameTest : IDisposable
         Directory.Delete(dataPath, true);
     }
 
-    /// <summary>A GameObject holding T, built inactive so its fields are set before Awake, as a scene does.</summary>
-    protected static T Make<T>(string name, Transform parent = null, params (string, object)[] fields) where T : Component
+    /// <summary>Presses a key and runs the frame that sees it.</summary>
+    protected static void Press(KeyCode key)
     {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null) go.transform.SetParent(parent, false);
-        T c = go.AddComponent<T>();
-        foreach (var (field, value) in fields) Engine.Serialize(c, field, value);
-        go.SetActive(true);
-        return c;
-    }
-
-    /// <summary>The managers the boot scene keeps for the whole run.</summary>
-    protected static GameObject MakeManagers()
-    {
-        var root = new GameObject("DontDestroyOnLoad");
-        root.AddComponent<DontDestroyOnLoadBase>();
-        foreach (Type t in new[] { typeof(LocalizedAssetMgr), typeof(SoundManager), typeof(inputEvent), typeof(PCGamepadInput), typeof(NS_CpuBoost) })
-            new GameObject(t.Name).AddComponent(t).transform.SetParent(root.transform);
-        var overlay = new GameObject("loading");
-        overlay.SetActive(false);
-        Make<OnLoadingUI>("OnLoadingUI", root.transform, ("loadingObj", overlay));
-        overlay.transform.SetParent(OnLoadingUI.Instance.transform);
-        return root;
+        Input.Press(key);
+        Engine.Step();
     }
 }

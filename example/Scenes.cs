@@ -1,0 +1,276 @@
+// The scenes the game's code runs in. Unity would load them from scene files; here they are built
+// in code: the objects, their components and the references an inspector would have set.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using Coffee.UIEffects;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Video;
+
+public static class Scenes
+{
+    /// <summary>A UI object under parent, holding the given components.</summary>
+    public static GameObject UI(string name, Transform parent, params Type[] components)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+
+    /// <summary>An image the scripts drive: spriteBase with its UIEffect.</summary>
+    public static GameObject Sprite(string name, Transform parent)
+    {
+        return UI(name, parent, typeof(spriteBase), typeof(UIEffect));
+    }
+
+    /// <summary>
+    /// Fills what an inspector would have filled and the builder left empty: each GameObject field
+    /// gets a child with an Image, a Text and a CanvasGroup; each sprite list placeholder sprites;
+    /// each list of objects `count` children; cameras and raw images a child holding one.
+    /// </summary>
+    public static T Wire<T>(T c, int count = 10) where T : Component
+    {
+        for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                object v = f.GetValue(c);
+                Type ft = f.FieldType;
+                if (ft == typeof(GameObject) && v == null)
+                    f.SetValue(c, UI(f.Name, c.transform, typeof(Image), typeof(Text), typeof(CanvasGroup)));
+                else if (typeof(Component).IsAssignableFrom(ft) && (Component)v == null && (ft == typeof(Camera) || ft == typeof(RawImage) || ft == typeof(Image) || ft == typeof(Text)))
+                    f.SetValue(c, UI(f.Name, c.transform, ft).GetComponent(ft));
+                else if (ft == typeof(UnityEngine.Sprite) && (UnityEngine.Sprite)v == null)
+                    f.SetValue(c, Placeholder(f.Name));
+                else if (ft == typeof(List<UnityEngine.Sprite>) && (v == null || ((IList)v).Count == 0))
+                    f.SetValue(c, Sprites(f.Name, 40));
+                else if (ft == typeof(UnityEngine.Sprite[]) && (v == null || ((Array)v).Length == 0))
+                    f.SetValue(c, Sprites(f.Name, 40).ToArray());
+                else if (ft == typeof(List<GameObject>) && (v == null || ((IList)v).Count == 0))
+                {
+                    var list = new List<GameObject>();
+                    for (int i = 0; i < count; i++) list.Add(UI(f.Name + i, c.transform, typeof(Image), typeof(Text), typeof(CanvasGroup)));
+                    f.SetValue(c, list);
+                }
+            }
+        }
+        return c;
+    }
+
+    static UnityEngine.Sprite Placeholder(string name)
+    {
+        var s = Resources.Load<UnityEngine.Sprite>(name);
+        return s;
+    }
+
+    static List<UnityEngine.Sprite> Sprites(string name, int n)
+    {
+        var list = new List<UnityEngine.Sprite>();
+        for (int i = 0; i < n; i++) list.Add(Placeholder(name + "_" + i));
+        return list;
+    }
+
+    /// <summary>The managers of the boot scene, kept for the whole run under a DontDestroyOnLoadBase.</summary>
+    public static GameObject Managers()
+    {
+        var root = new GameObject("DontDestroyOnLoad");
+        root.AddComponent<DontDestroyOnLoadBase>();
+        foreach (Type t in new[] { typeof(LocalizedAssetMgr), typeof(SoundManager), typeof(inputEvent), typeof(PCGamepadInput), typeof(NS_CpuBoost) })
+            UI(t.Name, root.transform, t);
+        GameObject loadingUI = UI("OnLoadingUI", root.transform);
+        GameObject overlay = UI("loading", loadingUI.transform, typeof(Image));
+        overlay.SetActive(false);
+        loadingUI.AddComponent<OnLoadingUI>();
+        Engine.Serialize(loadingUI.GetComponent<OnLoadingUI>(), "loadingObj", overlay);
+        Wire(UI("MessageDialog", root.transform, typeof(MessageDialog)).GetComponent<MessageDialog>());
+        MessageDialog.Instance.yesno.AddComponent<ButtonGroup>();
+        MessageDialog.Instance.root.SetActive(false);
+        return root;
+    }
+
+    /// <summary>The boot scene: the managers and boot with its logo.</summary>
+    public static Image Boot()
+    {
+        Managers();
+        Image logo = UI("logo", null, typeof(Image)).GetComponent<Image>();
+        logo.color = new Color(1, 1, 1, 0);
+        GameObject bootObj = new GameObject("boot");
+        bootObj.SetActive(false);
+        Engine.Serialize(bootObj.AddComponent<boot>(), "imgLogo", logo);
+        bootObj.SetActive(true);
+        return logo;
+    }
+
+    /// <summary>A spriteController (or messageController) over `count` image slots.</summary>
+    public static T Slots<T>(string name, Transform parent, int count, Transform imageParent = null) where T : spriteController
+    {
+        GameObject go = UI(name, parent);
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        for (int i = 0; i < count; i++) c.imageObjList.Add(Sprite(name + i, imageParent ?? parent));
+        go.SetActive(true);
+        return c;
+    }
+
+    /// <summary>The message window: window and name box images, their texts and the next arrow.</summary>
+    public static messageController MessageWindow(Transform parent)
+    {
+        messageController mes = Slots<messageController>("message", parent, 2);
+        mes.textObjectList = new List<GameObject>();
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject textObj = UI("text" + i, mes.imageObjList[i].transform, typeof(textController));
+            textController tc = textObj.GetComponent<textController>();
+            tc.background = mes.imageObjList[i];
+            tc.textObject = UI("label", textObj.transform, typeof(Text));
+            mes.textObjectList.Add(textObj);
+        }
+        mes.nextObject = UI("next", mes.imageObjList[0].transform);
+        UI("arrow", mes.nextObject.transform, typeof(Image), typeof(imageAnimation)).GetComponent<imageAnimation>().imageList = new List<UnityEngine.Sprite> { Placeholder("next") };
+        return mes;
+    }
+
+    /// <summary>A character: body, eyes and mouth images with their animations, and the side decorations.</summary>
+    public static charaSingleController Chara(Transform parent)
+    {
+        GameObject main = Sprite("chara", parent);
+        charaSingleController c = main.AddComponent<charaSingleController>();
+        c.charaMain = main;
+        c.charaEyes = Sprite("eyes", main.transform);
+        c.charaEyes.AddComponent<imageAnimation>().imageList = new List<UnityEngine.Sprite>();
+        c.charaMouth = Sprite("mouth", main.transform);
+        c.charaMouth.AddComponent<imageAnimation>().imageList = new List<UnityEngine.Sprite>();
+        c.optionL = Sprite("optionL", main.transform);
+        c.optionR = Sprite("optionR", main.transform);
+        c.optionUp = Sprite("optionUp", main.transform);
+        return c;
+    }
+
+    public static bloodmeter Meter(Transform parent)
+    {
+        bloodmeter m = UI("meter", parent, typeof(bloodmeter)).GetComponent<bloodmeter>();
+        m.maskWidth = 400;
+        m.maskObj = UI("mask", m.transform, typeof(Image));
+        return m;
+    }
+
+    /// <summary>The backlog: its window, the list of lines and the line prefab.</summary>
+    public static messageLog Backlog(Transform parent)
+    {
+        GameObject go = UI("backlog", parent);
+        go.SetActive(false);
+        messageLog log = go.AddComponent<messageLog>();
+        log.LOG_MAX = 100;
+        log.ObjectRoot = UI("window", go.transform);
+        log.scrollObj = UI("scroll", log.ObjectRoot.transform, typeof(ScrollRect));
+        log.messageRoot = UI("lines", log.scrollObj.transform, typeof(ButtonGroup));
+        log.messageBlockPrefab = Engine.Prefab("line");
+        messageLogBlock block = log.messageBlockPrefab.AddComponent<messageLogBlock>();
+        block.text = Engine.Prefab("text", block.transform);
+        block.text.AddComponent<Text>();
+        block.selector = Engine.Prefab("selector", block.transform);
+        log.ObjectRoot.SetActive(false);
+        go.SetActive(true);
+        return log;
+    }
+
+    public static movieController Movie(Transform parent)
+    {
+        GameObject go = Sprite("movie", parent);
+        go.SetActive(false);
+        movieController movie = go.AddComponent<movieController>();
+        movie.moviePlayerObj = UI("player", go.transform, typeof(VideoPlayer), typeof(CanvasGroup));
+        movie.moviePlayerObj.GetComponent<VideoPlayer>().targetTexture = new RenderTexture(1920, 1080, 0);
+        movie.moviePlayerObj.SetActive(false);
+        return movie;
+    }
+
+    /// <summary>A save (type 0) or load (type 1) dialog with its slot prefab.</summary>
+    public static savedataUIDialog SaveDialog(string name, Transform parent, int type)
+    {
+        GameObject go = UI(name, parent);
+        go.SetActive(false);
+        savedataUIDialog dialog = go.AddComponent<savedataUIDialog>();
+        dialog.type = type;
+        dialog.infobar = UI("infobar", go.transform, typeof(Inforbar));
+        dialog.infobar.GetComponent<Inforbar>().textObj = UI("text", dialog.infobar.transform, typeof(Text));
+        dialog.scrollObj = UI("scroll", go.transform, typeof(ScrollRect));
+        dialog.contentsRoot = UI("slots", dialog.scrollObj.transform, typeof(ButtonGroup));
+        dialog.iconSelector = UI("iconSelector", go.transform);
+        dialog.iconSelector.SetActive(false);
+        dialog.blockPrefab = Engine.Prefab("slot");
+        savedataUIBlock block = dialog.blockPrefab.AddComponent<savedataUIBlock>();
+        foreach (string f in new[] { "titleText", "noText", "savingTimeText", "thumnail", "dayObject", "moonObject" })
+        {
+            GameObject child = Engine.Prefab(f, block.transform);
+            child.AddComponent<Text>();
+            child.AddComponent<Image>();
+            typeof(savedataUIBlock).GetField(f).SetValue(block, child);
+        }
+        block.bloodMeter = Engine.Prefab("bloodMeter", block.transform);
+        block.bloodMeter.AddComponent<bloodmeter>().maskObj = Engine.Prefab("mask", block.bloodMeter.transform);
+        block.bloodMeter.GetComponent<bloodmeter>().maskObj.AddComponent<Image>();
+        Engine.Serialize(block, "imgUnableLoad", Engine.Prefab("unable", block.transform).AddComponent<Image>());
+        Engine.Serialize(block, "imgLanguage", Engine.Prefab("language", block.transform).AddComponent<Image>());
+        Engine.Serialize(block, "spriteLanguage", Sprites("language", 4).ToArray());
+        foreach (string f in new[] { "moonSpriteList", "daySpriteList_jp", "daySpriteList_us", "daySpriteList_cn", "daySpriteList_tw" })
+            typeof(savedataUIBlock).GetField(f).SetValue(block, Sprites(f, 40));
+        Wire(dialog);
+        return dialog;
+    }
+
+    /// <summary>
+    /// The scriptPlayer scene: background and character slots under the sprite layer, the
+    /// character, the message window, meter, backlog, movie, screen capture, the in-game menu with
+    /// its save and load dialogs, and the player.
+    /// </summary>
+    public static scriptPlayer ScriptPlayer()
+    {
+        GameObject canvas = new GameObject("canvas");
+        GameObject layer = UI("layer", canvas.transform);
+        layer.SetActive(false);
+        layer.AddComponent<spriteLayer>();
+        spriteController bg = Slots<spriteController>("bg", canvas.transform, 1, layer.transform);
+        GameObject charaRoot = UI("charaController", canvas.transform);
+        charaRoot.SetActive(false);
+        spriteController chara = charaRoot.AddComponent<spriteController>();
+        charaSingleController face = Chara(layer.transform);
+        chara.imageObjList.Add(face.gameObject);
+        charaRoot.SetActive(true);
+        layer.SetActive(true);
+
+        GameObject playerObj = UI("scriptPlayer", canvas.transform);
+        playerObj.SetActive(false);
+        scriptPlayer player = playerObj.AddComponent<scriptPlayer>();
+        player.bgController = bg;
+        player.charaController = chara;
+        player.faceController = face;
+        player.mesController = MessageWindow(canvas.transform);
+        player.meterController = Meter(canvas.transform);
+        player.movieController = Movie(canvas.transform);
+        Backlog(canvas.transform);
+
+        ScreenCapture capture = UI("capture", canvas.transform, typeof(ScreenCapture)).GetComponent<ScreenCapture>();
+        Wire(capture);
+
+        GameObject menuObj = UI("menu", canvas.transform);
+        menuObj.SetActive(false);
+        GameMenuMode menu = menuObj.AddComponent<GameMenuMode>();
+        menu.player = player;
+        menu.menuRoot = UI("buttons", menuObj.transform);
+        menu.subScreenRoot = UI("screens", menuObj.transform);
+        menu.saveDialog = SaveDialog("save", menu.subScreenRoot.transform, 0);
+        menu.loadDialog = SaveDialog("load", menu.subScreenRoot.transform, 1);
+        menu.optionDialog = UI("option", menu.subScreenRoot.transform);
+        menu.flowMap = UI("flowMap", menu.subScreenRoot.transform);
+        menu.keywordDialog = UI("keyword", menu.subScreenRoot.transform);
+        foreach (Transform screen in menu.subScreenRoot.transform) screen.gameObject.SetActive(false);
+        menuObj.SetActive(true);
+        playerObj.SetActive(true);
+        return player;
+    }
+}
