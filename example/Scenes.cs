@@ -86,9 +86,9 @@ public static class Scenes
         overlay.SetActive(false);
         loadingUI.AddComponent<OnLoadingUI>();
         Engine.Serialize(loadingUI.GetComponent<OnLoadingUI>(), "loadingObj", overlay);
-        Wire(UI("MessageDialog", root.transform, typeof(MessageDialog)).GetComponent<MessageDialog>());
-        MessageDialog.Instance.yesno.AddComponent<ButtonGroup>();
-        MessageDialog.Instance.root.SetActive(false);
+        MessageDialog dialog = Wire(UI("MessageDialog", root.transform, typeof(MessageDialog)).GetComponent<MessageDialog>());
+        dialog.yesno.AddComponent<ButtonGroup>();
+        dialog.root.SetActive(false);
         return root;
     }
 

@@ -31,7 +31,6 @@ public class GameMenuMode : SingletonMonoBehaviour<GameMenuMode>
         });
         loadDialog.SetCallBackLoad((int index) =>
         {
-            inputEvent.stopUpdate = false;
             userDataUtil.LoadSaveDataIndex = index;
             SceneManager.LoadScene("scriptPlayer");
         });

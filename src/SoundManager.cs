@@ -301,7 +301,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
         // A coroutine that is already running on this channel is not stopped, so two pan fades can
         // overlap.
-        PanCorBGM[channel] = StartCoroutine(CorPanBGMVolume(channel, contAudio, pan, time));
+        PanCorBGM[channel] = StartCoroutine(CorPanBGMVolume(channel, contAudio, pan / 15.0f, time));
     }
 
     IEnumerator CorPanBGMVolume(int channel, AudioSource contAudio, float targetPan, float time)
@@ -313,15 +313,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             float timer = 0.0f;
             while (timer < time)
             {
-                // Here contAudio.panStereo is in -1 to 1, but targetPan is still in the -15 to 15
-                // range.
                 contAudio.panStereo += fixPan * Time.deltaTime;
                 timer += Time.deltaTime;
 
                 yield return null;
             }
         }
-        // Ends with the unscaled -15 to 15 value; Unity clamps panStereo to -1 to 1.
         contAudio.panStereo = targetPan;
 
         PanCorBGM[channel] = null;
@@ -455,7 +452,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         pan = CheckPanRange(pan);
         contAudio.panStereo = pan / 15.0f;
 
-        PanCorSE[channel] = StartCoroutine(CorPanSEVolume(channel, contAudio, pan, time));
+        PanCorSE[channel] = StartCoroutine(CorPanSEVolume(channel, contAudio, pan / 15.0f, time));
     }
     IEnumerator CorPanSEVolume(int channel, AudioSource contAudio, float targetPan, float time)
     {
@@ -585,7 +582,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         pan = CheckPanRange(pan);
         contAudio.panStereo = pan / 15.0f;
 
-        PanCorVoice[channel] = StartCoroutine(CorPanVoiceVolume(channel, contAudio, pan, time));
+        PanCorVoice[channel] = StartCoroutine(CorPanVoiceVolume(channel, contAudio, pan / 15.0f, time));
     }
 
     IEnumerator CorPanVoiceVolume(int channel, AudioSource contAudio, float targetPan, float time)

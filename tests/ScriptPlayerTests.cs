@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ScriptPlayerTests : GameTest
+{
+    const string Script = "SCRIPT/AS_en_us/AS/main_sce.AS";
+    readonly List<string> shown = new List<string>();
+    scriptPlayer player;
+
+    void StartScene(int loadIndex)
+    {
+        if (LocalizedAssetMgr.Instance == null) Scenes.Managers();
+        boot.BootInit();
+        userDataUtil.start_script_name = Script;
+        userDataUtil.LoadSaveDataIndex = loadIndex;
+        Engine.sceneContents["scriptPlayer"] = () => player = Scenes.ScriptPlayer();
+        SceneManager.LoadScene("scriptPlayer");
+        Engine.Step();
+    }
+
+    /// <summary>Runs frames, pressing Enter whenever a message waits, until the condition holds.</summary>
+    bool Play(System.Func<bool> until)
+    {
+        return Engine.RunUntil(() =>
+        {
+            string mes = userDataUtil.getNowMessageText();
+            if (!string.IsNullOrEmpty(mes) && (shown.Count == 0 || shown[shown.Count - 1] != mes)) shown.Add(mes);
+            if (until()) return true;
+            if (player != null && player.mesController.nextObject.activeSelf) Input.Press(KeyCode.Return);
+            return false;
+        }, 5000);
+    }
+
+    [Fact]
+    public void AScriptPlaysItsMessagesCommandsAndFlagsThenReturnsToTitle()
+    {
+        StartScene(-1);
+        int logged = 0;
+
+        Assert.True(Play(() =>
+        {
+            if (SceneManager.GetActiveScene().name == "scriptPlayer") logged = messageLog.Instance.transform.GetComponentsInChildren<messageLogBlock>(true).Length;
+            return SceneManager.GetActiveScene().name == "Title";
+        }));
+
+        Assert.Equal(new[] { "Another summer has come.", "The train leaves me at the small station.", "The town is just as I remember it." }, shown);
+        Assert.Equal(2, logged); // the last line is logged in the frame the script ends
+        Assert.Equal("BGM01", SoundManager.Instance.GetPlayingBGM());
+        Assert.Equal(1, userDataUtil.getValue("SF_ARRIVED"));
+        Assert.Equal(50, userDataUtil.getValue("SUW_BLOOD_METER") + 50);
+        Assert.True(userDataUtil.isReaded("main_sce.AS"));
+        Assert.Equal("Kei", userDataUtil.getNowMessageName());
+    }
+
+    [Fact]
+    public void ASaveMadeAtAStepResumesAtThatStep()
+    {
+        StartScene(-1);
+        Assert.True(Play(() => shown.Count == 2 && player.mesController.nextObject.activeSelf));
+        int step = player.GetStep();
+
+        GameMenuMode.Instance.OpenSave();
+        Engine.Step();
+        GameMenuMode.Instance.saveDialog.clickEnter();
+        Assert.False(userDataUtil.isNewSavedata(1));
+        GameMenuMode.Instance.ResetMenu();
+        Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
+
+        shown.Clear();
+        userDataUtil.clearSingleData();
+        StartScene(1);
+        Assert.True(Play(() => player.GetStep() > 0 && player.mesController.nextObject.activeSelf));
+
+        Assert.Equal(step, player.GetStep());
+        Assert.Equal("The train leaves me at the small station.",
+            player.mesController.textObjectList[0].GetComponent<textController>().getText());
+        spriteBase bg = player.bgController.imageObjList[0].GetComponent<spriteBase>();
+        Assert.Equal("bg001", bg.sprite.name);
+        Assert.Equal(1f, bg.color.a);
+        Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
+        Assert.Equal(1, userDataUtil.getValue("SF_ARRIVED"));
+    }
+
+    [Fact]
+    public void APanFadeEndsOnTheEnginesPanRange()
+    {
+        Scenes.Managers();
+        Engine.Step();
+        SoundManager.Instance.PlayBGM(0, "BGM01");
+
+        SoundManager.Instance.SetPanBGM(0, 7.5f, 0.5f);
+        Engine.Run(40);
+
+        Assert.Equal(0.5f, SoundManager.Instance.GetComponents<AudioSource>()[0].panStereo, 3);
+    }
+}
