@@ -87,7 +87,9 @@ public static class Scenes
         loadingUI.AddComponent<OnLoadingUI>();
         Engine.Serialize(loadingUI.GetComponent<OnLoadingUI>(), "loadingObj", overlay);
         MessageDialog dialog = Wire(UI("MessageDialog", root.transform, typeof(MessageDialog)).GetComponent<MessageDialog>());
-        dialog.yesno.AddComponent<ButtonGroup>();
+        ButtonGroup yesno = dialog.yesno.AddComponent<ButtonGroup>();
+        yesno.buttonList.Add(UI("yes", dialog.yesno.transform, typeof(Image)));
+        yesno.buttonList.Add(UI("no", dialog.yesno.transform, typeof(Image)));
         dialog.root.SetActive(false);
         return root;
     }
@@ -254,8 +256,7 @@ public static class Scenes
         player.movieController = Movie(canvas.transform);
         Backlog(canvas.transform);
 
-        ScreenCapture capture = UI("capture", canvas.transform, typeof(ScreenCapture)).GetComponent<ScreenCapture>();
-        Wire(capture);
+        Capture(canvas.transform);
 
         GameObject menuObj = UI("menu", canvas.transform);
         menuObj.SetActive(false);
@@ -272,5 +273,84 @@ public static class Scenes
         menuObj.SetActive(true);
         playerObj.SetActive(true);
         return player;
+    }
+
+    /// <summary>The title screen: its ten buttons (five main, four sub, back), each wired to its button method.</summary>
+    public static TitleController Title()
+    {
+        GameObject go = UI("title", null);
+        go.SetActive(false);
+        TitleController title = go.AddComponent<TitleController>();
+        title.buttonObjList = new List<GameObject>();
+        var clicks = new Action[] { title.buttonStart, title.buttonContinue, title.buttonOption, title.buttonOther, title.buttonLanguage,
+            title.buttonAlbum, title.buttonFlow, title.buttonYogo, title.buttonEnding, title.buttonEnd };
+        foreach (Action click in clicks)
+        {
+            GameObject button = UI("button" + title.buttonObjList.Count, go.transform, typeof(Image), typeof(Button), typeof(CanvasGroup));
+            button.GetComponent<Button>().onClick.AddListener(() => click());
+            title.buttonObjList.Add(button);
+        }
+        title.envEffectFlower = UI("flower", go.transform, typeof(EnvEffFlower));
+        title.envEffectFlower.GetComponent<EnvEffFlower>().flowerPrefab = Engine.Prefab("petal");
+        title.envEffectFlower.SetActive(false);
+        Wire(title);
+        go.SetActive(true);
+        return title;
+    }
+
+    /// <summary>An option row of `count` choices: dots for a level scale, coloured options for a switch.</summary>
+    static GameObject Row(string name, Transform parent, Type type, int count)
+    {
+        GameObject row = UI(name, parent);
+        row.SetActive(false);
+        var select = (OptionSelectBase)row.AddComponent(type);
+        var parts = new List<GameObject>();
+        for (int i = 0; i < count; i++) parts.Add(UI(name + "_" + i, row.transform, typeof(OptionDotPart)));
+        if (select is OptionSelectDotRange dots) dots.dots = parts;
+        if (select is OptionSelectSwitch sw) sw.options = parts;
+        if (select is OptionSelectChecker ch) ch.options = parts;
+        row.SetActive(true);
+        return row;
+    }
+
+    /// <summary>The text and sound settings page: ten rows, as MainOption reads them.</summary>
+    public static MainOption MainOptionPage(Transform parent)
+    {
+        GameObject go = UI("mainOption", parent);
+        go.SetActive(false);
+        MainOption page = go.AddComponent<MainOption>();
+        int[] dotRows = { 0, 3, 6, 7, 8 };
+        for (int i = 0; i < 10; i++)
+        {
+            bool dots = Array.IndexOf(dotRows, i) >= 0;
+            page.optionList.Add(Row("row" + i, go.transform, dots ? typeof(OptionSelectDotRange) : typeof(OptionSelectSwitch), dots ? (i == 0 ? 6 : 10) : 3));
+        }
+        Wire(page);
+        page.optionGroup.AddComponent<ButtonGroup>();
+        page.infobarObj.AddComponent<Inforbar>().textObj = page.infobarObj;
+        go.SetActive(true);
+        return page;
+    }
+
+    /// <summary>The screen capture the save data takes its thumbnail from.</summary>
+    public static ScreenCapture Capture(Transform parent)
+    {
+        return Wire(UI("capture", parent, typeof(ScreenCapture)).GetComponent<ScreenCapture>());
+    }
+
+    /// <summary>The menu for one save: sort, move or delete, with its sort and move lists.</summary>
+    public static savedataSeri Seri(Transform parent)
+    {
+        GameObject go = UI("seri", parent);
+        go.SetActive(false);
+        savedataSeri seri = Wire(go.AddComponent<savedataSeri>());
+        foreach (GameObject menu in new[] { seri.Step1Menu, seri.StepOrder, seri.MoveSelect })
+        {
+            ButtonGroup group = menu.AddComponent<ButtonGroup>();
+            for (int i = 0; i < 10; i++) group.buttonList.Add(UI("item" + i, menu.transform, typeof(Image)));
+        }
+        seri.root.SetActive(false);
+        go.SetActive(true);
+        return seri;
     }
 }

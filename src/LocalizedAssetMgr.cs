@@ -150,7 +150,7 @@ public class LocalizedAssetMgr : SingletonMonoBehaviour<LocalizedAssetMgr>
         handleCommon.Completed += (AsyncOperationHandle<IList<Sprite>> op) =>
         {
             //全てのホストが読み込めているならTrueにする
-            CheckIsAllOptionLoaded();
+            CheckIsAllCommonLoaded();
         };
 
 
