@@ -353,4 +353,136 @@ public static class Scenes
         go.SetActive(true);
         return seri;
     }
+
+    /// <summary>A node of the ending and side story lists, as a prefab.</summary>
+    static GameObject NodePrefab()
+    {
+        GameObject node = Engine.Prefab("node");
+        scriptSelectNode sel = node.AddComponent<scriptSelectNode>();
+        node.AddComponent<Image>();
+        node.AddComponent<CanvasGroup>();
+        foreach (var f in typeof(scriptSelectNode).GetFields())
+        {
+            if (f.FieldType != typeof(GameObject)) continue;
+            GameObject child = Engine.Prefab(f.Name, node.transform);
+            child.AddComponent<Image>();
+            child.AddComponent<imageAnimation>().imageList = Sprites(f.Name, 2);
+            f.SetValue(sel, child);
+        }
+        sel.hidePointSpriteList = Sprites("hidePoint", 3);
+        return node;
+    }
+
+    /// <summary>The ending list: one node an ending under a button group.</summary>
+    public static edlistDialog EndingList(Transform parent)
+    {
+        GameObject go = UI("ending", parent);
+        go.SetActive(false);
+        edlistDialog list = go.AddComponent<edlistDialog>();
+        list.nodePrefab = NodePrefab();
+        list.nodeGroup = UI("nodes", go.transform, typeof(ButtonGroup));
+        Wire(list);
+        go.SetActive(true);
+        return list;
+    }
+
+    /// <summary>The side stories: two nodes under a button group.</summary>
+    public static subStoryDialog SideStories(Transform parent)
+    {
+        GameObject go = UI("substory", parent);
+        go.SetActive(false);
+        subStoryDialog dialog = go.AddComponent<subStoryDialog>();
+        dialog.nodeGroup = UI("nodes", go.transform, typeof(ButtonGroup));
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject node = UnityEngine.Object.Instantiate(NodePrefab(), dialog.nodeGroup.transform);
+            dialog.nodeList.Add(node);
+            dialog.nodeGroup.GetComponent<ButtonGroup>().buttonList.Add(node);
+        }
+        Wire(dialog);
+        go.SetActive(true);
+        return dialog;
+    }
+
+    /// <summary>The keyword dictionary: the group filter, the word list with its word prefab and the detail page.</summary>
+    public static KeywordDialog Keywords(Transform parent)
+    {
+        GameObject go = UI("keyword", parent);
+        go.SetActive(false);
+        KeywordDialog dialog = go.AddComponent<KeywordDialog>();
+        dialog.scrollObj = UI("scroll", go.transform, typeof(ScrollRect));
+        dialog.listupRoot = UI("words", dialog.scrollObj.transform, typeof(ButtonGroup));
+        dialog.filterGroup = UI("groups", go.transform, typeof(ButtonGroup));
+        for (int i = 0; i < 11; i++) dialog.filterGroup.GetComponent<ButtonGroup>().buttonList.Add(UI("group" + i, dialog.filterGroup.transform, typeof(Image)));
+        dialog.wordDetailScroll = UI("detailScroll", go.transform, typeof(ScrollRect));
+        dialog.inforbarObject = UI("infobar", go.transform, typeof(Inforbar));
+        dialog.inforbarObject.GetComponent<Inforbar>().textObj = UI("text", dialog.inforbarObject.transform, typeof(Text));
+        dialog.blockPrefab = Engine.Prefab("word");
+        KeywordBlock block = dialog.blockPrefab.AddComponent<KeywordBlock>();
+        dialog.blockPrefab.AddComponent<CanvasGroup>();
+        dialog.blockPrefab.AddComponent<Button>().onClick.AddListener(block.click);
+        block.textObj = Engine.Prefab("text", block.transform);
+        block.textObj.AddComponent<Text>();
+        block.newMark = Engine.Prefab("new", block.transform);
+        Wire(dialog);
+        go.SetActive(true);
+        return dialog;
+    }
+
+    /// <summary>The flow map: the cell prefab, cursor, chapter plates, block map and arrows.</summary>
+    public static FlowMap Flow(Transform parent)
+    {
+        GameObject go = UI("flowMap", parent);
+        go.SetActive(false);
+        FlowMap map = go.AddComponent<FlowMap>();
+        map.flowBlockPrefab = Engine.Prefab("cell");
+        FlowBlock cell = map.flowBlockPrefab.AddComponent<FlowBlock>();
+        map.flowBlockPrefab.AddComponent<spriteBase>();
+        cell.sub = Engine.Prefab("sub", cell.transform);
+        cell.sub.AddComponent<spriteBase>();
+        cell.endMark = Engine.Prefab("end", cell.transform);
+        cell.endMark.AddComponent<Image>();
+        cell.endMarkList = Sprites("endMark", 3);
+        map.mainCursor = UI("cursor", go.transform, typeof(Image), typeof(imageAnimation));
+        map.mainCursor.GetComponent<imageAnimation>().imageList = Sprites("cursor", 2);
+        foreach (string side in new[] { "L", "R" })
+        {
+            ChapterPlate plate = UI("plate" + side, go.transform, typeof(ChapterPlate)).GetComponent<ChapterPlate>();
+            Wire(plate);
+            typeof(FlowMap).GetField("mainCursorPlate" + side).SetValue(map, plate.gameObject);
+        }
+        Wire(map);
+        go.SetActive(true);
+        return map;
+    }
+
+    /// <summary>The album: character tabs, the picture list with its block prefab, the viewer, the movie player and the character.</summary>
+    public static AlbumController Album(Transform parent)
+    {
+        GameObject go = UI("album", parent);
+        go.SetActive(false);
+        Wire(UI("dbg", go.transform, typeof(dbg_ReadedScriptAndFlag)).GetComponent<dbg_ReadedScriptAndFlag>());
+        AlbumController album = go.AddComponent<AlbumController>();
+        album.charaSelectorObjList = new List<GameObject>();
+        for (int i = 0; i < AlbumTable.CharaMax; i++) album.charaSelectorObjList.Add(UI("tab" + i, go.transform, typeof(Image), typeof(Button)));
+        album.scrollObj = UI("scroll", go.transform, typeof(ScrollRect));
+        album.albumRoot = UI("pictures", album.scrollObj.transform);
+        album.albumPrefab = Engine.Prefab("picture");
+        album.albumPrefab.AddComponent<CanvasGroup>();
+        AlbumBlock block = album.albumPrefab.AddComponent<AlbumBlock>();
+        block.baseImage = Engine.Prefab("image", block.transform);
+        block.baseImage.AddComponent<spriteBase>();
+        foreach (string f in new[] { "frame", "frameOn", "extent" })
+            typeof(AlbumBlock).GetField(f).SetValue(block, Engine.Prefab(f, block.transform));
+        album.cgViewerObj = UI("viewer", go.transform, typeof(AlbumViewer));
+        album.cgViewerObj.GetComponent<AlbumViewer>().imageObj = UI("image", album.cgViewerObj.transform, typeof(Image));
+        album.cgViewerObj.SetActive(false);
+        album.movieControllerObj = Movie(go.transform).gameObject;
+        album.infobarObj = UI("infobar", go.transform, typeof(Inforbar));
+        album.infobarObj.GetComponent<Inforbar>().textObj = album.infobarObj.AddComponent<Text>().gameObject;
+        album.charaMain = Chara(go.transform).gameObject;
+        Wire(album, AlbumTable.CharaMax);
+        go.SetActive(true);
+        return album;
+    }
 }

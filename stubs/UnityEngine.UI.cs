@@ -127,6 +127,18 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction a) { listeners.Remove(a); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
+
+        /// <summary>Instantiate points a copied listener at the copy of its target, as the engine does.</summary>
+        internal UnityEvent CloneFor(Func<object, object> map)
+        {
+            var copy = (UnityEvent)Activator.CreateInstance(GetType());
+            foreach (var l in listeners)
+            {
+                object target = l.Target == null ? null : map(l.Target);
+                copy.listeners.Add(target == l.Target ? l : (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, l.Method));
+            }
+            return copy;
+        }
     }
 
     public class UnityEvent<T0>

@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         scriptPlayer.skip = scriptPlayer.skipSwitch = scriptPlayer.doJump = scriptPlayer.pause = false;
         userDataUtil.SystemDataTable.Clear();
+        ((System.Collections.IDictionary)typeof(userDataUtil).GetField("KeywordTable", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
         userDataUtil.loadSystemData();
         userDataUtil.loadOption();
         userDataUtil.clearSingleData();

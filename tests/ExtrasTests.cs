@@ -1,0 +1,121 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ExtrasTests : GameTest
+{
+    void Start(int language = 0)
+    {
+        Scenes.Managers();
+        LocalizedAssetMgr.Instance.LoadCommonAssetbyLanguageIndex(language);
+        LocalizedAssetMgr.Instance.ReloadOptionAsset();
+        LocalizedAssetMgr.Instance.ReloadAlbumAsset();
+        Engine.Step();
+    }
+
+    [Fact]
+    public void APictureUnlockedByItsFlagCountsInTheRateAndOpensInTheViewer()
+    {
+        Start();
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_AL01_01");
+        AlbumController album = Scenes.Album(null);
+        Engine.Run(3);
+
+        Assert.Equal("7", album.rateTextAll.GetComponent<Text>().text);
+        Assert.Equal("33", album.rateTextPart.GetComponent<Text>().text);
+        album.clickEnter();
+        Assert.True(album.cgViewerObj.activeSelf);
+        Assert.Equal("ev01_01", album.cgViewerObj.GetComponent<AlbumViewer>().imageObj.GetComponent<Image>().sprite.name);
+
+        album.clickEnter();
+        Engine.Run(3);
+        Assert.False(album.cgViewerObj.activeSelf);
+        Press(KeyCode.DownArrow);
+        album.clickEnter();
+        Engine.Run(3);
+        Assert.False(album.cgViewerObj.activeSelf);
+    }
+
+    [Fact]
+    public void TheFlowMapMovesItsCursorAndShowsReadScriptsAsRead()
+    {
+        Start();
+        userDataUtil.SetReaded("main_sce.AS");
+        FlowMap map = Scenes.Flow(null);
+        Transform cells = map.mainMapBase.transform;
+
+        Assert.Equal(FlowData.mapSizeX * FlowData.mapSizeY, cells.childCount);
+        Assert.True(cells.GetChild(0).gameObject.activeSelf);
+        Assert.False(cells.GetChild(3).gameObject.activeSelf);
+        Assert.True(map.mainCursorPlateR.activeSelf);
+        Assert.Equal("序章", map.mainCursorPlateR.GetComponent<ChapterPlate>().text.GetComponent<Text>().text);
+
+        Engine.Step();
+        Press(KeyCode.RightArrow);
+        Assert.Equal(new Vector3(36, 0, 0), map.mainCursor.transform.localPosition);
+        Assert.False(map.mainCursorPlateR.activeSelf);
+
+        map.clickLeft();
+        Assert.False(cells.GetChild(0).gameObject.activeSelf);
+        map.clickInit();
+        Assert.True(cells.GetChild(0).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheKeywordDictionaryListsAGroupAndOpeningAWordMarksItRead()
+    {
+        Start();
+        userDataUtil.addStartKeyword();
+        KeywordDialog dialog = Scenes.Keywords(null);
+        Engine.Step();
+        ButtonGroup words = dialog.listupRoot.GetComponent<ButtonGroup>();
+        Assert.Single(words.buttonList);
+        Assert.True(words.buttonList[0].GetComponent<KeywordBlock>().newMark.activeSelf);
+
+        words.buttonList[0].GetComponent<Button>().onClick.Invoke();
+
+        Assert.Equal("用語辞典", dialog.wordDetailName.GetComponent<Text>().text);
+        Assert.True(dialog.wordDetailObject.activeSelf);
+        Assert.Equal(1, userDataUtil.getKeywordState("YOUGO_Y_08"));
+        dialog.SetupWordList(8);
+        Assert.Single(words.buttonList);
+        Assert.Equal("【 や 】", dialog.filterTextObject.GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void TheEndingListCountsOpenedEndingsAndPlaysAnOpenedOne()
+    {
+        Start();
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_00");
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_02");
+        edlistDialog list = Scenes.EndingList(null);
+        Engine.Step();
+
+        Assert.Equal("2　32", list.rateTextObj.GetComponent<Text>().text);
+        Assert.Equal(2, edlistDialog.OpenedEndCount());
+        Press(KeyCode.RightArrow);
+        list.clickEnter();
+
+        Assert.Equal("SCRIPT/AS_ja_jp/AS/end_sce/end_03.AS", userDataUtil.start_script_name);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "scriptPlayer", 60));
+    }
+
+    [Fact]
+    public void AnUnlockedSideStoryPlays()
+    {
+        Start(1);
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_45");
+        subStoryDialog dialog = Scenes.SideStories(null);
+        Engine.Step();
+
+        Press(KeyCode.RightArrow);
+        Assert.False(dialog.thumnailObj.activeSelf);
+        Press(KeyCode.LeftArrow);
+        Assert.Equal("EV_Another_2".ToLower(), dialog.thumnailObj.GetComponent<Image>().sprite.name);
+        dialog.clickEnter();
+
+        Assert.Equal("SCRIPT/AS_en_us/AS/g_etc/g_omake_2.as", userDataUtil.start_script_name);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "scriptPlayer", 60));
+    }
+}
