@@ -204,6 +204,13 @@ public static class Scenes
         dialog.contentsRoot = UI("slots", dialog.scrollObj.transform, typeof(ButtonGroup));
         dialog.iconSelector = UI("iconSelector", go.transform);
         dialog.iconSelector.SetActive(false);
+        groupIconSelector icons = dialog.iconSelector.AddComponent<groupIconSelector>();
+        var iconList = new List<GameObject>();
+        for (int i = 0; i < 40; i++) iconList.Add(UI("icon" + i, dialog.iconSelector.transform, typeof(Image)));
+        Engine.Serialize(icons, "iconList", iconList);
+        Engine.Serialize(icons, "curosr", UI("cursor", dialog.iconSelector.transform, typeof(Image)));
+        Engine.Serialize(icons, "maxX", 8);
+        Engine.Serialize(icons, "maxY", 5);
         dialog.blockPrefab = Engine.Prefab("slot");
         savedataUIBlock block = dialog.blockPrefab.AddComponent<savedataUIBlock>();
         foreach (string f in new[] { "titleText", "noText", "savingTimeText", "thumnail", "dayObject", "moonObject" })
@@ -484,5 +491,121 @@ public static class Scenes
         Wire(album, AlbumTable.CharaMax);
         go.SetActive(true);
         return album;
+    }
+
+    /// <summary>Lays objects out in a column, one every 120 units, so a pointer falls on one only.</summary>
+    public static void Column(IList<GameObject> list)
+    {
+        for (int i = 0; i < list.Count; i++) list[i].transform.localPosition = new Vector3(0, -120 * (i + 1), 0);
+    }
+
+    /// <summary>The voice settings page: the character voice buttons and the system voice choices.</summary>
+    public static SoundOption SoundPage(Transform parent)
+    {
+        GameObject go = UI("soundOption", parent);
+        go.SetActive(false);
+        SoundOption page = go.AddComponent<SoundOption>();
+        GameObject charaRow = UI("charaVoices", go.transform, typeof(OptionSelectChara));
+        OptionSelectChara chara = charaRow.GetComponent<OptionSelectChara>();
+        chara.charaList = new List<GameObject>();
+        for (int i = 0; i < 11; i++)
+        {
+            OptionCharaSoundButton button = UI("voice" + i, charaRow.transform, typeof(OptionCharaSoundButton)).GetComponent<OptionCharaSoundButton>();
+            button.voiceIndex = i;
+            button.selector = UI("selector", button.transform);
+            chara.charaList.Add(button.gameObject);
+        }
+        page.optionList.Add(charaRow);
+        page.optionList.Add(Row("systemVoice", go.transform, typeof(OptionSelectChecker), 10));
+        page.charaButtonList.AddRange(chara.charaList);
+        page.infobarObj = UI("infobar", go.transform, typeof(Inforbar));
+        page.infobarObj.GetComponent<Inforbar>().textObj = page.infobarObj.AddComponent<Text>().gameObject;
+        Wire(page);
+        go.SetActive(true);
+        return page;
+    }
+
+    /// <summary>The hidden options: seven unlock buttons with their check marks, laid out in a column.</summary>
+    public static OpenhideOption HiddenOptions(Transform parent)
+    {
+        GameObject go = UI("openhide", parent);
+        go.SetActive(false);
+        OpenhideOption page = go.AddComponent<OpenhideOption>();
+        page.buttonGroup = UI("buttons", go.transform, typeof(ButtonGroup));
+        ButtonGroup group = page.buttonGroup.GetComponent<ButtonGroup>();
+        page.buttonCheckerList = new List<GameObject>();
+        for (int i = 0; i < 7; i++)
+        {
+            GameObject button = UI("unlock" + i, page.buttonGroup.transform, typeof(Image));
+            group.buttonList.Add(button);
+            page.buttonCheckerList.Add(UI("check", button.transform, typeof(OptionDotPart)));
+        }
+        Column(group.buttonList);
+        page.infobarObj = UI("infobar", go.transform, typeof(Inforbar));
+        page.infobarObj.GetComponent<Inforbar>().textObj = page.infobarObj.AddComponent<Text>().gameObject;
+        go.SetActive(true);
+        return page;
+    }
+
+    /// <summary>The music room: a list of pieces built from the block prefab.</summary>
+    public static AlbumMusicControl MusicRoom(Transform parent)
+    {
+        GameObject go = UI("music", parent);
+        go.SetActive(false);
+        AlbumMusicControl music = go.AddComponent<AlbumMusicControl>();
+        music.contentRoot = UI("pieces", go.transform);
+        music.bgmBlockPrefab = Engine.Prefab("piece");
+        AlbumBGMBlock block = music.bgmBlockPrefab.AddComponent<AlbumBGMBlock>();
+        block.text = Engine.Prefab("text", block.transform);
+        block.text.AddComponent<Text>();
+        block.point = new List<GameObject>();
+        for (int i = 0; i < 3; i++) block.point.Add(Engine.Prefab("point" + i, block.transform));
+        music.bgmBlockPrefab.AddComponent<Button>().onClick.AddListener(block.click);
+        go.SetActive(true);
+        return music;
+    }
+
+    /// <summary>The character viewer: size, time, pose and face menus and the character.</summary>
+    public static AlbumCharaSetController CharaViewer(Transform parent)
+    {
+        GameObject go = UI("charaSetting", parent);
+        go.SetActive(false);
+        AlbumCharaSetController viewer = go.AddComponent<AlbumCharaSetController>();
+        foreach (string f in new[] { "sizeMenuObj", "timeMenuObj", "poseMenuObj", "faceMenuObj" })
+        {
+            AlbumCharaSetMenuItem item = UI(f, go.transform, typeof(AlbumCharaSetMenuItem)).GetComponent<AlbumCharaSetMenuItem>();
+            foreach (string o in new[] { "TextImageObj", "TextImageObjL" })
+                typeof(AlbumCharaSetMenuItem).GetField(o).SetValue(item, Sprite(o, item.transform));
+            Wire(item, 3);
+            typeof(AlbumCharaSetController).GetField(f).SetValue(viewer, item.gameObject);
+        }
+        viewer.charaMainObj = Chara(go.transform).gameObject;
+        viewer.noCharaObj = UI("noChara", go.transform, typeof(Image));
+        go.SetActive(true);
+        return viewer;
+    }
+
+    /// <summary>
+    /// The option scene: OptionMode opens one of its screens (flow map, option dialog, load,
+    /// organise, keywords, side stories, endings) as userDataUtil.optionModeSelect says.
+    /// </summary>
+    public static OptionMode OptionScene()
+    {
+        GameObject go = UI("optionMode", null);
+        go.SetActive(false);
+        OptionMode mode = go.AddComponent<OptionMode>();
+        mode.enabled = false;
+        mode.flowMap = Flow(go.transform).gameObject;
+        mode.loadDialog = SaveDialog("load", go.transform, 1).gameObject;
+        mode.seriDialog = SaveDialog("seri", go.transform, 2).gameObject;
+        mode.seriSub = Seri(go.transform).gameObject;
+        mode.keywordDialog = Keywords(go.transform).gameObject;
+        mode.substoryDialog = SideStories(go.transform).gameObject;
+        mode.endingDialog = EndingList(go.transform).gameObject;
+        mode.optionDailog = UI("optionDialog", go.transform);
+        foreach (Transform screen in go.transform) screen.gameObject.SetActive(false);
+        mode.enabled = true;
+        go.SetActive(true);
+        return mode;
     }
 }

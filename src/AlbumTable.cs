@@ -32,12 +32,12 @@ public static class AlbumTable
         return charaFace[chara];
     }
 
-    //[0][0]キャラクター番号、[1]ポーズ、[2]表情。idxは0～12
+    //[0][0]キャラクター番号、[1]ポーズ、[2]表情。idxは0～12（10～12はキャラクター11のポーズ違い）
     public static string[][] getNameList(int idx)
     {
         return new string[][]
         {
-            new string[] { idx.ToString("00") },
+            new string[] { (System.Math.Min(idx, 10) + 1).ToString("00") },
             new string[] { "01", "02" },
             new string[] { "01", "02", "03" },
         };

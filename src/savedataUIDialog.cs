@@ -369,6 +369,17 @@ public class savedataUIDialog : MonoBehaviour {
 	/// <summary>
 	/// A page is the 4 visible rows. The selection clamps to the list ends.
 	/// </summary>
+	/// <summary>
+	/// グループアイコン選択を開き、選ばれたアイコンを表示中のグループに設定する（iconSelectorButtonから呼ばれる）
+	/// </summary>
+	public void clickGroupIcon(){
+		int groupIndex = selectedGroupIndex;
+		iconSelector.SetActive(true);
+		iconSelector.GetComponent<groupIconSelector>().Setup(userDataUtil.optionSaveData.saveGroupIcon[groupIndex], (icon) => {
+			SetGroupIcon(groupIndex, icon);
+		});
+	}
+
 	public void clickPageUp(){
 		select -= 4;
 		if(select <0) select = 0;

@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dataPath);
         Engine.Reset();
         scriptPlayer.skip = scriptPlayer.skipSwitch = scriptPlayer.doJump = scriptPlayer.pause = false;
+        inputEvent.stopUpdate = inputEvent.cannotSkipMovie = false;
         userDataUtil.SystemDataTable.Clear();
         ((System.Collections.IDictionary)typeof(userDataUtil).GetField("KeywordTable", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
         userDataUtil.loadSystemData();

@@ -1,0 +1,166 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class MoreJobsTests : GameTest
+{
+    void Start()
+    {
+        Scenes.Managers();
+        boot.BootInit();
+        LocalizedAssetMgr.Instance.LoadCommonAssetbyLanguageIndex(0);
+        LocalizedAssetMgr.Instance.ReloadOptionAsset();
+        Engine.Step();
+    }
+
+    static void Click(GameObject target)
+    {
+        Input.mousePosition = target.transform.position;
+        Input.Press(KeyCode.Mouse0);
+        Engine.Run(2);
+    }
+
+    [Fact]
+    public void TheSoundPageSwitchesACharacterVoiceAndCyclesTheSystemVoice()
+    {
+        Start();
+        SoundOption page = Scenes.SoundPage(null);
+        Engine.Step();
+
+        Press(KeyCode.Return);
+        Engine.Step();
+        Assert.False(userDataUtil.optionSaveData.CharaVoice[0]);
+        Assert.Equal("sv00_33", SoundManager.Instance.m_nowPlayngVoice);
+
+        OptionSelectChecker voice = page.optionList[1].GetComponent<OptionSelectChecker>();
+        Press(KeyCode.DownArrow);
+        voice.SetOption(8);
+        var types = new System.Collections.Generic.List<int>();
+        for (int i = 0; i < 4; i++)
+        {
+            Press(KeyCode.Return);
+            types.Add(userDataUtil.optionSaveData.SystemVoiceType);
+        }
+        Assert.Equal(new[] { 8, 9, 10, 8 }, types);
+        Assert.Equal("sv08_34", SoundManager.Instance.m_nowPlayngVoice);
+    }
+
+    [Fact]
+    public void AHiddenOptionOpensOnlyAfterAnEndingAndAYes()
+    {
+        Start();
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_00");
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_01");
+        OpenhideOption page = Scenes.HiddenOptions(null);
+        Engine.Run(20);
+
+        ButtonGroup buttons = page.buttonGroup.GetComponent<ButtonGroup>();
+        Assert.True(buttons.buttonList[1].activeSelf);
+        Assert.False(buttons.buttonList[2].activeSelf);
+        Click(buttons.buttonList[1]);
+        Assert.True(MessageDialog.Instance.isOpened());
+        MessageDialog.Instance.clickYes();
+
+        Assert.True(userDataUtil.optionSaveData.readedAll);
+        Assert.True(page.buttonCheckerList[1].GetComponent<OptionDotPart>().selected);
+        Assert.True(userDataUtil.isReaded("s07.AS"));
+    }
+
+    [Fact]
+    public void ContinueLoadsASaveFromTheOptionSceneAndResumesIt()
+    {
+        Start();
+        Scenes.Capture(null);
+        Engine.Step();
+        userDataUtil.setLastScriptFile("SCRIPT/AS_ja_jp/AS/main_sce.AS");
+        userDataUtil.save(6, 3, 0);
+        userDataUtil.clearSingleData();
+
+        userDataUtil.optionModeSelect = userDataUtil.OPTION_MODE.LOADDIALOG;
+        OptionMode mode = Scenes.OptionScene();
+        scriptPlayer player = null;
+        Engine.sceneContents["scriptPlayer"] = () => player = Scenes.ScriptPlayer();
+        Engine.Step();
+        mode.loadDialog.GetComponent<savedataUIDialog>().clickEnter();
+
+        Assert.True(Engine.RunUntil(() => player != null && player.GetStep() == 6 && player.mesController.nextObject.activeSelf, 600));
+        Assert.Equal("電車は小さな駅に僕を降ろして去っていく。", player.mesController.textObjectList[0].GetComponent<textController>().getText());
+    }
+
+    [Fact]
+    public void AGroupIconChosenInTheSaveDialogIsKeptForThatGroup()
+    {
+        Start();
+        Scenes.Capture(null);
+        Engine.Step();
+        userDataUtil.save(0, 1, 0);
+        savedataUIDialog dialog = Scenes.SaveDialog("load", null, 1);
+        dialog.gameObject.SetActive(true);
+        Engine.Step();
+
+        dialog.clickGroupIcon();
+        Engine.Step();
+        Press(KeyCode.RightArrow);
+        Press(KeyCode.Return);
+
+        Assert.False(dialog.iconSelector.activeSelf);
+        Assert.Equal(32, userDataUtil.optionSaveData.saveGroupIcon[0]);
+        Assert.Equal("iconTextureList_32", dialog.filterIconList[0].GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
+    public void TheMusicRoomPlaysOnlyUnlockedPieces()
+    {
+        Start();
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_ALB_BGM03");
+        AlbumMusicControl music = Scenes.MusicRoom(null);
+
+        Assert.Equal(40, music.contentRoot.transform.childCount);
+        GameObject locked = music.contentRoot.transform.GetChild(2).gameObject;
+        GameObject open = music.contentRoot.transform.GetChild(3).gameObject;
+        Assert.Equal("？？？？？", locked.GetComponent<AlbumBGMBlock>().text.GetComponent<Text>().text);
+        locked.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("", SoundManager.Instance.GetPlayingBGM());
+        open.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("BGM03", SoundManager.Instance.GetPlayingBGM());
+    }
+
+    [Fact]
+    public void TheCharacterViewerShowsTheChosenPoseAndMarksAMissingOne()
+    {
+        Start();
+        AlbumCharaSetController viewer = Scenes.CharaViewer(null);
+        viewer.Setup(0);
+
+        Assert.True(viewer.charaMainObj.activeSelf);
+        Assert.Equal("c010101s0", viewer.charaMainObj.GetComponent<spriteBase>().sprite.name);
+        Assert.Equal("C010102S0", viewer.getCharaFileName(0, 0, 0, 0, 1));
+        Assert.Equal("C110203L2", viewer.getCharaFileName(10, 2, 2, 5, 2));
+
+        userDataUtil.optionSaveData.AlbumFace[1] = 1;
+        viewer.Setup(1);
+        Assert.True(viewer.noCharaObj.activeSelf);
+    }
+
+    [Fact]
+    public void AnUnlockedAlbumMovieIsPlayedToItsEnd()
+    {
+        Start();
+        LocalizedAssetMgr.Instance.ReloadAlbumAsset();
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_ALM_00");
+        AlbumController album = Scenes.Album(null);
+        Engine.Run(3);
+
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.DownArrow);
+        album.clickEnter();
+        movieController movie = album.movieControllerObj.GetComponent<movieController>();
+        Assert.True(movie.isPlaying());
+        Assert.Equal("", SoundManager.Instance.GetPlayingBGM());
+
+        Engine.Run(5);
+        Assert.False(movie.isPlaying());
+        Assert.Equal("BGM08", SoundManager.Instance.GetPlayingBGM());
+    }
+}
