@@ -273,7 +273,7 @@ public static class Scenes
         menu.subScreenRoot = UI("screens", menuObj.transform);
         menu.saveDialog = SaveDialog("save", menu.subScreenRoot.transform, 0);
         menu.loadDialog = SaveDialog("load", menu.subScreenRoot.transform, 1);
-        menu.optionDialog = UI("option", menu.subScreenRoot.transform);
+        menu.optionDialog = Options(menu.subScreenRoot.transform).gameObject;
         menu.flowMap = UI("flowMap", menu.subScreenRoot.transform);
         menu.keywordDialog = UI("keyword", menu.subScreenRoot.transform);
         foreach (Transform screen in menu.subScreenRoot.transform) screen.gameObject.SetActive(false);
@@ -602,10 +602,24 @@ public static class Scenes
         mode.keywordDialog = Keywords(go.transform).gameObject;
         mode.substoryDialog = SideStories(go.transform).gameObject;
         mode.endingDialog = EndingList(go.transform).gameObject;
-        mode.optionDailog = UI("optionDialog", go.transform);
+        mode.optionDailog = Options(go.transform).gameObject;
         foreach (Transform screen in go.transform) screen.gameObject.SetActive(false);
         mode.enabled = true;
         go.SetActive(true);
         return mode;
+    }
+
+    /// <summary>The option dialog: the text and sound page and the voice page.</summary>
+    public static OptionDialog Options(Transform parent)
+    {
+        GameObject go = UI("optionDialog", parent);
+        go.SetActive(false);
+        OptionDialog dialog = go.AddComponent<OptionDialog>();
+        dialog.mainOption = MainOptionPage(go.transform).gameObject;
+        dialog.soundOption = SoundPage(go.transform).gameObject;
+        dialog.soundOption.SetActive(false);
+        Wire(dialog);
+        go.SetActive(true);
+        return dialog;
     }
 }

@@ -63,9 +63,11 @@ public class ScriptPlayerTests : GameTest
 
         GameMenuMode.Instance.OpenSave();
         Engine.Step();
+        Assert.True(scriptPlayer.pause);
         GameMenuMode.Instance.saveDialog.clickEnter();
         Assert.False(userDataUtil.isNewSavedata(1));
         GameMenuMode.Instance.ResetMenu();
+        Assert.False(scriptPlayer.pause);
         Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
 
         shown.Clear();
@@ -94,5 +96,19 @@ public class ScriptPlayerTests : GameTest
         Engine.Run(40);
 
         Assert.Equal(0.5f, SoundManager.Instance.GetComponents<AudioSource>()[0].panStereo, 3);
+    }
+
+    [Fact]
+    public void TheSkipKeySkipsOnlyAReadScriptWhenSetToReadOnly()
+    {
+        userDataUtil.optionSaveData.keySkipType = 1;
+        StartScene(-1);
+        Press(KeyCode.LeftShift);
+        Assert.False(scriptPlayer.skip);
+
+        userDataUtil.SetReaded("main_sce.AS");
+        Press(KeyCode.LeftShift);
+        Assert.True(scriptPlayer.skip);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 30));
     }
 }

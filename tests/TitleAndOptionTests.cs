@@ -47,25 +47,22 @@ public class TitleAndOptionTests : GameTest
     }
 
     [Fact]
-    public void AnOptionRowChangeReachesTheOptionDataAndSurvivesSaving()
+    public void AnOptionRowChangeReachesTheOptionDataAndIsSavedOnLeaving()
     {
         Scenes.Managers();
         Engine.Step();
-        MainOption page = Scenes.MainOptionPage(null);
+        OptionDialog dialog = Scenes.Options(null);
         Engine.Step();
 
         Press(KeyCode.LeftArrow);
         Engine.Step();
         Assert.Equal(3, userDataUtil.optionSaveData.textintervalLV);
-        Press(KeyCode.DownArrow);
-        Press(KeyCode.RightArrow);
-        Engine.Step();
-        page.EndAndSave();
+        Press(KeyCode.Escape);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 5));
 
         userDataUtil.optionSaveData = new userDataUtil.OptionData();
         userDataUtil.loadOption();
         Assert.Equal(3, userDataUtil.optionSaveData.textintervalLV);
-        Assert.Equal(2, userDataUtil.optionSaveData.keySkipType + 0 * page.GetLastSelect());
     }
 
     void SaveSlot(int index, string date)
