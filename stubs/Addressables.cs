@@ -7,8 +7,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public enum AsyncOperationStatus { None, Succeeded, Failed }
-
     internal class Operation
     {
         public object result;
@@ -20,8 +18,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal Operation op;
         internal AsyncOperationHandle(Operation o) { op = o; }
         public bool IsValid() { return op != null && !op.released; }
-        public bool IsDone { get { return op != null; } }
-        public AsyncOperationStatus Status { get { return IsValid() ? AsyncOperationStatus.Succeeded : AsyncOperationStatus.None; } }
         public T Result { get { return op == null ? default(T) : (T)op.result; } }
         public T WaitForCompletion() { return Result; }
         /// <summary>The load is already done, so a handler runs as soon as it is added.</summary>

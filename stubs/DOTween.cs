@@ -8,8 +8,8 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCirc, OutCirc, InOutCirc }
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum Ease { OutQuad, InCirc }
+    public enum LoopType { Restart, Yoyo }
     public delegate void TweenCallback();
 
     public class Tween
@@ -22,24 +22,11 @@ namespace DG.Tweening
         internal Action<float> apply;
         internal TweenCallback onComplete;
         internal bool killed;
-        public bool IsActive() { return !killed; }
 
+        /// <summary>OutQuad, the library's default, or InCirc.</summary>
         internal static float Evaluate(Ease e, float t)
         {
-            switch (e)
-            {
-                case Ease.Linear: return t;
-                case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1) / 2;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - (float)Math.Pow(-2 * t + 2, 2) / 2;
-                case Ease.InCirc: return 1 - (float)Math.Sqrt(1 - t * t);
-                case Ease.OutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
-                case Ease.InOutCirc:
-                    return t < 0.5f ? (1 - (float)Math.Sqrt(1 - 4 * t * t)) / 2 : ((float)Math.Sqrt(1 - Math.Pow(-2 * t + 2, 2)) + 1) / 2;
-                default: return 1 - (1 - t) * (1 - t);
-            }
+            return e == Ease.InCirc ? 1 - (float)Math.Sqrt(1 - t * t) : 1 - (1 - t) * (1 - t);
         }
 
         /// <summary>Advances the tween; true when it has finished.</summary>
@@ -70,8 +57,6 @@ namespace DG.Tweening
         }
     }
 
-    public class Tweener : Tween { }
-
     public static class DOTween
     {
         static readonly List<Tween> tweens = new List<Tween>();
@@ -96,20 +81,19 @@ namespace DG.Tweening
             }
             return n;
         }
-        public static void KillAll() { tweens.Clear(); }
 
-        internal static Tweener To(object target, Func<float> get, Action<float> set, float end, float duration)
+        internal static Tween To(object target, Func<float> get, Action<float> set, float end, float duration)
         {
             float start = get();
-            var tw = new Tweener { target = target, duration = duration };
+            var tw = new Tween { target = target, duration = duration };
             tw.apply = k => set(start + (end - start) * k);
             return Add(tw);
         }
 
-        internal static Tweener To(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
+        internal static Tween To(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
         {
             Vector3 start = get();
-            var tw = new Tweener { target = target, duration = duration };
+            var tw = new Tween { target = target, duration = duration };
             tw.apply = k => set(start + (end - start) * k);
             return Add(tw);
         }
@@ -126,23 +110,19 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOScale(this Transform t, float end, float duration)
+        public static Tween DOScale(this Transform t, float end, float duration)
         {
             return DOTween.To(t, () => t.localScale, v => t.localScale = v, new Vector3(end, end, end), duration);
         }
-        public static Tweener DOScale(this Transform t, Vector3 end, float duration)
-        {
-            return DOTween.To(t, () => t.localScale, v => t.localScale = v, end, duration);
-        }
-        public static Tweener DOLocalMoveX(this Transform t, float end, float duration)
+        public static Tween DOLocalMoveX(this Transform t, float end, float duration)
         {
             return DOTween.To(t, () => t.localPosition.x, v => t.localPosition = new Vector3(v, t.localPosition.y, t.localPosition.z), end, duration);
         }
-        public static Tweener DOLocalMoveY(this Transform t, float end, float duration)
+        public static Tween DOLocalMoveY(this Transform t, float end, float duration)
         {
             return DOTween.To(t, () => t.localPosition.y, v => t.localPosition = new Vector3(t.localPosition.x, v, t.localPosition.z), end, duration);
         }
-        public static Tweener DOFade(this CanvasGroup g, float end, float duration)
+        public static Tween DOFade(this CanvasGroup g, float end, float duration)
         {
             return DOTween.To(g, () => g.alpha, v => g.alpha = v, end, duration);
         }

@@ -12,21 +12,17 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; }
         public Scene(string n) { name = n; }
-        public bool IsValid() { return name != null; }
-        public bool isLoaded { get { return name != null; } }
     }
 
     public static class SceneManager
     {
         static string active = "";
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
 
         internal static void ResetScenes()
         {
             active = "";
             sceneLoaded = null;
-            sceneUnloaded = null;
         }
 
         public static Scene GetActiveScene() { return new Scene(active); }
@@ -51,10 +47,8 @@ namespace UnityEngine.SceneManagement
         {
             if (mode == LoadSceneMode.Single)
             {
-                string old = active;
                 foreach (var go in Engine.objects.ToList())
                     if (go.transform.parent == null && !go.keptOnLoad) Object.DestroyNow(go);
-                if (old != "") sceneUnloaded?.Invoke(new Scene(old));
                 active = name;
             }
             if (Engine.sceneContents.TryGetValue(name, out var build)) build();

@@ -1,9 +1,9 @@
 // Stand-in for Coffee.UIEffects, a renderer effect: the component only holds its settings.
 namespace Coffee.UIEffects
 {
-    public enum EffectMode { None, Grayscale, Sepia, Nega, Pixel }
-    public enum ColorMode { Multiply, Fill, Add, Subtract }
-    public enum BlurMode { None, FastBlur, MediumBlur, DetailBlur }
+    public enum EffectMode { None, Grayscale, Sepia, Nega }
+    public enum ColorMode { Multiply }
+    public enum BlurMode { None, DetailBlur }
 
     public class UIEffect : UnityEngine.MonoBehaviour
     {

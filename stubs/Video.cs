@@ -10,25 +10,19 @@ namespace UnityEngine.Video
     public class VideoPlayer : MonoBehaviour
     {
         public VideoClip clip;
-        public string url;
         public bool isLooping;
         public bool playOnAwake = true;
         public long frame;
         public RenderTexture targetTexture;
         public bool isPlaying { get; private set; }
-        public bool isPrepared { get { return clip != null; } }
         public delegate void EventHandler(VideoPlayer source);
         public event EventHandler loopPointReached;
-        public event EventHandler prepareCompleted;
         float played;
-        float volume = 1f;
 
-        public void Prepare() { prepareCompleted?.Invoke(this); }
         public void Play() { isPlaying = clip != null; played = 0; }
         public void Pause() { isPlaying = false; }
         public void Stop() { isPlaying = false; frame = 0; }
-        public void SetDirectAudioVolume(ushort track, float v) { volume = v; }
-        public float GetDirectAudioVolume(ushort track) { return volume; }
+        public void SetDirectAudioVolume(ushort track, float v) { }
 
         void OnEnable()
         {
@@ -49,6 +43,7 @@ namespace UnityEngine.Video
 
 namespace UnityEngine.Audio
 {
+    // Named by a using directive only; nothing of it is called.
     public class AudioMixerGroup : Object { }
 }
 

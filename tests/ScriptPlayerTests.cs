@@ -41,7 +41,7 @@ public class ScriptPlayerTests : GameTest
 
         Assert.True(Play(() =>
         {
-            if (SceneManager.GetActiveScene().name == "scriptPlayer") logged = messageLog.Instance.transform.GetComponentsInChildren<messageLogBlock>(true).Length;
+            if (SceneManager.GetActiveScene().name == "scriptPlayer") logged = messageLog.Instance.messageRoot.transform.childCount;
             return SceneManager.GetActiveScene().name == "Title";
         }));
 
