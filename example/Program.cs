@@ -55,10 +55,11 @@ static class Program
         userDataUtil.loadOption();
         userDataUtil.start_script_name = path;
         userDataUtil.LoadSaveDataIndex = -1;
-        Engine.sceneContents["scriptPlayer"] = () => Scenes.ScriptPlayer().mesController.autoPlayFalg = true;
+        Engine.sceneContents["scriptPlayer"] = () => Scenes.ScriptPlayer();
         SceneManager.LoadScene("scriptPlayer");
         Engine.Step();
-        Console.WriteLine("scene " + SceneManager.GetActiveScene().name + ": playing " + path);
+        Input.Press(KeyCode.F12);
+        Console.WriteLine("scene " + SceneManager.GetActiveScene().name + ": playing " + path + " in auto mode (F12)");
 
         string shown = "";
         bool done = Engine.RunUntil(() =>

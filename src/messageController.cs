@@ -269,7 +269,11 @@ public class messageController : spriteController
 		// Colour tags are copied whole. The opening tag must be exactly 15 characters (as in
 		// "<color=#rrggbb>") and the closing tag 8. Any '<' needs at least 7 characters from it to
 		// the end of the message.
-		mes = mes.Replace("<color=#00ffff>",userDataUtil.optionSaveData.keywordColorTag);
+		// With the keyword colour option off, keywords take the text colour.
+		userDataUtil.OptionData option = userDataUtil.optionSaveData;
+		string keywordTag = option.changeKeywordColor ? option.keywordColorTag
+			: userDataUtil.getColorTag((int)(option.textColor.r * 255), (int)(option.textColor.g * 255), (int)(option.textColor.b * 255));
+		mes = mes.Replace("<color=#00ffff>",keywordTag);
 
 		string showMes = "";
 		string set = "";

@@ -54,6 +54,10 @@ public class scriptPlayer : MonoBehaviour
             skip = !skip && userDataUtil.isSkip(userDataUtil.now_script_name, true);
         }
         mesController.skipPlayFalg = skip;
+        if (inputEvent.Instance.isAutoPlayKey())
+        {
+            mesController.autoPlayFalg = !mesController.autoPlayFalg;
+        }
     }
 
     //現在のステップ（セーブデータに保存する）

@@ -93,9 +93,13 @@ public class DisplayTests : GameTest
         Assert.True(mes.isMessageEnd());
 
         scriptPlayer.doJump = true;
-        mes.showMessage("At once", true);
-        Assert.Equal("At once", text.text);
+        mes.showMessage("At <color=#00ffff>once</color>", true);
+        Assert.Equal("At <color=#00ffff>once</color>", text.text);
         Assert.True(mes.isMessageEnd());
+
+        userDataUtil.optionSaveData.changeKeywordColor = false;
+        mes.showMessage("At <color=#00ffff>once</color>", true);
+        Assert.Equal("At <color=#ffffff>once</color>", text.text);
     }
 
     [Fact]

@@ -111,4 +111,14 @@ public class ScriptPlayerTests : GameTest
         Assert.True(scriptPlayer.skip);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 30));
     }
+
+    [Fact]
+    public void TheAutoKeyAdvancesMessagesWithoutInput()
+    {
+        StartScene(-1);
+        Press(KeyCode.F12);
+
+        Assert.True(player.mesController.autoPlayFalg);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 1000));
+    }
 }
