@@ -274,8 +274,8 @@ public static class Scenes
         menu.saveDialog = SaveDialog("save", menu.subScreenRoot.transform, 0);
         menu.loadDialog = SaveDialog("load", menu.subScreenRoot.transform, 1);
         menu.optionDialog = Options(menu.subScreenRoot.transform).gameObject;
-        menu.flowMap = UI("flowMap", menu.subScreenRoot.transform);
-        menu.keywordDialog = UI("keyword", menu.subScreenRoot.transform);
+        menu.flowMap = Flow(menu.subScreenRoot.transform).gameObject;
+        menu.keywordDialog = Keywords(menu.subScreenRoot.transform).gameObject;
         foreach (Transform screen in menu.subScreenRoot.transform) screen.gameObject.SetActive(false);
         menuObj.SetActive(true);
         playerObj.SetActive(true);

@@ -121,4 +121,26 @@ public class ScriptPlayerTests : GameTest
         Assert.True(player.mesController.autoPlayFalg);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 1000));
     }
+
+    [Fact]
+    public void AFlowMapOpenedFromTheMenuPausesThePlayerUntilItIsLeft()
+    {
+        LocalizedAssetMgr mgr = Scenes.Managers().GetComponentInChildren<LocalizedAssetMgr>();
+        mgr.ReloadOptionAsset();
+        StartScene(-1);
+        Assert.True(Play(() => shown.Count == 1));
+
+        GameMenuMode.Instance.OpenFlowMap();
+        Engine.Run(30);
+        Assert.True(scriptPlayer.pause);
+        FlowMap map = GameMenuMode.Instance.flowMap.GetComponent<FlowMap>();
+        Assert.True(map.mainCursorPlateR.activeSelf);
+        Assert.True(map.mainMapBase.transform.GetChild(0).GetComponent<FlowBlock>().sub.activeSelf);
+        Assert.False(map.mainMapBase.transform.GetChild(3).GetComponent<FlowBlock>().sub.activeSelf);
+        Press(KeyCode.Escape);
+
+        Assert.False(scriptPlayer.pause);
+        Assert.False(GameMenuMode.Instance.flowMap.activeSelf);
+        Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
+    }
 }
