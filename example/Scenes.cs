@@ -74,8 +74,11 @@ public static class Scenes
         return list;
     }
 
-    /// <summary>The managers of the boot scene, kept for the whole run under a DontDestroyOnLoadBase.</summary>
-    public static GameObject Managers()
+    /// <summary>
+    /// The managers of the boot scene, kept for the whole run under a DontDestroyOnLoadBase, and
+    /// (for the other scenes' screens) the message dialog.
+    /// </summary>
+    public static GameObject Managers(bool messageDialog = true)
     {
         var root = new GameObject("DontDestroyOnLoad");
         root.AddComponent<DontDestroyOnLoadBase>();
@@ -86,6 +89,7 @@ public static class Scenes
         overlay.SetActive(false);
         loadingUI.AddComponent<OnLoadingUI>();
         Engine.Serialize(loadingUI.GetComponent<OnLoadingUI>(), "loadingObj", overlay);
+        if (!messageDialog) return root;
         MessageDialog dialog = Wire(UI("MessageDialog", root.transform, typeof(MessageDialog)).GetComponent<MessageDialog>());
         ButtonGroup yesno = dialog.yesno.AddComponent<ButtonGroup>();
         yesno.buttonList.Add(UI("yes", dialog.yesno.transform, typeof(Image)));
@@ -97,7 +101,7 @@ public static class Scenes
     /// <summary>The boot scene: the managers and boot with its logo.</summary>
     public static Image Boot()
     {
-        Managers();
+        Managers(false);
         Image logo = UI("logo", null, typeof(Image)).GetComponent<Image>();
         logo.color = new Color(1, 1, 1, 0);
         GameObject bootObj = new GameObject("boot");

@@ -12,6 +12,7 @@ using UnityEngine.SceneManagement;
 /// メッセージ行はmessageControllerで表示してバックログに渡し、マクロはmarcoParserで展開し、
 /// 「対象.メソッド(引数)」のコマンドはシーンのコントローラの同名のpublicメソッドを呼ぶ。
 /// 自前のコマンドは goto(ラベル)、jump(スクリプト名)、if(名前,比較,値,ラベル)、end() のみ。
+/// スキップキーでスキップ（可否はuserDataUtil.isSkip）、オートキーでオート再生を切り替える。
 /// </summary>
 public class scriptPlayer : MonoBehaviour
 {
@@ -33,7 +34,6 @@ public class scriptPlayer : MonoBehaviour
     public movieController movieController;
 
     private List<commandSet> lines = new List<commandSet>();
-    private string scriptPath = "";
     //実行中の命令の位置（セーブに使う）
     private int step;
     private int nextStep;
@@ -124,7 +124,6 @@ public class scriptPlayer : MonoBehaviour
     //スクリプトを読み込んで先頭から再生する
     void Load(string path)
     {
-        scriptPath = path;
         lines = AsReader.Read(path);
         nextStep = 0;
         userDataUtil.last_script_name = userDataUtil.now_script_name;
