@@ -1,6 +1,8 @@
-// Plays the engine's part: creates the objects of the scene the game starts in, runs frames and
-// prints what the game did. With a script path (relative to StreamingAssets) it plays that script
-// in the scriptPlayer scene instead, printing each message as it is shown.
+// Plays the engine's part: creates the objects of the scene the game starts in, loads each scene the
+// game asks for, runs frames and prints what the game did. Once Title is up, each KeyCode name read
+// from standard input (one a line) is pressed for a frame and followed by a second of frames; each
+// scene change, message and dialog text shown is printed. With a script path (relative to
+// StreamingAssets) it plays that script in the scriptPlayer scene instead.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -15,6 +17,7 @@ static class Program
 
     static int Start()
     {
+        Scenes.Register();
         Image logo = Scenes.Boot();
         GameObject overlay = OnLoadingUI.Instance.transform.GetChild(0).gameObject;
 
@@ -44,7 +47,48 @@ static class Program
         }, 1000);
         Console.WriteLine("frame " + Time.frameCount + ": scene " + SceneManager.GetActiveScene().name + " loaded, loading overlay "
             + (overlay.activeSelf ? "shown" : "hidden"));
-        return done ? 0 : 1;
+        if (!done) return 1;
+
+        scene = SceneManager.GetActiveScene().name;
+        string line;
+        while (!Engine.quitRequested && (line = Console.In.ReadLine()) != null)
+        {
+            if (line.Trim() == "") continue;
+            if (!Enum.TryParse(line.Trim(), true, out KeyCode key))
+            {
+                Console.WriteLine("unknown key: " + line.Trim());
+                continue;
+            }
+            Console.WriteLine("frame " + (Time.frameCount + 1) + ": key " + key);
+            Input.Press(key);
+            for (int i = 0; i < 61 && !Engine.quitRequested; i++)
+            {
+                Engine.Step();
+                Watch();
+            }
+        }
+        if (Engine.quitRequested) Console.WriteLine("frame " + Time.frameCount + ": quit");
+        return 0;
+    }
+
+    static string scene = "", message = "", dialog = "";
+
+    /// <summary>Prints the scene when it changes, and each message and dialog text when it is shown.</summary>
+    static void Watch()
+    {
+        string now = SceneManager.GetActiveScene().name;
+        if (now != scene) Console.WriteLine("frame " + Time.frameCount + ": scene " + now);
+        scene = now;
+        string mes = userDataUtil.getNowMessageText();
+        if (now == "scriptPlayer" && !string.IsNullOrEmpty(mes) && mes != message)
+        {
+            string name = userDataUtil.getNowMessageName();
+            Console.WriteLine("frame " + Time.frameCount + ": message: " + (string.IsNullOrEmpty(name) ? "" : name + ": ") + mes);
+        }
+        message = mes ?? "";
+        string text = MessageDialog.Instance.isOpened() ? MessageDialog.Instance.TextObject.GetComponent<Text>().text : "";
+        if (text != "" && text != dialog) Console.WriteLine("frame " + Time.frameCount + ": dialog: " + text.Replace("\n", " "));
+        dialog = text;
     }
 
     static int PlayScript(string path)

@@ -74,11 +74,8 @@ public static class Scenes
         return list;
     }
 
-    /// <summary>
-    /// The managers of the boot scene, kept for the whole run under a DontDestroyOnLoadBase, and
-    /// (for the other scenes' screens) the message dialog.
-    /// </summary>
-    public static GameObject Managers(bool messageDialog = true)
+    /// <summary>The managers of the boot scene, with the message dialog, kept for the whole run under a DontDestroyOnLoadBase.</summary>
+    public static GameObject Managers()
     {
         var root = new GameObject("DontDestroyOnLoad");
         root.AddComponent<DontDestroyOnLoadBase>();
@@ -89,7 +86,6 @@ public static class Scenes
         overlay.SetActive(false);
         loadingUI.AddComponent<OnLoadingUI>();
         Engine.Serialize(loadingUI.GetComponent<OnLoadingUI>(), "loadingObj", overlay);
-        if (!messageDialog) return root;
         MessageDialog dialog = Wire(UI("MessageDialog", root.transform, typeof(MessageDialog)).GetComponent<MessageDialog>());
         ButtonGroup yesno = dialog.yesno.AddComponent<ButtonGroup>();
         yesno.buttonList.Add(UI("yes", dialog.yesno.transform, typeof(Image)));
@@ -98,10 +94,19 @@ public static class Scenes
         return root;
     }
 
+    /// <summary>The scenes the game loads by name, as Unity's build settings list them.</summary>
+    public static void Register()
+    {
+        Engine.sceneContents["Title"] = () => Title();
+        Engine.sceneContents["option"] = () => OptionScene();
+        Engine.sceneContents["album"] = () => Album(null);
+        Engine.sceneContents["scriptPlayer"] = () => ScriptPlayer();
+    }
+
     /// <summary>The boot scene: the managers and boot with its logo.</summary>
     public static Image Boot()
     {
-        Managers(false);
+        Managers();
         Image logo = UI("logo", null, typeof(Image)).GetComponent<Image>();
         logo.color = new Color(1, 1, 1, 0);
         GameObject bootObj = new GameObject("boot");
@@ -233,6 +238,14 @@ public static class Scenes
         foreach (string f in new[] { "moonSpriteList", "daySpriteList_jp", "daySpriteList_us", "daySpriteList_cn", "daySpriteList_tw" })
             typeof(savedataUIBlock).GetField(f).SetValue(block, Sprites(f, 40));
         Wire(dialog);
+        for (int i = 0; i < dialog.filterIconList.Count; i++)
+        {
+            int group = i;
+            dialog.filterIconList[i].AddComponent<Button>().onClick.AddListener(() => dialog.Setup(group));
+            dialog.filterIconList[i].transform.localPosition = new Vector3(120 * (i + 1), 300, 0);
+        }
+        dialog.iconSelectorButton.AddComponent<Button>().onClick.AddListener(dialog.clickGroupIcon);
+        dialog.iconSelectorButton.transform.localPosition = new Vector3(-300, 300, 0);
         return dialog;
     }
 
@@ -295,12 +308,18 @@ public static class Scenes
         title.buttonObjList = new List<GameObject>();
         var clicks = new Action[] { title.buttonStart, title.buttonContinue, title.buttonOption, title.buttonOther, title.buttonLanguage,
             title.buttonAlbum, title.buttonFlow, title.buttonYogo, title.buttonEnding, title.buttonEnd };
+        title.mainMenu = UI("mainMenu", go.transform);
+        title.subMenu = UI("subMenu", go.transform);
         foreach (Action click in clicks)
         {
-            GameObject button = UI("button" + title.buttonObjList.Count, go.transform, typeof(Image), typeof(Button), typeof(CanvasGroup));
+            int i = title.buttonObjList.Count;
+            GameObject button = UI("button" + i, i < 5 ? title.mainMenu.transform : i < 9 ? title.subMenu.transform : go.transform, typeof(Image), typeof(Button), typeof(CanvasGroup));
             button.GetComponent<Button>().onClick.AddListener(() => click());
             title.buttonObjList.Add(button);
         }
+        Column(title.buttonObjList.GetRange(0, 5));
+        Column(title.buttonObjList.GetRange(5, 4));
+        title.buttonObjList[9].transform.localPosition = new Vector3(0, -720, 0);
         title.envEffectFlower = UI("flower", go.transform, typeof(EnvEffFlower));
         title.envEffectFlower.GetComponent<EnvEffFlower>().flowerPrefab = Engine.Prefab("petal");
         title.envEffectFlower.SetActive(false);
@@ -613,7 +632,7 @@ public static class Scenes
         return mode;
     }
 
-    /// <summary>The option dialog: the text and sound page and the voice page.</summary>
+    /// <summary>The option dialog: the text and sound page, the voice page, and the hidden options with the button that shows them.</summary>
     public static OptionDialog Options(Transform parent)
     {
         GameObject go = UI("optionDialog", parent);
@@ -622,6 +641,11 @@ public static class Scenes
         dialog.mainOption = MainOptionPage(go.transform).gameObject;
         dialog.soundOption = SoundPage(go.transform).gameObject;
         dialog.soundOption.SetActive(false);
+        GameObject hidden = HiddenOptions(go.transform).gameObject;
+        hidden.SetActive(false);
+        GameObject open = UI("openHidden", go.transform, typeof(Image), typeof(Button));
+        open.GetComponent<Button>().onClick.AddListener(() => hidden.SetActive(true));
+        open.transform.localPosition = new Vector3(600, 400, 0);
         Wire(dialog);
         go.SetActive(true);
         return dialog;

@@ -367,9 +367,6 @@ public class savedataUIDialog : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A page is the 4 visible rows. The selection clamps to the list ends.
-	/// </summary>
-	/// <summary>
 	/// グループアイコン選択を開き、選ばれたアイコンを表示中のグループに設定する（iconSelectorButtonから呼ばれる）
 	/// </summary>
 	public void clickGroupIcon(){
@@ -380,6 +377,9 @@ public class savedataUIDialog : MonoBehaviour {
 		});
 	}
 
+	/// <summary>
+	/// A page is the 4 visible rows. The selection clamps to the list ends.
+	/// </summary>
 	public void clickPageUp(){
 		select -= 4;
 		if(select <0) select = 0;

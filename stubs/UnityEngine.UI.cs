@@ -1,7 +1,8 @@
 // Stand-in for Unity's UI package (UnityEngine.UI) and its event system (UnityEngine.EventSystems):
-// the components hold their values and draw nothing; a Button click is a call of onClick.Invoke().
+// the components hold their values and draw nothing; a pointer press over a Button invokes its onClick.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -37,6 +38,22 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        /// <summary>
+        /// The event system's part: a press of the left button over active Buttons clicks the one
+        /// drawn on top (the last in hierarchy order); an exception from its listener is logged.
+        /// </summary>
+        internal static void ClickUnderPointer()
+        {
+            if (!Input.GetMouseButtonDown(0)) return;
+            Button top = null;
+            foreach (var root in Engine.objects.Where(o => o.transform.parent == null).ToList())
+                foreach (var go in root.transform.SelfAndDescendants())
+                    foreach (var b in go.GetComponents<Button>())
+                        if (b.isActiveAndEnabled && RectTransformUtility.RectangleContainsScreenPoint((RectTransform)b.transform, Input.mousePosition, null)) top = b;
+            try { top?.onClick.Invoke(); }
+            catch (Exception ex) { Debug.LogException(ex); }
+        }
     }
 
     public class ScrollRect : MonoBehaviour

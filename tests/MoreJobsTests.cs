@@ -52,7 +52,10 @@ public class MoreJobsTests : GameTest
         Start();
         userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_00");
         userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_01");
-        OpenhideOption page = Scenes.HiddenOptions(null);
+        OptionDialog options = Scenes.Options(null);
+        Engine.Step();
+        Click(options.GetComponentInChildren<Button>().gameObject);
+        OpenhideOption page = options.GetComponentInChildren<OpenhideOption>();
         Engine.Run(20);
 
         ButtonGroup buttons = page.buttonGroup.GetComponent<ButtonGroup>();
@@ -99,8 +102,7 @@ public class MoreJobsTests : GameTest
         dialog.gameObject.SetActive(true);
         Engine.Step();
 
-        dialog.clickGroupIcon();
-        Engine.Step();
+        Click(dialog.iconSelectorButton);
         Press(KeyCode.RightArrow);
         Press(KeyCode.Return);
 
@@ -154,7 +156,7 @@ public class MoreJobsTests : GameTest
 
         Press(KeyCode.DownArrow);
         Press(KeyCode.DownArrow);
-        album.clickEnter();
+        Press(KeyCode.Return);
         movieController movie = album.movieControllerObj.GetComponent<movieController>();
         Assert.True(movie.isPlaying());
         Assert.Equal("", SoundManager.Instance.GetPlayingBGM());

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SaveDataTests : GameTest
@@ -36,5 +37,39 @@ public class SaveDataTests : GameTest
         userDataUtil.loadOption();
 
         Assert.Equal(0, userDataUtil.optionSaveData.languageIdx);
+    }
+
+    [Fact]
+    public void ASaveDeletedOnTheOrganiseScreenStaysDeletedAfterAQuitAndAFreshStart()
+    {
+        Scenes.Managers();
+        Scenes.Capture(null);
+        userDataUtil.save(0, 1, 0);
+        Restart();
+        BootToTitle();
+        Organise();
+        Keys(KeyCode.Return, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+        Assert.Equal(MessageDialog.DELETE_MESSAGE, DialogText);
+        Keys(KeyCode.LeftArrow, KeyCode.Return, KeyCode.Return);
+        Assert.Equal(MessageDialog.NON_SAVEDATA_MESSAGE, DialogText);
+        Keys(KeyCode.Escape, KeyCode.Escape);
+        Assert.Equal("Title", Scene);
+        WaitForTitleMenu();
+        Keys(KeyCode.Escape);
+        Assert.True(Engine.quitRequested);
+
+        Restart();
+        BootToTitle();
+        Organise();
+
+        Assert.Equal(MessageDialog.NON_SAVEDATA_MESSAGE, DialogText);
+    }
+
+    /// <summary>The organise screen: nothing on Title opens it, so the mode is set as its callers set it.</summary>
+    static void Organise()
+    {
+        userDataUtil.optionModeSelect = userDataUtil.OPTION_MODE.SERIDIALOG;
+        SceneManager.LoadSceneAsync("option");
+        Engine.Run(61);
     }
 }

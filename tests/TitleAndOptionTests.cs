@@ -47,22 +47,32 @@ public class TitleAndOptionTests : GameTest
     }
 
     [Fact]
-    public void AnOptionRowChangeReachesTheOptionDataAndIsSavedOnLeaving()
+    public void EscapeInTheOptionsReturnsToTitleWithTheOptionsSaved()
     {
-        Scenes.Managers();
-        Engine.Step();
-        OptionDialog dialog = Scenes.Options(null);
-        Engine.Step();
+        BootToTitle();
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+        Assert.Equal("option", Scene);
 
-        Press(KeyCode.LeftArrow);
-        Engine.Step();
-        Assert.Equal(3, userDataUtil.optionSaveData.textintervalLV);
-        Press(KeyCode.Escape);
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 5));
+        Keys(KeyCode.LeftArrow, KeyCode.Escape);
 
-        userDataUtil.optionSaveData = new userDataUtil.OptionData();
-        userDataUtil.loadOption();
+        Assert.Equal("Title", Scene);
+        Restart();
         Assert.Equal(3, userDataUtil.optionSaveData.textintervalLV);
+    }
+
+    [Fact]
+    public void ContinueWithNoSavesTellsSoAndEnterOnTheEmptyListLeavesTheLoadDialogOpen()
+    {
+        BootToTitle();
+        Keys(KeyCode.DownArrow, KeyCode.Return);
+        Assert.Equal(MessageDialog.NON_SAVEDATA_MESSAGE, DialogText);
+
+        Keys(KeyCode.Return, KeyCode.Return);
+        Assert.Equal("option", Scene);
+        Assert.True(Object.FindObjectOfType<OptionMode>().loadDialog.activeSelf);
+
+        Keys(KeyCode.Escape);
+        Assert.Equal("Title", Scene);
     }
 
     void SaveSlot(int index, string date)
