@@ -286,7 +286,11 @@ public static class Scenes
         menuObj.SetActive(false);
         GameMenuMode menu = menuObj.AddComponent<GameMenuMode>();
         menu.player = player;
-        menu.menuRoot = UI("buttons", menuObj.transform);
+        menu.menuRoot = UI("buttons", menuObj.transform, typeof(ButtonGroup));
+        ButtonGroup items = menu.menuRoot.GetComponent<ButtonGroup>();
+        foreach (string item in new[] { "save", "load", "option", "flowMap", "keyword", "backlog" })
+            items.buttonList.Add(UI(item, menu.menuRoot.transform, typeof(Image)));
+        Column(items.buttonList);
         menu.subScreenRoot = UI("screens", menuObj.transform);
         menu.saveDialog = SaveDialog("save", menu.subScreenRoot.transform, 0);
         menu.loadDialog = SaveDialog("load", menu.subScreenRoot.transform, 1);

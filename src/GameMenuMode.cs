@@ -3,12 +3,13 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// ゲーム中メニュー。メニューキーで開き、シーンにあるサブ画面（セーブ、ロード、オプション、分岐図、用語辞典、
-/// バックログ）を開く。開いている間はscriptPlayer.pauseで再生を止め、ResetMenuでゲームに戻る。
+/// バックログ）を開く。開いている間はscriptPlayer.pauseで再生を止め、メッセージ送りも止める。ResetMenuでゲームに戻る。
+/// バックログはログキーでも開き、ESCかログキーで閉じる。
 /// </summary>
 public class GameMenuMode : SingletonMonoBehaviour<GameMenuMode>
 {
     public scriptPlayer player;
-    //メニューのボタン
+    //メニューのボタン（ButtonGroup：セーブ、ロード、オプション、分岐図、用語辞典、バックログの順）
     public GameObject menuRoot;
     //サブ画面の親（サブ画面が「ゲームに戻る」で閉じると一緒に非表示になる）
     public GameObject subScreenRoot;
@@ -19,11 +20,14 @@ public class GameMenuMode : SingletonMonoBehaviour<GameMenuMode>
     public GameObject keywordDialog;
 
     private bool isOpen;
+    private System.Action[] items;
 
     void Start()
     {
         menuRoot.SetActive(false);
         subScreenRoot.SetActive(false);
+        items = new System.Action[] { OpenSave, OpenLoad, OpenOption, OpenFlowMap, OpenKeyword, OpenLog };
+        menuRoot.GetComponent<ButtonGroup>().SetClickCallBack((int index) => items[index]());
         saveDialog.SetCallBackSave((int index) =>
         {
             player.SaveDisplay();
@@ -44,11 +48,33 @@ public class GameMenuMode : SingletonMonoBehaviour<GameMenuMode>
             {
                 OpenMenu();
             }
+            else if (inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_LOG))
+            {
+                OpenLog();
+            }
             return;
         }
-        if (menuRoot.activeSelf && inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ESC))
+        if ((menuRoot.activeSelf || messageLog.Instance.isOn()) && inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ESC)
+            || messageLog.Instance.isOn() && inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_LOG))
         {
             ResetMenu();
+            return;
+        }
+        if (menuRoot.activeSelf)
+        {
+            ButtonGroup group = menuRoot.GetComponent<ButtonGroup>();
+            if (inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP))
+            {
+                group.SetSelect(group.selected - 1);
+            }
+            else if (inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN))
+            {
+                group.SetSelect(group.selected + 1);
+            }
+            else if (inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ENTER))
+            {
+                items[group.selected]();
+            }
             return;
         }
         // サブ画面が自分で閉じて親ごと非表示になったらゲームに戻る
@@ -62,6 +88,7 @@ public class GameMenuMode : SingletonMonoBehaviour<GameMenuMode>
     {
         isOpen = true;
         scriptPlayer.pause = true;
+        inputEvent.Instance.waitMessageNext = true;
         menuRoot.SetActive(true);
     }
 
@@ -101,5 +128,6 @@ public class GameMenuMode : SingletonMonoBehaviour<GameMenuMode>
         }
         isOpen = false;
         scriptPlayer.pause = false;
+        inputEvent.Instance.waitMessageNext = false;
     }
 }

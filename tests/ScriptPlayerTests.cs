@@ -55,19 +55,22 @@ public class ScriptPlayerTests : GameTest
     }
 
     [Fact]
-    public void ASaveMadeAtAStepResumesAtThatStep()
+    public void ASaveMadeFromTheMenuLeavesTheMessageWaitingAndResumesAtThatStep()
     {
         StartScene(-1);
         Assert.True(Play(() => shown.Count == 2 && player.mesController.nextObject.activeSelf));
         int step = player.GetStep();
 
-        GameMenuMode.Instance.OpenSave();
-        Engine.Step();
-        Assert.True(scriptPlayer.pause);
-        GameMenuMode.Instance.saveDialog.clickEnter();
+        Keys(KeyCode.M, KeyCode.Return);
+        Assert.True(GameMenuMode.Instance.saveDialog.gameObject.activeSelf);
+        Assert.True(userDataUtil.isNewSavedata(1));
+        Keys(KeyCode.Return);
         Assert.False(userDataUtil.isNewSavedata(1));
-        GameMenuMode.Instance.ResetMenu();
+        Keys(KeyCode.Escape);
         Assert.False(scriptPlayer.pause);
+        Assert.Equal(step, player.GetStep());
+        Assert.Equal(shown[1], userDataUtil.getNowMessageText());
+        Assert.True(player.mesController.nextObject.activeSelf);
         Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
 
         shown.Clear();
@@ -128,10 +131,9 @@ public class ScriptPlayerTests : GameTest
         LocalizedAssetMgr mgr = Scenes.Managers().GetComponentInChildren<LocalizedAssetMgr>();
         mgr.ReloadOptionAsset();
         StartScene(-1);
-        Assert.True(Play(() => shown.Count == 1));
+        Assert.True(Play(() => shown.Count == 1 && player.mesController.nextObject.activeSelf));
 
-        GameMenuMode.Instance.OpenFlowMap();
-        Engine.Run(30);
+        Keys(KeyCode.M, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
         Assert.True(scriptPlayer.pause);
         FlowMap map = GameMenuMode.Instance.flowMap.GetComponent<FlowMap>();
         Assert.True(map.mainCursorPlateR.activeSelf);
@@ -142,5 +144,23 @@ public class ScriptPlayerTests : GameTest
         Assert.False(scriptPlayer.pause);
         Assert.False(GameMenuMode.Instance.flowMap.activeSelf);
         Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
+    }
+
+    [Fact]
+    public void TheLogKeyOpensTheBacklogWithTheLinesReadAndEscapeGoesBackToTheStory()
+    {
+        StartScene(-1);
+        Assert.True(Play(() => shown.Count == 2 && player.mesController.nextObject.activeSelf));
+
+        Keys(KeyCode.B);
+        Assert.True(messageLog.Instance.isOn());
+        Transform lines = messageLog.Instance.messageRoot.transform;
+        Assert.Equal(1, lines.childCount);
+        Assert.EndsWith(shown[0], lines.GetChild(0).GetComponent<messageLogBlock>().text.GetComponent<UnityEngine.UI.Text>().text);
+        Keys(KeyCode.Escape);
+
+        Assert.False(messageLog.Instance.isOn());
+        Assert.True(Play(() => SceneManager.GetActiveScene().name == "Title"));
+        Assert.Equal(3, shown.Count);
     }
 }
