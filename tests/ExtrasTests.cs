@@ -83,39 +83,57 @@ public class ExtrasTests : GameTest
         Assert.Equal("【 や 】", dialog.filterTextObject.GetComponent<Text>().text);
     }
 
+    /// <summary>Runs frames until the script player waits on a message, presses Enter and waits for Title.</summary>
+    static string PlayToTitle()
+    {
+        scriptPlayer player = null;
+        Assert.True(Engine.RunUntil(() => (player = Object.FindObjectOfType<scriptPlayer>()) != null && player.mesController.nextObject.activeSelf, 600));
+        string shown = userDataUtil.getNowMessageText();
+        Keys(KeyCode.Return);
+        Assert.Equal("Title", Scene);
+        return shown;
+    }
+
     [Fact]
     public void TheEndingListCountsOpenedEndingsAndPlaysAnOpenedOne()
     {
-        Start();
         userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_00");
         userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_02");
-        edlistDialog list = Scenes.EndingList(null);
-        Engine.Step();
+        userDataUtil.saveSystemData();
+        BootToTitle();
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+        edlistDialog list = Object.FindObjectOfType<edlistDialog>();
 
         Assert.Equal("2　32", list.rateTextObj.GetComponent<Text>().text);
         Assert.Equal(2, edlistDialog.OpenedEndCount());
-        Press(KeyCode.RightArrow);
-        list.clickEnter();
+        Keys(KeyCode.RightArrow, KeyCode.Return);
 
         Assert.Equal("SCRIPT/AS_ja_jp/AS/end_sce/end_03.AS", userDataUtil.start_script_name);
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "scriptPlayer", 60));
+        Assert.Equal("結末03", PlayToTitle());
+        Assert.True(userDataUtil.isReaded("end_03.AS"));
     }
 
     [Fact]
     public void AnUnlockedSideStoryPlays()
     {
-        Start(1);
         userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_45");
-        subStoryDialog dialog = Scenes.SideStories(null);
-        Engine.Step();
+        userDataUtil.saveSystemData();
+        userDataUtil.optionSaveData.languageIdx = 1;
+        userDataUtil.saveOption();
+        BootToTitle();
+        userDataUtil.optionModeSelect = userDataUtil.OPTION_MODE.SUBSTORY;
+        SceneManager.LoadSceneAsync("option");
+        Engine.Run(61);
+        subStoryDialog dialog = Object.FindObjectOfType<subStoryDialog>();
 
-        Press(KeyCode.RightArrow);
+        Keys(KeyCode.RightArrow);
         Assert.False(dialog.thumnailObj.activeSelf);
-        Press(KeyCode.LeftArrow);
+        Keys(KeyCode.LeftArrow);
         Assert.Equal("EV_Another_2".ToLower(), dialog.thumnailObj.GetComponent<Image>().sprite.name);
-        dialog.clickEnter();
+        Keys(KeyCode.Return);
 
         Assert.Equal("SCRIPT/AS_en_us/AS/g_etc/g_omake_2.as", userDataUtil.start_script_name);
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "scriptPlayer", 60));
+        Assert.Equal("Side story 2", PlayToTitle());
     }
 }

@@ -1,0 +1,2 @@
+Ending 01
+end()

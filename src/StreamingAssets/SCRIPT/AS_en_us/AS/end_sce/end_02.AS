@@ -1,0 +1,2 @@
+Ending 02
+end()

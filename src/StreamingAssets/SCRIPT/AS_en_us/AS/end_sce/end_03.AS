@@ -1,0 +1,2 @@
+Ending 03
+end()

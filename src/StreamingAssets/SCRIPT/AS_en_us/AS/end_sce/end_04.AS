@@ -1,0 +1,2 @@
+Ending 04
+end()

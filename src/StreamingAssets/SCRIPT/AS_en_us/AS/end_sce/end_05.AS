@@ -1,0 +1,2 @@
+Ending 05
+end()

@@ -1,0 +1,2 @@
+Ending 06
+end()

@@ -1,0 +1,2 @@
+Ending 07
+end()

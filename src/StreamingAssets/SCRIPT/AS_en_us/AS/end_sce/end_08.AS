@@ -1,0 +1,2 @@
+Ending 08
+end()

@@ -1,0 +1,2 @@
+Ending 09
+end()

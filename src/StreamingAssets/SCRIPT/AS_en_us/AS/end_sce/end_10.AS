@@ -1,0 +1,2 @@
+Ending 10
+end()

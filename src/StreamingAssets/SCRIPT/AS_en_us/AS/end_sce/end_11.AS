@@ -1,0 +1,2 @@
+Ending 11
+end()

@@ -1,0 +1,2 @@
+Ending 12
+end()

@@ -1,0 +1,2 @@
+Ending 13
+end()

@@ -1,0 +1,2 @@
+Ending 14
+end()

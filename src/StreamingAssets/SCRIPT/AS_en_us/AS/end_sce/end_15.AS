@@ -1,0 +1,2 @@
+Ending 15
+end()

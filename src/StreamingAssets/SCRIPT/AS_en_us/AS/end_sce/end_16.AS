@@ -1,0 +1,2 @@
+Ending 16
+end()

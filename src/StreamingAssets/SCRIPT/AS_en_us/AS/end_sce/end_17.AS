@@ -1,0 +1,2 @@
+Ending 17
+end()

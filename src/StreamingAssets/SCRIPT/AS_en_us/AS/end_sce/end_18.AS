@@ -1,0 +1,2 @@
+Ending 18
+end()

@@ -1,0 +1,2 @@
+Ending 19
+end()

@@ -1,0 +1,2 @@
+Ending 20
+end()

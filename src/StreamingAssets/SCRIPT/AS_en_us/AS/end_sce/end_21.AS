@@ -1,0 +1,2 @@
+Ending 21
+end()

@@ -1,0 +1,2 @@
+Ending 22
+end()

@@ -1,0 +1,2 @@
+Ending 23
+end()

@@ -1,0 +1,2 @@
+Ending 24
+end()

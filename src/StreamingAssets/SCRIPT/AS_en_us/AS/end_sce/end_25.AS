@@ -1,0 +1,2 @@
+Ending 25
+end()

@@ -1,0 +1,2 @@
+Ending 26
+end()

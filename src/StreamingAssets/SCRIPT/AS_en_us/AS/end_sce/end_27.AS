@@ -1,0 +1,2 @@
+Ending 27
+end()

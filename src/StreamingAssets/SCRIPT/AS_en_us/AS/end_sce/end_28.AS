@@ -1,0 +1,2 @@
+Ending 28
+end()

@@ -1,0 +1,2 @@
+Ending 29
+end()

@@ -1,0 +1,2 @@
+Ending 30
+end()

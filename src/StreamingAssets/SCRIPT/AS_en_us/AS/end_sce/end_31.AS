@@ -1,0 +1,2 @@
+Ending 31
+end()

@@ -1,0 +1,2 @@
+Ending 32
+end()

@@ -1,0 +1,2 @@
+Side story 1
+end()

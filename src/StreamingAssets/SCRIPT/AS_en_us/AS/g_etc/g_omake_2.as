@@ -1,0 +1,2 @@
+Side story 2
+end()
