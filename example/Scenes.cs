@@ -490,7 +490,11 @@ public static class Scenes
         return map;
     }
 
-    /// <summary>The album: character tabs, the picture list with its block prefab, the viewer, the movie player and the character.</summary>
+    /// <summary>
+    /// The album: character tabs, the picture list with its block prefab, the viewer, the movie
+    /// player, the character, and the button that opens the choice of the character viewer or the
+    /// music room.
+    /// </summary>
     public static AlbumController Album(Transform parent)
     {
         GameObject go = UI("album", parent);
@@ -515,6 +519,21 @@ public static class Scenes
         album.infobarObj = UI("infobar", go.transform, typeof(Inforbar));
         album.infobarObj.GetComponent<Inforbar>().textObj = album.infobarObj.AddComponent<Text>().gameObject;
         album.charaMain = Chara(go.transform).gameObject;
+        album.main_parts = UI("main", go.transform);
+        album.charaSoundButtonObj = UI("charaSound", album.main_parts.transform, typeof(Image), typeof(Button));
+        album.charaSoundButtonObj.GetComponent<Button>().onClick.AddListener(album.clickCharaSound);
+        album.charaSoundButtonObj.transform.localPosition = new Vector3(600, 400, 0);
+        album.chara_sound_selectorObj = UI("charaSoundSelector", go.transform);
+        album.chara_selectorObj = UI("chara", album.chara_sound_selectorObj.transform, typeof(Image), typeof(Button));
+        album.chara_selectorObj.GetComponent<Button>().onClick.AddListener(() => album.StartCharaSound(0));
+        album.sound_selectorObj = UI("sound", album.chara_sound_selectorObj.transform, typeof(Image), typeof(Button));
+        album.sound_selectorObj.GetComponent<Button>().onClick.AddListener(() => album.StartCharaSound(1));
+        Column(new[] { album.chara_selectorObj, album.sound_selectorObj });
+        album.chara_sound_selectorObj.SetActive(false);
+        album.chara_setting_parts = CharaViewer(go.transform, album.charaMain).gameObject;
+        album.chara_setting_parts.SetActive(false);
+        album.bgmPlayer = MusicRoom(go.transform).gameObject;
+        album.bgmPlayer.SetActive(false);
         Wire(album, AlbumTable.CharaMax);
         go.SetActive(true);
         return album;
@@ -580,7 +599,7 @@ public static class Scenes
         GameObject go = UI("music", parent);
         go.SetActive(false);
         AlbumMusicControl music = go.AddComponent<AlbumMusicControl>();
-        music.contentRoot = UI("pieces", go.transform);
+        music.contentRoot = UI("pieces", go.transform, typeof(VerticalLayoutGroup));
         music.bgmBlockPrefab = Engine.Prefab("piece");
         AlbumBGMBlock block = music.bgmBlockPrefab.AddComponent<AlbumBGMBlock>();
         block.text = Engine.Prefab("text", block.transform);
@@ -592,8 +611,8 @@ public static class Scenes
         return music;
     }
 
-    /// <summary>The character viewer: size, time, pose and face menus and the character.</summary>
-    public static AlbumCharaSetController CharaViewer(Transform parent)
+    /// <summary>The character viewer: size, time, pose and face menus, over the album's character.</summary>
+    public static AlbumCharaSetController CharaViewer(Transform parent, GameObject chara)
     {
         GameObject go = UI("charaSetting", parent);
         go.SetActive(false);
@@ -606,7 +625,7 @@ public static class Scenes
             Wire(item, 3);
             typeof(AlbumCharaSetController).GetField(f).SetValue(viewer, item.gameObject);
         }
-        viewer.charaMainObj = Chara(go.transform).gameObject;
+        viewer.charaMainObj = chara;
         viewer.noCharaObj = UI("noChara", go.transform, typeof(Image));
         go.SetActive(true);
         return viewer;

@@ -447,6 +447,10 @@ public class AlbumController : MonoBehaviour
 		bool wheelUp = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellUp();
 		bool wheelDown = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellDown();
 
+		if(step == STEP.CHARA_SOUND_SELECT && (pushUp || pushDown || pushLeft || pushRight)){
+			SetCharaSoundSelect(1 - selectedCharaSound);
+		}
+
 		if(pushEnter){
 			clickEnter();
 		}
@@ -630,6 +634,8 @@ public class AlbumController : MonoBehaviour
 			m_movieController.stop();
 			SetAlbumStep2(selectedChara,selectedGroup,true);
 		}
+		else
+			EndCharaSound(true);
 	}
 	
 	/// <summary>
@@ -659,6 +665,61 @@ public class AlbumController : MonoBehaviour
 			m_movieController.stop();
 			SetAlbumStep2(selectedChara,selectedGroup,true);
 		}
+		else if(step == STEP.CHARA_SOUND_SELECT)
+			StartCharaSound(selectedCharaSound);
+		else if(step == STEP.CHARA_SETTING)
+			EndCharaSound(false);
+	}
+
+	/// <summary>
+	/// キャラ・サウンド選択を開く（charaSoundButtonObjから呼ばれる）
+	/// </summary>
+	public void clickCharaSound(){
+		if(!isAlbumInput()){
+			return;
+		}
+		SystemSoundPlayer.playSystemSe(SystemSoundPlayer.SYS_SE.CLICK);
+		chara_sound_selectorObj.SetActive(true);
+		SetCharaSoundSelect(0);
+		step = STEP.CHARA_SOUND_SELECT;
+	}
+
+	void SetCharaSoundSelect(int index){
+		selectedCharaSound = index;
+		chara_selectorObj.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, index == 0 ? 1.0f : 0.5f);
+		sound_selectorObj.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, index == 1 ? 1.0f : 0.5f);
+	}
+
+	/// <summary>
+	/// 0でキャラ設定、1で音楽部屋を開く（chara_selectorObj・sound_selectorObjからも呼ばれる）
+	/// </summary>
+	public void StartCharaSound(int index){
+		SystemSoundPlayer.playSystemSe(SystemSoundPlayer.SYS_SE.CLICK);
+		chara_sound_selectorObj.SetActive(false);
+		if(index == 0){
+			main_parts.SetActive(false);
+			chara_setting_parts.SetActive(true);
+			chara_setting_parts.GetComponent<AlbumCharaSetController>().Setup(selectedChara);
+			StartCharaSetting(true, false);
+			step = STEP.CHARA_SETTING;
+		}else{
+			bgmPlayer.SetActive(true);
+			step = STEP.SOUND_SETTING;
+		}
+	}
+
+	/// <summary>
+	/// 選択・設定を閉じてアルバムの一覧に戻る。キャラ設定はisBackで元に戻し、そうでなければ保存する
+	/// </summary>
+	void EndCharaSound(bool isBack){
+		if(step == STEP.CHARA_SETTING){
+			StartCharaSetting(false, isBack);
+		}
+		chara_sound_selectorObj.SetActive(false);
+		chara_setting_parts.SetActive(false);
+		bgmPlayer.SetActive(false);
+		main_parts.SetActive(true);
+		SetAlbumStep1(selectedChara);
 	}
 
 	/// <summary>

@@ -66,6 +66,22 @@ namespace UnityEngine.UI
     {
     }
 
+    /// <summary>Lays its active children out in a column from its top, each below the last.</summary>
+    public class VerticalLayoutGroup : MonoBehaviour
+    {
+        void LateUpdate()
+        {
+            float y = 0;
+            foreach (Transform child in transform)
+            {
+                if (!child.gameObject.activeSelf) continue;
+                float h = ((RectTransform)child).sizeDelta.y;
+                child.localPosition = new Vector3(child.localPosition.x, y - h / 2, 0);
+                y -= h;
+            }
+        }
+    }
+
     public static class LayoutRebuilder
     {
         public static void ForceRebuildLayoutImmediate(RectTransform rt) { }

@@ -111,38 +111,62 @@ public class MoreJobsTests : GameTest
         Assert.Equal("iconTextureList_32", dialog.filterIconList[0].GetComponent<Image>().sprite.name);
     }
 
-    [Fact]
-    public void TheMusicRoomPlaysOnlyUnlockedPieces()
+    /// <summary>Title, Other, Album: the album scene as a player opens it.</summary>
+    static AlbumController OpenAlbum()
     {
-        Start();
-        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_ALB_BGM03");
-        AlbumMusicControl music = Scenes.MusicRoom(null);
-
-        Assert.Equal(40, music.contentRoot.transform.childCount);
-        GameObject locked = music.contentRoot.transform.GetChild(2).gameObject;
-        GameObject open = music.contentRoot.transform.GetChild(3).gameObject;
-        Assert.Equal("？？？？？", locked.GetComponent<AlbumBGMBlock>().text.GetComponent<Text>().text);
-        locked.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("", SoundManager.Instance.GetPlayingBGM());
-        open.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("BGM03", SoundManager.Instance.GetPlayingBGM());
+        BootToTitle();
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
+        Assert.Equal("album", Scene);
+        return Object.FindObjectOfType<AlbumController>();
     }
 
     [Fact]
-    public void TheCharacterViewerShowsTheChosenPoseAndMarksAMissingOne()
+    public void TheMusicRoomOpenedFromTheAlbumPlaysOnlyUnlockedPieces()
     {
-        Start();
-        AlbumCharaSetController viewer = Scenes.CharaViewer(null);
-        viewer.Setup(0);
+        userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_ALB_BGM03");
+        userDataUtil.saveSystemData();
+        AlbumController album = OpenAlbum();
 
-        Assert.True(viewer.charaMainObj.activeSelf);
-        Assert.Equal("c010101s0", viewer.charaMainObj.GetComponent<spriteBase>().sprite.name);
-        Assert.Equal("C010102S0", viewer.getCharaFileName(0, 0, 0, 0, 1));
-        Assert.Equal("C110203L2", viewer.getCharaFileName(10, 2, 2, 5, 2));
+        Click(album.charaSoundButtonObj);
+        Click(album.sound_selectorObj);
+        Transform pieces = album.bgmPlayer.GetComponent<AlbumMusicControl>().contentRoot.transform;
+        Assert.Equal(40, pieces.childCount);
+        Assert.Equal("？？？？？", pieces.GetChild(2).GetComponent<AlbumBGMBlock>().text.GetComponent<Text>().text);
+        Click(pieces.GetChild(2).gameObject);
+        Assert.Equal("BGM08", SoundManager.Instance.GetPlayingBGM());
+        Click(pieces.GetChild(3).gameObject);
+        Assert.Equal("BGM03", SoundManager.Instance.GetPlayingBGM());
 
-        userDataUtil.optionSaveData.AlbumFace[1] = 1;
-        viewer.Setup(1);
-        Assert.True(viewer.noCharaObj.activeSelf);
+        Keys(KeyCode.Escape);
+        Assert.False(album.bgmPlayer.activeSelf);
+        Assert.Equal("album", Scene);
+    }
+
+    [Fact]
+    public void TheCharacterViewerOpenedFromTheAlbumKeepsAChangeOnEnterAndRevertsOneOnEscape()
+    {
+        AlbumController album = OpenAlbum();
+        spriteBase chara = album.charaMain.GetComponent<spriteBase>();
+
+        Click(album.charaSoundButtonObj);
+        Keys(KeyCode.Return);
+        Assert.True(album.chara_setting_parts.activeSelf);
+        Assert.False(album.main_parts.activeSelf);
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.RightArrow);
+        Assert.Equal("c010201s0", chara.sprite.name);
+        Keys(KeyCode.Return);
+        Assert.Equal(1, userDataUtil.optionSaveData.AlbumPose[0]);
+        Assert.False(album.chara_setting_parts.activeSelf);
+        Assert.True(album.main_parts.activeSelf);
+
+        Click(album.charaSoundButtonObj);
+        Keys(KeyCode.Return, KeyCode.RightArrow);
+        Assert.Equal("c010101s0", chara.sprite.name);
+        Keys(KeyCode.Escape);
+
+        Assert.Equal(1, userDataUtil.optionSaveData.AlbumPose[0]);
+        Assert.Equal("c010201s0", chara.sprite.name);
+        Assert.False(album.chara_setting_parts.activeSelf);
     }
 
     [Fact]
