@@ -229,6 +229,7 @@ public class OpenhideOption : MonoBehaviour {
                     userDataUtil.optionSaveData.openKeyword = true;
                     // Turning keywords on also registers every keyword, besides setting the flag.
                     userDataUtil.addAllKeyword();
+                    userDataUtil.saveSystemData();
                     buttonCheckerList[4].GetComponent<OptionDotPart>().SetSelect(true);
                 }, enableUpdate);
             }

@@ -36,8 +36,7 @@ public class dbg_ReadedScriptAndFlag : SingletonMonoBehaviour<dbg_ReadedScriptAn
 		if (numFlag != userDataUtil.SingleDataTable.Count)     //フラグの数に変更があれば
 		{
 			UpdateFlag();                           //フラグ一覧テキストを更新
-            // This count comes from a different collection than the one compared above.
-            numFlag = data.dataTableKey.Count;             //フラグ数を更新
+            numFlag = userDataUtil.SingleDataTable.Count;             //フラグ数を更新
 		}
 
 	}

@@ -793,7 +793,7 @@ public static class userDataUtil
             string key = savelist[i].key;
             savelist[i].groupOrder = i;
             string json = JsonUtility.ToJson(savelist[i]);
-            PlayerPrefs.SetString(key, json);
+            SetSingleDataString(key, json);
         }
     }
 
@@ -810,7 +810,7 @@ public static class userDataUtil
         // in the target group. It places the moved entry after the current members.
         savedata.groupOrder = saveListGroup.Count; // リストの最後にしておく
         json = JsonUtility.ToJson(savedata);
-        PlayerPrefs.SetString(key, json);
+        SetSingleDataString(key, json);
     }
 
     public static void ExchangeSavedata(int indexFrom, int indexTo)
@@ -832,10 +832,11 @@ public static class userDataUtil
         jsonTo = JsonUtility.ToJson(savedataTo);
         // Only groupOrder is swapped; each entry stays under its own key. If either key is
         // missing, FromJson on an empty string yields null and this throws.
-        PlayerPrefs.SetString(keyTo, jsonTo);
-        PlayerPrefs.SetString(keyFrom, jsonFrom);
+        SetSingleDataString(keyTo, jsonTo);
+        SetSingleDataString(keyFrom, jsonFrom);
     }
 
+    // グループ内の並び順（groupOrder、同じならスロット順）で返す
     public static List<ScriptSaveData> GetSaveListGroup(int index)
     {
         List<ScriptSaveData> res = new List<ScriptSaveData>();
@@ -845,7 +846,14 @@ public static class userDataUtil
             }
         }
 
-        return res;
+        return res.OrderBy(d => d, Comparer<ScriptSaveData>.Create(CompareGroupOrder)).ToList();
+    }
+
+    // セーブデータをPlayerPrefsとファイルの両方に書く（loadSingleはファイルから読み直すため）
+    private static void SetSingleDataString(string key, string json)
+    {
+        PlayerPrefs.SetString(key, json);
+        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + filename_single_data + KeyToIndex(key).ToString() + ".dat", System.Text.Encoding.UTF8.GetBytes(json));
     }
 
     public static ScriptSaveData loadSingle(int index, bool qiuck)

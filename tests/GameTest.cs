@@ -60,6 +60,14 @@ public abstract class GameTest : IDisposable
         }
     }
 
+    /// <summary>Moves the pointer over the object, clicks it and runs a second of frames after it.</summary>
+    protected static void Click(GameObject target)
+    {
+        Input.mousePosition = target.transform.position;
+        Input.Press(KeyCode.Mouse0);
+        Engine.Run(61);
+    }
+
     protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
     /// <summary>The text of the message dialog while it is open, else "".</summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class KeywordTests : GameTest
@@ -19,5 +20,29 @@ public class KeywordTests : GameTest
         Assert.Equal(11, KeywordData.groupTextList.Length);
         Assert.Equal(group1, KeywordData.groupTextList[1]);
         Assert.Contains(k, KeywordData.getKeywordData(8));
+    }
+
+    [Fact]
+    public void KeywordsUnlockedOnTheHiddenOptionsPageAreStillUnlockedAfterAFreshStart()
+    {
+        for (int i = 0; i < 5; i++) userDataUtil.setValue("SSF_FLAG_BEGIN", "bitset", "SSF_END_0" + i);
+        userDataUtil.saveSystemData();
+        userDataUtil.optionSaveData.languageIdx = 1;
+        userDataUtil.saveOption();
+        BootToTitle();
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+        OptionDialog options = Object.FindObjectOfType<OptionDialog>();
+        Click(options.GetComponentInChildren<Button>().gameObject);
+        OpenhideOption page = options.GetComponentInChildren<OpenhideOption>();
+        Click(page.buttonGroup.GetComponent<ButtonGroup>().buttonList[4]);
+        Assert.Equal(MessageDialog.HIDEOPEN_WARNING_MESSAGE_LV5, DialogText);
+        Assert.Equal(-1, userDataUtil.getKeywordState("YOUGO_A_01"));
+        Keys(KeyCode.LeftArrow, KeyCode.Return);
+        Assert.Equal(0, userDataUtil.getKeywordState("YOUGO_A_01"));
+
+        Restart();
+        BootToTitle();
+
+        Assert.Equal(0, userDataUtil.getKeywordState("YOUGO_A_01"));
     }
 }

@@ -14,13 +14,6 @@ public class MoreJobsTests : GameTest
         Engine.Step();
     }
 
-    static void Click(GameObject target)
-    {
-        Input.mousePosition = target.transform.position;
-        Input.Press(KeyCode.Mouse0);
-        Engine.Run(2);
-    }
-
     [Fact]
     public void TheSoundPageSwitchesACharacterVoiceAndCyclesTheSystemVoice()
     {

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -63,6 +64,45 @@ public class SaveDataTests : GameTest
         Organise();
 
         Assert.Equal(MessageDialog.NON_SAVEDATA_MESSAGE, DialogText);
+    }
+
+    /// <summary>The save slots the organise screen lists, in the order shown.</summary>
+    static int[] Listed()
+    {
+        savedataUIDialog list = Object.FindObjectOfType<OptionMode>().seriDialog.GetComponent<savedataUIDialog>();
+        return list.contentsRoot.GetComponent<ButtonGroup>().buttonList.ConvertAll(b => b.GetComponent<savedataUIBlock>().GetSaveIndex()).ToArray();
+    }
+
+    [Fact]
+    public void OnTheOrganiseScreenAMovedSaveIsListedInItsNewGroupAndASortedGroupInItsOrder()
+    {
+        Scenes.Managers();
+        Scenes.Capture(null);
+        int[] days = { 3, 1, 2, 5 };
+        for (int i = 0; i < days.Length; i++)
+        {
+            userDataUtil.SetSaveDataDay(days[i]);
+            userDataUtil.save(0, i + 1, 0);
+        }
+        Restart();
+        BootToTitle();
+        Organise();
+        Assert.Equal(new[] { 1, 2, 3, 4 }, Listed());
+
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+        Assert.Equal(MessageDialog.MOVE_OK_MESSAGE, DialogText);
+        Keys(KeyCode.Return, KeyCode.Return, KeyCode.UpArrow, KeyCode.Return);
+        Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.LeftArrow, KeyCode.Return);
+        Assert.Equal(MessageDialog.SORT_OK_MESSAGE, DialogText);
+        Keys(KeyCode.Return);
+
+        Restart();
+        BootToTitle();
+        Organise();
+        Assert.Equal(new[] { 2, 3, 1 }, Listed());
+        Click(Object.FindObjectOfType<OptionMode>().seriDialog.GetComponent<savedataUIDialog>().filterIconList[2]);
+        Assert.Equal(new[] { 4 }, Listed());
     }
 
     /// <summary>The organise screen: nothing on Title opens it, so the mode is set as its callers set it.</summary>

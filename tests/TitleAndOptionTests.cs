@@ -75,54 +75,6 @@ public class TitleAndOptionTests : GameTest
         Assert.Equal("Title", Scene);
     }
 
-    void SaveSlot(int index, string date)
-    {
-        userDataUtil.save(0, index, 0);
-        string key = userDataUtil.SINGLE_SAVEDATA_KEY + index;
-        var data = JsonUtility.FromJson<userDataUtil.ScriptSaveData>(PlayerPrefs.GetString(key));
-        data.savingDate = date;
-        PlayerPrefs.SetString(key, JsonUtility.ToJson(data));
-        File.Delete(Path.Combine(dataPath, "sv_single_" + index + ".dat"));
-    }
-
-    [Fact]
-    public void TheSaveListShowsSavedSlotsDeleteRemovesOneAndSortOrdersByDate()
-    {
-        Scenes.Managers();
-        Scenes.Capture(null);
-        savedataSeri seri = Scenes.Seri(null);
-        Engine.Step();
-        SaveSlot(1, "2026/01/03 10:00:00");
-        SaveSlot(2, "2026/01/01 10:00:00");
-        SaveSlot(3, "2026/01/02 10:00:00");
-        userDataUtil.save(0, 4, 0);
-
-        savedataUIDialog list = Scenes.SaveDialog("load", null, 1);
-        list.gameObject.SetActive(true);
-        Engine.Step();
-        Assert.Equal(4, list.contentsRoot.GetComponent<ButtonGroup>().buttonList.Count);
-
-        seri.OpenMenu(4, 0, null);
-        seri.Step1Menu.GetComponent<ButtonGroup>().SetSelect(2);
-        seri.clickEnter();
-        MessageDialog.Instance.clickYes();
-        Assert.True(userDataUtil.isNewSavedata(4));
-        Assert.False(File.Exists(Path.Combine(dataPath, "sv_single_4.dat")));
-
-        userDataUtil.UpdateAllSingleSaveData();
-        seri.OpenMenu(1, 0, null);
-        seri.Step1Menu.GetComponent<ButtonGroup>().SetSelect(0);
-        seri.clickEnter();
-        seri.StepOrder.GetComponent<ButtonGroup>().SetSelect(1);
-        seri.clickEnter();
-        MessageDialog.Instance.clickYes();
-
-        userDataUtil.UpdateAllSingleSaveData();
-        var order = userDataUtil.GetSaveListGroup(0);
-        order.Sort((a, b) => a.groupOrder - b.groupOrder);
-        Assert.Equal(new[] { "script_save_data_2", "script_save_data_3", "script_save_data_1" }, order.ConvertAll(d => d.key));
-    }
-
     [Fact]
     public void AYesNoDialogCallsTheCallbackOfTheAnswerGiven()
     {
