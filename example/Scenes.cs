@@ -448,6 +448,7 @@ public static class Scenes
         dialog.listupRoot = UI("words", dialog.scrollObj.transform, typeof(ButtonGroup));
         dialog.filterGroup = UI("groups", go.transform, typeof(ButtonGroup));
         for (int i = 0; i < 11; i++) dialog.filterGroup.GetComponent<ButtonGroup>().buttonList.Add(UI("group" + i, dialog.filterGroup.transform, typeof(Image)));
+        Column(dialog.filterGroup.GetComponent<ButtonGroup>().buttonList);
         dialog.wordDetailScroll = UI("detailScroll", go.transform, typeof(ScrollRect));
         dialog.inforbarObject = UI("infobar", go.transform, typeof(Inforbar));
         dialog.inforbarObject.GetComponent<Inforbar>().textObj = UI("text", dialog.inforbarObject.transform, typeof(Text));

@@ -24,15 +24,15 @@ public class ExtrasTests : GameTest
 
         Assert.Equal("7", album.rateTextAll.GetComponent<Text>().text);
         Assert.Equal("33", album.rateTextPart.GetComponent<Text>().text);
-        album.clickEnter();
+        Press(KeyCode.Return);
         Assert.True(album.cgViewerObj.activeSelf);
         Assert.Equal("ev01_01", album.cgViewerObj.GetComponent<AlbumViewer>().imageObj.GetComponent<Image>().sprite.name);
 
-        album.clickEnter();
+        Press(KeyCode.Return);
         Engine.Run(3);
         Assert.False(album.cgViewerObj.activeSelf);
         Press(KeyCode.DownArrow);
-        album.clickEnter();
+        Press(KeyCode.Return);
         Engine.Run(3);
         Assert.False(album.cgViewerObj.activeSelf);
     }
@@ -56,9 +56,10 @@ public class ExtrasTests : GameTest
         Assert.Equal(new Vector3(36, 0, 0), map.mainCursor.transform.localPosition);
         Assert.False(map.mainCursorPlateR.activeSelf);
 
-        map.clickLeft();
+        Input.Press(KeyCode.LeftControl);
+        Press(KeyCode.LeftArrow);
         Assert.False(cells.GetChild(0).gameObject.activeSelf);
-        map.clickInit();
+        Press(KeyCode.Backspace);
         Assert.True(cells.GetChild(0).gameObject.activeSelf);
     }
 
@@ -73,12 +74,14 @@ public class ExtrasTests : GameTest
         Assert.Single(words.buttonList);
         Assert.True(words.buttonList[0].GetComponent<KeywordBlock>().newMark.activeSelf);
 
-        words.buttonList[0].GetComponent<Button>().onClick.Invoke();
+        Click(words.buttonList[0]);
 
         Assert.Equal("用語辞典", dialog.wordDetailName.GetComponent<Text>().text);
         Assert.True(dialog.wordDetailObject.activeSelf);
         Assert.Equal(1, userDataUtil.getKeywordState("YOUGO_Y_08"));
-        dialog.SetupWordList(8);
+        Press(KeyCode.Escape);
+        Press(KeyCode.Escape);
+        for (int i = 0; i < 8; i++) Press(KeyCode.DownArrow);
         Assert.Single(words.buttonList);
         Assert.Equal("【 や 】", dialog.filterTextObject.GetComponent<Text>().text);
     }

@@ -28,7 +28,7 @@ public class MoreJobsTests : GameTest
 
         OptionSelectChecker voice = page.optionList[1].GetComponent<OptionSelectChecker>();
         Press(KeyCode.DownArrow);
-        voice.SetOption(8);
+        for (int i = 0; i < 8; i++) Press(KeyCode.RightArrow);
         var types = new System.Collections.Generic.List<int>();
         for (int i = 0; i < 4; i++)
         {
@@ -56,7 +56,7 @@ public class MoreJobsTests : GameTest
         Assert.False(buttons.buttonList[2].activeSelf);
         Click(buttons.buttonList[1]);
         Assert.True(MessageDialog.Instance.isOpened());
-        MessageDialog.Instance.clickYes();
+        Keys(KeyCode.LeftArrow, KeyCode.Return);
 
         Assert.True(userDataUtil.optionSaveData.readedAll);
         Assert.True(page.buttonCheckerList[1].GetComponent<OptionDotPart>().selected);
@@ -78,7 +78,7 @@ public class MoreJobsTests : GameTest
         scriptPlayer player = null;
         Engine.sceneContents["scriptPlayer"] = () => player = Scenes.ScriptPlayer();
         Engine.Step();
-        mode.loadDialog.GetComponent<savedataUIDialog>().clickEnter();
+        Press(KeyCode.Return);
 
         Assert.True(Engine.RunUntil(() => player != null && player.GetStep() == 6 && player.mesController.nextObject.activeSelf, 600));
         Assert.Equal("電車は小さな駅に僕を降ろして去っていく。", player.mesController.textObjectList[0].GetComponent<textController>().getText());

@@ -9,15 +9,14 @@ public class TitleAndOptionTests : GameTest
     [Fact]
     public void TheLanguageSwitchCyclesTheFourLanguagesAndReloadsTheDialogMessages()
     {
-        Scenes.Managers();
-        TitleController title = Scenes.Title();
-        Engine.Step();
+        BootToTitle();
+        TitleController title = Object.FindObjectOfType<TitleController>();
 
         var texts = new List<string>();
         var languages = new List<int>();
         for (int i = 0; i < 4; i++)
         {
-            title.buttonObjList[4].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Click(title.buttonObjList[4]);
             languages.Add(LocalizedAssetMgr.Instance.GetLanguageIndexNow());
             texts.Add(MessageDialog.ALBUM_INFO_MESSAGE_1);
         }
@@ -31,14 +30,9 @@ public class TitleAndOptionTests : GameTest
     [Fact]
     public void NewGameFromTheTitlePlaysTheOpeningOfTheLanguage()
     {
-        Scenes.Managers();
-        boot.BootInit();
-        LocalizedAssetMgr.Instance.LoadCommonAssetbyLanguageIndex(0);
-        TitleController title = Scenes.Title();
-        Engine.sceneContents["scriptPlayer"] = () => Scenes.ScriptPlayer();
-        Engine.Step();
+        BootToTitle();
 
-        title.buttonStart();
+        Keys(KeyCode.Return);
 
         Assert.True(Engine.RunUntil(() => userDataUtil.getNowMessageText() == "また夏が来た。", 600));
         Assert.Equal("scriptPlayer", SceneManager.GetActiveScene().name);
