@@ -471,6 +471,7 @@ public static class Scenes
         go.SetActive(false);
         FlowMap map = go.AddComponent<FlowMap>();
         map.flowBlockPrefab = Engine.Prefab("cell");
+        ((RectTransform)map.flowBlockPrefab.transform).sizeDelta = new Vector2(36, 36);
         FlowBlock cell = map.flowBlockPrefab.AddComponent<FlowBlock>();
         map.flowBlockPrefab.AddComponent<spriteBase>();
         cell.sub = Engine.Prefab("sub", cell.transform);

@@ -371,6 +371,7 @@ public class savedataUIDialog : MonoBehaviour {
 	/// </summary>
 	public void clickGroupIcon(){
 		int groupIndex = selectedGroupIndex;
+		if(groupIndex >= userDataUtil.optionSaveData.saveGroupIcon.Length) return;
 		iconSelector.SetActive(true);
 		iconSelector.GetComponent<groupIconSelector>().Setup(userDataUtil.optionSaveData.saveGroupIcon[groupIndex], (icon) => {
 			SetGroupIcon(groupIndex, icon);

@@ -61,6 +61,9 @@ public class ExtrasTests : GameTest
         Assert.False(cells.GetChild(0).gameObject.activeSelf);
         Press(KeyCode.Backspace);
         Assert.True(cells.GetChild(0).gameObject.activeSelf);
+
+        Click(cells.GetChild(1).gameObject);
+        Assert.Equal(new Vector3(36, 0, 0), map.mainCursor.transform.localPosition);
     }
 
     [Fact]

@@ -102,6 +102,13 @@ public class MoreJobsTests : GameTest
         Assert.False(dialog.iconSelector.activeSelf);
         Assert.Equal(32, userDataUtil.optionSaveData.saveGroupIcon[0]);
         Assert.Equal("iconTextureList_32", dialog.filterIconList[0].GetComponent<Image>().sprite.name);
+
+        Click(dialog.filterIconList[9]);
+        Click(dialog.iconSelectorButton);
+        Assert.False(dialog.iconSelector.activeSelf);
+        Press(KeyCode.RightArrow);
+        Press(KeyCode.Return);
+        Assert.Equal(32, userDataUtil.optionSaveData.saveGroupIcon[0]);
     }
 
     /// <summary>Title, Other, Album: the album scene as a player opens it.</summary>
