@@ -273,13 +273,13 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         if (time > 0.0f)
         {
-            // Rate in percent per second; it is scaled by the calculated BGM volume each frame.
-            float fixVol = (targetVol - (contAudio.volume)) / time;
+            // Rate in volume per second, toward the target percent of the calculated BGM volume.
+            float fixVol = (GetCalculateBGMVolume() * targetVol / 100.0f - (contAudio.volume)) / time;
 
             float timer = 0.0f;
             while (timer < time)
             {
-                contAudio.volume += GetCalculateBGMVolume() * fixVol * Time.deltaTime;
+                contAudio.volume += fixVol * Time.deltaTime;
                 timer += Time.deltaTime;
 
                 yield return null;
@@ -428,12 +428,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         if (time > 0.0f)
         {
-            float fixVol = (targetVol - (contAudio.volume)) / time;
+            float fixVol = (GetCalculateSEVolume() * targetVol / 100.0f - (contAudio.volume)) / time;
 
             float timer = 0.0f;
             while (timer < time)
             {
-                contAudio.volume += GetCalculateSEVolume() * fixVol * Time.deltaTime;
+                contAudio.volume += fixVol * Time.deltaTime;
                 timer += Time.deltaTime;
 
                 yield return null;
@@ -558,12 +558,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         if (time > 0.0f)
         {
-            float fixVol = (targetVol - (contAudio.volume)) / time;
+            float fixVol = (GetCalculateVoiceVolume() * targetVol / 100.0f - (contAudio.volume)) / time;
 
             float timer = 0.0f;
             while (timer < time)
             {
-                contAudio.volume += GetCalculateVoiceVolume() * fixVol * Time.deltaTime;
+                contAudio.volume += fixVol * Time.deltaTime;
                 timer += Time.deltaTime;
 
                 yield return null;
@@ -614,9 +614,8 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         AudioSource contAudio = m_VoiceCompList[m_VoicePlayIndex];
         contAudio.playOnAwake = false;
-        // The name and clip are set even when the source is busy, but playback only begins if the
-        // source was idle.
-        m_nowPlayngVoice = filename;
+        // The clip is set even when the source is busy, but playback and the name only begin if
+        // the source was idle.
 
         if (isSystem)
             contAudio.clip = assetLoader.getAudioClip(filename ,PathDef.VoicePathSys);
@@ -634,6 +633,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             contAudio.volume = 1.0f;
             contAudio.panStereo = 0.0f;
             contAudio.Play();
+            m_nowPlayngVoice = filename;
         };
 
         int result = m_VoicePlayIndex;

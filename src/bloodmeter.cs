@@ -32,6 +32,7 @@ public class bloodmeter : MonoBehaviour
         SingletonMonoBehaviour<inputEvent>.Instance.canOpenMenu = false;
         // ----現在の値を取得
         int nowInt = userDataUtil.getValue("SUW_BLOOD_METER");
+        StopAllCoroutines();
         // ----変化演出を開始する
         StartCoroutine(MeterChangeShow(nowInt, toInt));
     }
@@ -43,8 +44,8 @@ public class bloodmeter : MonoBehaviour
         SingletonMonoBehaviour<inputEvent>.Instance.canOpenMenu = false;
         // ----現在の値を取得
         int nowInt = userDataUtil.getValue("SUW_BLOOD_METER");
-        // Cancels any running change so two animations don't write the mask at once; ChangeMeterTo
-        // doesn't do this.
+        // Cancels any running change so two animations don't write the mask at once, as
+        // ChangeMeterTo does.
         StopAllCoroutines();
         // ----変化演出を開始する
         StartCoroutine(MeterChangeShow(nowInt, (nowInt + fixInt)));
@@ -64,11 +65,11 @@ public class bloodmeter : MonoBehaviour
         while (timer > 0.0f)
         {
             timer -= Time.deltaTime;
-            // The last frame can overshoot by the remaining timer, since timer may drop below zero
-            // before exit.
             percentage = toF - (fix * timer);
             yield return null;
         }
+        // The last frame can overshoot by the remaining timer, so the meter ends on the target.
+        percentage = toF;
 
         yield return new WaitForSeconds(0.5f);
 

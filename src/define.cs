@@ -63,10 +63,10 @@ public static class constValue
         {
             ret = userDataUtil.getValue(str);
         }
-        else if (str.Contains("0x"))
+        else if (str.StartsWith("0x") && int.TryParse(str.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out ret))
         {
-            // Only the text after the first two characters is parsed, so "0x" has to be at the
-            // very start.
+            // Only a whole hex literal starting with "0x" is read here; anything else is an
+            // expression.
             ret = System.Convert.ToInt32(str.Substring(2, str.Length - 2), 16);
         }
         else
@@ -167,9 +167,9 @@ public class constValueMarco
         this.defString = marcoString;
         string temp = marcoString;
 
-        // Outer parentheses are stripped by removing every parenthesis, so "(A)+(B)" becomes
-        // "A)+(B" only when it starts and ends with them.
-        if (temp.StartsWith("(") && temp.EndsWith(")"))
+        // Outer parentheses are stripped only when they are the only pair, so "(A)+(B)" keeps
+        // its grouping.
+        if (temp.StartsWith("(") && temp.EndsWith(")") && temp.LastIndexOf("(") == 0)
         {
             temp = temp.Replace("(", "");
             temp = temp.Replace(")", "");

@@ -55,7 +55,7 @@ public class imageAnimation : MonoBehaviour {
     public void show(bool flag)
     {
         this.SetDefault();
-        if (flag == true)
+        if (flag == true && this.imageList.Count > 0)
         {
 
             this.doAnimation = true;

@@ -82,7 +82,7 @@ public static class marcoParser
                     if ((splitString.Length > 1) && (splitString[splitString.Length - 1] != "\\"))
                     {
                         //()で囲まれているかどうか
-                        if (splitString[1].LastIndexOf("(") <= 0)
+                        if (splitString[0].LastIndexOf("(") <= 0)
                         {
                                 //マクロではない普通の文字列置き換え
                             constValue.AddConst(splitString[0], splitString[1]);
@@ -113,14 +113,23 @@ public static class marcoParser
 
                         marco.addMainCmd(splitString[0]);
 
-                        string[] splitStringTab;
+                        string[] splitStringTab = new string[0];
 
-                        // Reads continuation lines until one has no trailing "\"; a file ending
-                        // inside a macro throws on the array index.
-                        while (true)
+                        // The first line's fields count like a continuation line's.
+                        for (int jj = 1; jj < splitString.Length; jj++)
+                        {
+                            if (splitString[jj] != "" && splitString[jj] != "\\")
+                            {
+                                marco.addSubCmd(splitString[jj]);
+                            }
+                        }
+
+                        // Reads continuation lines, when the first line ends with "\", until one
+                        // has no trailing "\" or the file ends.
+                        while (splitString[splitString.Length - 1] == "\\")
                         {
                             ii++;
-                            splitStringTab = lines[ii].Split('\t');
+                            splitStringTab = ii < lines.Length ? lines[ii].Split('\t') : new string[] { "" };
 
                             if (splitStringTab[splitStringTab.Length - 1] == "\\")
                             {//改行状態

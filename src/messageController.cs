@@ -83,7 +83,7 @@ public class messageController : spriteController
 			}
 		}
 
-		if(imageList.Count > 2)
+		if(imageList.Count > 1)
 		{
 			textList[1].SetTextAlpha(imageList[1].color.a);
 

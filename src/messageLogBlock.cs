@@ -42,9 +42,9 @@ public class messageLogBlock : MonoBehaviour
             }
         }
 
-        // The height is 44 per line break. A name plus a one-line message has one break and gets
-        // 44. Text with no breaks gets height 0.
-        int value = count * 44;
+        // The height is 44 per line, one more than the line breaks. A name plus a one-line message
+        // has one break and gets 88.
+        int value = (count + 1) * 44;
         GetComponent<RectTransform>().sizeDelta = new Vector2(1000, value);
         
         // Setup clears the voice; messageLog assigns it afterwards.

@@ -56,17 +56,23 @@ public class movieController : MonoBehaviour
         moviePlayer.clip = rscVideoClip;
 		moviePlayer.SetDirectAudioVolume(0, videoVolume);
 
-		// The end of the clip stops playback. The handler is added on every play call.
-		moviePlayer.loopPointReached += (VideoPlayer vp) =>
-        {
-            stop();
-        };
+		// The end of the clip stops playback unless it loops. The handler is added once.
+		moviePlayer.loopPointReached -= onLoopPointReached;
+		moviePlayer.loopPointReached += onLoopPointReached;
 
         moviePlayer.isLooping = loop;
 
         moviePlayerObj.SetActive(true);
         isPlay = true;
 
+	}
+
+	void onLoopPointReached(VideoPlayer vp)
+	{
+		if (!vp.isLooping)
+		{
+			stop();
+		}
 	}
 
 	public void stop()

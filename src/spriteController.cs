@@ -298,6 +298,8 @@ public class spriteController : MonoBehaviour
 			}
 			else if (para == 2)
 			{
+				effectList[iNo].enabled = true;
+				imageList[iNo].material = null;
 				effectList[iNo].effectMode = EffectMode.Nega;
 			}
 		}
@@ -351,7 +353,8 @@ public class spriteController : MonoBehaviour
         {
             imageList[i].setSettingData(list[i]);
             // Effects are re-applied through SetEffect, which also restores effectSettingList for
-            // the next save.
+            // the next save; the plain setting comes first, for an entry saved with no effect.
+            SetEffect(i.ToString(), "1", "0");
             SetEffect(i.ToString(), list[i].EffType, list[i].EffPara);
         }
     }

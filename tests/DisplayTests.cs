@@ -57,6 +57,7 @@ public class DisplayTests : GameTest
         bg.FadeIn("1", "0", "0");
         bg.SetEffect("1", "101", "1");
         bg.save(1);
+        bg.SetEffect("0", "101", "2");
         string json = JsonUtility.ToJson(userDataUtil.singleSaveData);
 
         bg.SetTexture(1, "bg003");
@@ -70,6 +71,12 @@ public class DisplayTests : GameTest
         Assert.Equal(1f, sb.color.a);
         Assert.Equal(new Vector3(100 * 1440 / 640f - 720, 540 - 50 * 1080 / 480f, 0), sb.transform.localPosition);
         Assert.Equal(Coffee.UIEffects.EffectMode.Grayscale, bg.imageObjList[1].GetComponent<Coffee.UIEffects.UIEffect>().effectMode);
+        Assert.False(bg.imageObjList[0].GetComponent<Coffee.UIEffects.UIEffect>().enabled);
+
+        bg.SetEffect("1", "1", "1");
+        bg.SetEffect("1", "1", "2");
+        Assert.True(bg.imageObjList[1].GetComponent<Coffee.UIEffects.UIEffect>().enabled);
+        Assert.Null(sb.material);
     }
 
     [Fact]
@@ -80,6 +87,11 @@ public class DisplayTests : GameTest
         Engine.Step();
         Text text = mes.textObjectList[0].GetComponent<textController>().textObject.GetComponent<Text>();
         mes.EnableMessage(true);
+        mes.EnableName(true);
+        mes.SetName("Kei");
+        mes.EnableName(false);
+        Engine.Step();
+        Assert.Equal("", mes.textObjectList[1].GetComponent<textController>().getText());
 
         mes.showMessage("Hello there", true);
         Engine.Run(5);
@@ -100,6 +112,22 @@ public class DisplayTests : GameTest
         userDataUtil.optionSaveData.changeKeywordColor = false;
         mes.showMessage("At <color=#00ffff>once</color>", true);
         Assert.Equal("At <color=#ffffff>once</color>", text.text);
+    }
+
+    [Fact]
+    public void AMovieStopsAtItsEndUnlessItLoops()
+    {
+        Scenes.Managers();
+        movieController movie = Scenes.Movie(null);
+        Engine.Step();
+
+        movie.play("op", true);
+        Engine.Run(5);
+        Assert.True(movie.isPlaying());
+
+        movie.play("op");
+        Engine.Run(5);
+        Assert.False(movie.isPlaying());
     }
 
     [Fact]

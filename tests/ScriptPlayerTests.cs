@@ -89,16 +89,21 @@ public class ScriptPlayerTests : GameTest
     }
 
     [Fact]
-    public void APanFadeEndsOnTheEnginesPanRange()
+    public void APanFadeEndsOnTheEnginesPanRangeAndAVolumeFadeStaysUnderTheSetting()
     {
+        userDataUtil.optionSaveData.BGMVolumeLV = 4;
         Scenes.Managers();
         Engine.Step();
         SoundManager.Instance.PlayBGM(0, "BGM01");
+        AudioSource bgm = SoundManager.Instance.GetComponents<AudioSource>()[0];
 
         SoundManager.Instance.SetPanBGM(0, 7.5f, 0.5f);
         Engine.Run(40);
+        Assert.Equal(0.5f, bgm.panStereo, 3);
 
-        Assert.Equal(0.5f, SoundManager.Instance.GetComponents<AudioSource>()[0].panStereo, 3);
+        SoundManager.Instance.SetVolumeBGM(0, 50, 0.5f);
+        float loudest = 0;
+        Assert.False(Engine.RunUntil(() => (loudest = System.Math.Max(loudest, bgm.volume)) > 0.5f, 40));
     }
 
     [Fact]
@@ -157,6 +162,7 @@ public class ScriptPlayerTests : GameTest
         Transform lines = messageLog.Instance.messageRoot.transform;
         Assert.Equal(1, lines.childCount);
         Assert.EndsWith(shown[0], lines.GetChild(0).GetComponent<messageLogBlock>().text.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(88f, lines.GetChild(0).GetComponent<RectTransform>().sizeDelta.y); // the name and one line
         Keys(KeyCode.Escape);
 
         Assert.False(messageLog.Instance.isOn());
