@@ -560,6 +560,8 @@ public static class Scenes
         {
             OptionCharaSoundButton button = UI("voice" + i, charaRow.transform, typeof(OptionCharaSoundButton)).GetComponent<OptionCharaSoundButton>();
             button.voiceIndex = i;
+            button.onSpriteNormal = button.GetComponent<Image>().sprite = Placeholder("voice_on" + i);
+            button.offSpriteNormal = Placeholder("voice_off" + i);
             button.selector = UI("selector", button.transform);
             chara.charaList.Add(button.gameObject);
         }

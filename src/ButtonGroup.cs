@@ -62,7 +62,7 @@ public class ButtonGroup : MonoBehaviour
             if( buttonList[i].GetComponent<CanvasGroup>() == null )
             {
                 buttonList[i].AddComponent<CanvasGroup>();
-                buttonList[i].transform.localScale = new Vector2( 1.0f, 1.0f );
+                buttonList[i].transform.localScale = new Vector3( 1.0f, 1.0f, 1.0f );
             }
         }
 

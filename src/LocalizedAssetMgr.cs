@@ -255,6 +255,7 @@ public class LocalizedAssetMgr : SingletonMonoBehaviour<LocalizedAssetMgr>
         var hYesNo = listMultiSpriteHandle["yes_no"];
 
         //操作画像のリリース
+        if (handleCommon.IsValid()) Addressables.Release(handleCommon);
         if (hHelp.IsValid()) Addressables.Release(hHelp);
         if (hMenu.IsValid()) Addressables.Release(hMenu);
         if (hSousa.IsValid()) Addressables.Release(hSousa);

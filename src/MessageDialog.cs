@@ -25,6 +25,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
     public static string SORT_MESSAGE      = "データのソートを行います。\nよろしいですか？";
     public static string SORT_OK_MESSAGE = "データをソートしました。";
     public static string DELETE_MESSAGE      = "選択中のセーブデータを削除します。\nよろしいですか？";
+    public static string CLEAR_ALL_MESSAGE = "全てのセーブデータとオプションを削除します。\nよろしいですか？";
     public static string DELETE_OK_MESSAGE = "テータを削除しました。";
     public static string MOVE_OK_MESSAGE = "データを移動しました。";
     public static string BACK_TO_TITLE_MESSAGE = "タイトル画面に戻りますか？";
@@ -117,6 +118,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         SORT_MESSAGE = "データのソートを行います。\nよろしいですか？";
         SORT_OK_MESSAGE = "データをソートしました。";
         DELETE_MESSAGE = "選択中のセーブデータを削除します。\nよろしいですか？";
+        CLEAR_ALL_MESSAGE = "全てのセーブデータとオプションを削除します。\nよろしいですか？";
         DELETE_OK_MESSAGE = "テータを削除しました。";
         MOVE_OK_MESSAGE = "データを移動しました。";
         BACK_TO_TITLE_MESSAGE = "タイトル画面に戻りますか？";
@@ -183,6 +185,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         SORT_MESSAGE = "Sort the data. \nAre you sure?";
         SORT_OK_MESSAGE = "Files sorted.";
         DELETE_MESSAGE = "Delete the selected save data.\nAre you sure?";
+        CLEAR_ALL_MESSAGE = "Delete all save data and options.\nAre you sure?";
         DELETE_OK_MESSAGE = "The selected File has been deleted.";
         MOVE_OK_MESSAGE = "File moved";
         BACK_TO_TITLE_MESSAGE = "Return to Title Screen?";
@@ -231,7 +234,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         TEXT_OPTION_INFO_MESSAGE4 = "Adjust text auto play setting";
         TEXT_OPTION_INFO_MESSAGE5 = "Toggle different color setting for terms in the Dictionary";
         SOUND_OPTION_INFO_MESSAGE1 = "Adjust audio output setting";
-        SOUND_OPTION_INFO_MESSAGE2 = "Toggle character voice setting";
+        SOUND_OPTION_INFO_MESSAGE2 = "Adjust voice volume";
         SOUND_OPTION_INFO_MESSAGE3 = "Adjust BGM volume";
         SOUND_OPTION_INFO_MESSAGE4 = "Adjust voice volume setting";
         SOUND_OPTION_INFO_MESSAGE5 = "Adjust SE volume";
@@ -249,6 +252,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         SORT_MESSAGE = "对档案进行排列。\n您确定吗？";
         SORT_OK_MESSAGE = "档案已完成排序。";
         DELETE_MESSAGE = "删除选择中的存档资料。\n您确定吗？";
+        CLEAR_ALL_MESSAGE = "删除所有存档资料与选项设定。\n您确定吗？";
         DELETE_OK_MESSAGE = "档案删除完毕。";
         MOVE_OK_MESSAGE = "档案移动完毕。";
         BACK_TO_TITLE_MESSAGE = "确定要回到标题画面吗？";
@@ -315,6 +319,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         SORT_MESSAGE = "對檔案進行排列。\n確定嗎？";
         SORT_OK_MESSAGE = "檔案已完成排序。";
         DELETE_MESSAGE = "刪除選擇中的存檔資料。\n您確定嗎。";
+        CLEAR_ALL_MESSAGE = "刪除所有存檔資料與選項設定。\n您確定嗎？";
         DELETE_OK_MESSAGE = "檔案刪除完成。";
         MOVE_OK_MESSAGE = "檔案移動完成。";
         BACK_TO_TITLE_MESSAGE = "確定要回到標題畫面嗎？";
@@ -335,7 +340,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         OPTION_SOUND_DEFAULT_MESSAGE = "將音效選項恢復成初始設定。\n您確定嗎？";
         OPTION_CONTROL_DEFAULT_MESSAGE = "將控制器選項設定恢復成初始設定。\n您確定嗎？";
         HIDEOPEN_WARNING_MESSAGE_LV2 = "全部的文字內容都設定為已讀，並完成分支圖\n一旦設定完成就沒辦法恢復，\n您確定要繼續嗎？";
-        HIDEOPEN_WARNING_MESSAGE_LV3 = "您確定要繼續嗎？\n更改為可閱覽狀態。\n一旦設定完成就沒辦法恢復，\n您確定要繼續嗎？";
+        HIDEOPEN_WARNING_MESSAGE_LV3 = "將所有角色的立像登錄至相簿，\n更改為可閱覽狀態。\n一旦設定完成就沒辦法恢復，\n您確定要繼續嗎？";
         HIDEOPEN_WARNING_MESSAGE_LV4 = "將所有背景CG與音樂登錄至相簿，\n更改為可閱覽、試聽的狀態。\n一旦設定完成就沒辦法恢復，\n您確定要繼續嗎？";
         HIDEOPEN_WARNING_MESSAGE_LV5 = "將所有字詞登錄到用語辭典中。\n一旦設定完成就沒辦法恢復，\n您確定要繼續嗎？";
         HIDEOPEN_WARNING_MESSAGE_LV6 = "將所有事件CG登錄至相簿，\n更改為可閱覽。\n一旦設定完成就沒辦法恢復，\n您確定要繼續嗎？";
@@ -440,6 +445,9 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
                 nnumLine += 1;
                 col = 0;
             }
+        }
+        if(col > maxCol){
+            maxCol = col;
         }
         if(nnumLine == 1){
             maxCol = mes.Length;

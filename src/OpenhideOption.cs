@@ -26,6 +26,7 @@ public class OpenhideOption : MonoBehaviour {
         //---------------------------
 
         enableWait = 0.2f;
+        buttonGroup.GetComponent<ButtonGroup>().updateFlag = false;
         // -1 matches no button, so the first hover after opening always refreshes the info bar.
         lastIndex = -1;
 

@@ -37,6 +37,10 @@ public class OptionCharaSoundButton : MonoBehaviour
             selector.SetActive(false);
         }
         if (onoff) {
+            // The on state puts back onSpriteNormal when one is set.
+            if(onSpriteNormal != null) {
+                GetComponent<Image>().sprite = onSpriteNormal;
+            }
             GetComponent<Image>().color = Color.white;
         }
         else {

@@ -32,6 +32,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
 		RenderTexture.active = renderTexture;
 		texture.ReadPixels(new Rect(0, 0, texture.width, texture.height), 0, 0);
 		texture.Apply();
+		RenderTexture.active = null;
+		Destroy(renderTexture);
 
 		return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 	}
@@ -39,9 +41,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
 	//スクリーンショットを保存を保存して、パスを返す。
 	public string SaveCaptchaScreen(int index)
 	{
-		// The two-digit index is appended directly to persistentDataPath, so index 3 gives the
-		// path plus "03.png".
-		string path = Application.persistentDataPath + index.ToString("00")+ ".png";
+		// The two-digit index names the file in persistentDataPath, so index 3 gives "03.png".
+		string path = Application.persistentDataPath + "/" + index.ToString("00")+ ".png";
 
 		var data = MakeScreenShotByteData();
 		File.WriteAllBytes(path, data);
@@ -67,6 +68,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
         RenderTexture.active = renderTexture;
         texture.ReadPixels(new Rect(0, 0, texture.width, texture.height), 0, 0);
         texture.Apply();
+        RenderTexture.active = null;
+        Destroy(renderTexture);
 
         // The game camera image is shown on imgGameScreen so the UI camera render includes it. The
         // layout is rebuilt first so the image is in place for that render.
@@ -89,6 +92,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
         RenderTexture.active = renderTexture;
         uiTexture.ReadPixels(new Rect(0, 0, uiTexture.width, uiTexture.height), 0, 0);
         uiTexture.Apply(); 
+        RenderTexture.active = null;
+        Destroy(renderTexture);
         
         // The overlay is hidden again once the combined image has been read.
         imgGameScreen.texture = null;

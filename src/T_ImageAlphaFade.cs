@@ -62,7 +62,8 @@ public class T_ImageAlphaFade : MonoBehaviour
 		//timeでの指定が0以下なら即時切り替え
 		if(time <= 0)
 		{
-			// With zero time the full colors are applied at once and no animation is started.
+			// With zero time a running fade is stopped and the full colors are applied at once.
+			cmd.Stop();
 			for(int i = 0; i<imgAlpha.Length; i++)
 			{
 				imgAlpha[i].color = colImg[i];
@@ -148,6 +149,7 @@ public class T_ImageAlphaFade : MonoBehaviour
 		//timeでの指定が0以下なら即時切り替え
 		if(time <= 0)
 		{
+			cmd.Stop();
 			for(int i = 0; i<imgAlpha.Length; i++)
 			{
 				imgAlpha[i].color = new Color(colImg[i].r, colImg[i].g, colImg[i].b, 0);

@@ -54,6 +54,9 @@ public class T_NumCounter : MonoBehaviour
         //表示UIが登録されていない場合は処理を行わない
         if(text == null) return;
 
+        // The value is written to the text when it changed since the last frame.
+        if(now != old) text.text = ((int)now).ToString();
+
         //前回の値を記録
         old = now;
     }

@@ -7,7 +7,7 @@ public class T_Utility
     public static int[] GetValueDigit (int num, int fixedDigitNum = 0)
     {
         //最低桁数を計算
-        int  tableDigit = 10;
+        long tableDigit = 10;
         int digit = 1;
         // Counts the digits; 0 counts as one digit, and negative numbers also count as one.
         while (tableDigit <= num)
@@ -24,12 +24,12 @@ public class T_Utility
         }
 
         //値ごとに数値Numからアレイの指定数に変換していく
-        int tempNum = num;
+        long tempNum = num;
         for (int i = digit-1;i >= 0; --i)
         {
             tableDigit /= 10;
             // The clamp keeps a negative input's digits at 0.
-            arrayDigit[i] = Mathf.Clamp((tempNum / tableDigit), 0, 9);
+            arrayDigit[i] = Mathf.Clamp((int)(tempNum / tableDigit), 0, 9);
             tempNum %= tableDigit;
         }
         return arrayDigit;

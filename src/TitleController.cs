@@ -47,7 +47,7 @@ public class TitleController : MonoBehaviour
     Sprite[] spriteBtnImage_zh_tw;
 
     int selectedItem;
-    bool inputWait = false;
+    bool inputWait = true;
     bool isBtnShown = false;
     /// <summary>
     /// Static, so it survives scene reloads: returning to the title later skips the intro and goes
@@ -142,15 +142,15 @@ public class TitleController : MonoBehaviour
         // ------クリアボタンを押したらデータ全部消す
         if (Input.GetKeyDown(KeyCode.Backspace))
         {
-            // Backspace wipes every save slot and the options, with no confirmation, whenever this
-            // method runs.
-            ClearAllSave();
+            // Backspace wipes every save slot and the options once the player answers yes.
+            SingletonMonoBehaviour<MessageDialog>.Instance.OpenYesNoDialog(MessageDialog.CLEAR_ALL_MESSAGE, ClearAllSave);
         }
 
         // ----入力待ち
         if (inputWait)
         {
-            // True while ChangeMenu is animating, so no selection or button fires mid-transition.
+            // True until ChangeMenu first shows the menu and while it animates, so no selection or
+            // button fires during the intro, the logo slide or a transition.
             return;
         }
 

@@ -327,6 +327,8 @@ public class savedataUIDialog : MonoBehaviour {
 	  {
 		  UIBlock.CheckLanguage();
 	  }
+    }else{
+      GameObject.Destroy(obj);
     }
   }
 

@@ -753,14 +753,13 @@ public static class userDataUtil
 
     private static int CompareSaveTime(ScriptSaveData a, ScriptSaveData b)
     {
-        // An empty or malformed savingDate makes Parse throw. Equal times return -1 rather than 0,
-        // so equal entries have no stable order.
+        // An empty or malformed savingDate makes Parse throw. Equal times return 0.
         System.DateTime sda = System.DateTime.Parse(a.savingDate);
         System.DateTime sdb = System.DateTime.Parse(b.savingDate);
         if (sda > sdb) {
             return 1;
         }
-        return -1;
+        return (sda < sdb) ? -1 : 0;
     }
 
     public static void SortSaveData(int sortType, int groupIndex)
@@ -927,9 +926,12 @@ public static class userDataUtil
         SetSingleDataStringFromFile(index);
 
         // セーブファイル読み込み、初回起動時は空文字
-        string json = PlayerPrefs.GetString(SINGLE_SAVEDATA_KEY + (index).ToString(), "");
-        // Only numbered-slot keys are read, so the quick flag has no effect; a missing slot
-        // reports a mismatch.
+        // The key is chosen as load chooses it: the quick flag, or an index above SAVEDATA_MAX,
+        // reads a quick slot. A missing slot reports a mismatch.
+        string key = SINGLE_SAVEDATA_KEY + (index).ToString();
+        if (quick) key = QUICK_SAVEDATA_KEY + (qiuckIndex).ToString();
+        if (index > SAVEDATA_MAX) key = QUICK_SAVEDATA_KEY + (index - (SAVEDATA_MAX + 1)).ToString();
+        string json = PlayerPrefs.GetString(key, "");
         if (json != "") {
 
             ScriptSaveData tmp = JsonUtility.FromJson<ScriptSaveData>(json);

@@ -25,6 +25,11 @@ public class MoreJobsTests : GameTest
         Engine.Step();
         Assert.False(userDataUtil.optionSaveData.CharaVoice[0]);
         Assert.Equal("sv00_33", SoundManager.Instance.m_nowPlayngVoice);
+        Image button = page.charaButtonList[0].GetComponent<Image>();
+        Assert.Equal("voice_off0", button.sprite.name);
+        Press(KeyCode.Return);
+        Engine.Step();
+        Assert.Equal("voice_on0", button.sprite.name);
 
         OptionSelectChecker voice = page.optionList[1].GetComponent<OptionSelectChecker>();
         Press(KeyCode.DownArrow);

@@ -66,6 +66,7 @@ public class ScriptPlayerTests : GameTest
         Assert.True(userDataUtil.isNewSavedata(1));
         Keys(KeyCode.Return);
         Assert.False(userDataUtil.isNewSavedata(1));
+        Assert.Null(RenderTexture.active); // the screenshot's render targets are let go
         Keys(KeyCode.Escape);
         Assert.False(scriptPlayer.pause);
         Assert.Equal(step, player.GetStep());

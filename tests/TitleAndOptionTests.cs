@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class TitleAndOptionTests : GameTest
@@ -47,9 +48,17 @@ public class TitleAndOptionTests : GameTest
         Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
         Assert.Equal("option", Scene);
 
-        Keys(KeyCode.LeftArrow, KeyCode.Escape);
+        Keys(KeyCode.LeftArrow);
+        Press(KeyCode.Escape);
+        Assert.True(Engine.RunUntil(() => Scene == "Title", 100));
 
+        Engine.Run(5);
+        Keys(KeyCode.Return); // during the logo slide, with Options the saved menu item
         Assert.Equal("Title", Scene);
+        Keys(KeyCode.Backspace);
+        Assert.Equal(MessageDialog.CLEAR_ALL_MESSAGE, DialogText);
+        Keys(KeyCode.Return);
+        Assert.True(PlayerPrefs.HasKey(userDataUtil.OPTION_SAVEDATA_KEY));
         Restart();
         Assert.Equal(3, userDataUtil.optionSaveData.textintervalLV);
     }
@@ -76,7 +85,8 @@ public class TitleAndOptionTests : GameTest
         Engine.Step();
         string answer = "";
 
-        MessageDialog.Instance.OpenYesNoDialog("?", () => answer += "yes", () => answer += "no");
+        MessageDialog.Instance.OpenYesNoDialog("?\n???", () => answer += "yes", () => answer += "no");
+        Assert.Equal(98 + 3 * 44, MessageDialog.Instance.bg.GetComponent<Image>().rectTransform.sizeDelta.x);
         Engine.Run(10);
         Press(KeyCode.RightArrow);
         Press(KeyCode.Return);
