@@ -113,6 +113,11 @@ public class AlbumCharaSetController : MonoBehaviour {
         // Face max is reset from the entry actually used, since for character 10 it can differ
         // from the one set in Setup.
         menuList[3].SetMax(face_max);
+        // A face past the new entry's count wraps to the first, as the face menu wraps it.
+        if (face > face_max - 1) {
+            menuList[3].Setup(face, this.setChara);
+            face = menuList[3].getSelect();
+        }
 
         // Name is "C" plus the three table parts, then S/M/L for size 0 to 2 and 0/1/2 for time;
         // other values add nothing.

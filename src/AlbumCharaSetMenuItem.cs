@@ -84,9 +84,13 @@ public class AlbumCharaSetMenuItem : MonoBehaviour {
     }
 
     public void setActive(bool act) {
+        // This runs every frame for the active menu from the controller, so an item that is
+        // already active keeps its yoyo tween; arrows are re-zeroed before each activation adds
+        // a new one.
+        if (act && active) {
+            return;
+        }
         active = act;
-        // Arrows are re-zeroed before each call because each activation adds a new yoyo tween;
-        // this runs every frame for the active menu from the controller.
         if (act) {
             ButtonImageObjL.SetActive(true);
             ButtonImageObjR.SetActive(true);

@@ -308,7 +308,9 @@ public class AlbumController : MonoBehaviour
 		} else {
 			scrollObj.SetActive (false);
 
-			scrollTemp = (int)Mathf.Round ((1.0f - scroll.verticalNormalizedPosition) / scrollStepFix);
+			// Back from the viewer, the character list's saved row is kept.
+			if (!back)
+				scrollTemp = (int)Mathf.Round ((1.0f - scroll.verticalNormalizedPosition) / scrollStepFix);
 			foreach (Transform child in albumRoot.transform) {
 				Destroy (child.gameObject);
 			}

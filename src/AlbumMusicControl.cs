@@ -70,9 +70,9 @@ public class AlbumMusicControl : MonoBehaviour
 		for(int i=0;i<bgmList.Length;i++){
 			GameObject bgmBlock = Instantiate(bgmBlockPrefab);
 			bgmBlock.GetComponent<AlbumBGMBlock>().Setup(bgmList[i][0],bgmList[i][1]);
-			// Parented after creation, so each block keeps its world position while being added to
-			// the layout root.
-			bgmBlock.transform.SetParent(contentRoot.transform);
+			// Parented after creation with its local position and scale kept, as the layout root
+			// places it.
+			bgmBlock.transform.SetParent(contentRoot.transform, false);
 		}
 		initFlag = true;
 	}

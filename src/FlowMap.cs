@@ -117,10 +117,10 @@ public class FlowMap : MonoBehaviour
 		// mouse position into a block column and row.
 		subCalcBaseX = subClickArea.transform.position.x - component.sizeDelta.x * 0.5f;
 		subCalcBaseY = subClickArea.transform.position.y - component.sizeDelta.y * 0.5f;
-		// Casting the width to int before dividing means the cell size is a whole-number division;
-		// for example a 200-wide area over 6 columns gives 33, not 33.33.
-		subCalcSizeX = (int)component.sizeDelta.x / FlowData.tableMaxX;
-		subCalcSizeY = (int)component.sizeDelta.y / FlowData.tableMaxY;
+		// The cell size keeps its fraction, so a 200-wide area over 6 columns gives 33.33 and a
+		// click at the right edge stays in the last column.
+		subCalcSizeX = component.sizeDelta.x / FlowData.tableMaxX;
+		subCalcSizeY = component.sizeDelta.y / FlowData.tableMaxY;
 	}
 
 	private void OnEnable()
@@ -328,11 +328,12 @@ public class FlowMap : MonoBehaviour
 		{
 			blockNowY = FlowData.tableMaxY - 1;
 		}
-		// Empty table slots are skipped by stepping again in the same direction. If no slot along
-		// that path has a table, the recursion never ends.
+		// Empty table slots are skipped by stepping one slot on in the same direction, so each slot
+		// along that line is tried in turn. If no slot along that path has a table, the recursion
+		// never ends.
 		if (FlowData.getTable(blockNowX, blockNowY) == null)
 		{
-			moveBlockIndex(dirX, dirY);
+			moveBlockIndex(System.Math.Sign(dirX), System.Math.Sign(dirY));
 		}
 	}
 

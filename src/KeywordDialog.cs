@@ -494,9 +494,9 @@ public class KeywordDialog : MonoBehaviour
         {
             doCallBack(0, selectedGroupIndex, false);
         }
-        else if (this.selectMode == MODE.WORD_SELECT)
+        else if (this.selectMode == MODE.WORD_SELECT && wordListGroup.GetSelected() >= 0)
         {
-            // Takes the data index stored on the block, not the row number, because locked terms
+            // An empty group has no selected row and opens nothing. Takes the data index stored on the block, not the row number, because locked terms
             // are left out of the list.
             int index = wordListGroup.GetSelectedObj().GetComponent<KeywordBlock>().GetIndex();
             SetupDetail(selectedGroupIndex, index);

@@ -167,6 +167,10 @@ public class MoreJobsTests : GameTest
         Click(album.charaSoundButtonObj);
         Keys(KeyCode.Return, KeyCode.RightArrow);
         Assert.Equal("c010101s0", chara.sprite.name);
+        GameObject face = album.chara_setting_parts.GetComponentInChildren<AlbumCharaSetController>().faceMenuObj;
+        Input.mousePosition = face.transform.position;
+        Engine.Run(12);
+        Assert.True(face.GetComponent<AlbumCharaSetMenuItem>().ButtonImageObjL.transform.localPosition.x < -2); // the hovered row's arrows swing
         Keys(KeyCode.Escape);
 
         Assert.Equal(1, userDataUtil.optionSaveData.AlbumPose[0]);
