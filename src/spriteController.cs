@@ -353,8 +353,8 @@ public class spriteController : MonoBehaviour
         {
             imageList[i].setSettingData(list[i]);
             // Effects are re-applied through SetEffect, which also restores effectSettingList for
-            // the next save; the plain setting comes first, for an entry saved with no effect.
-            SetEffect(i.ToString(), "1", "0");
+            // the next save. An effect set since then is cleared first, for an entry saved with none.
+            if (!string.IsNullOrEmpty(effectSettingList[i].type)) SetEffect(i.ToString(), "1", "0");
             SetEffect(i.ToString(), list[i].EffType, list[i].EffPara);
         }
     }

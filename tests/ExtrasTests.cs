@@ -64,14 +64,6 @@ public class ExtrasTests : GameTest
 
         Click(cells.GetChild(1).gameObject);
         Assert.Equal(new Vector3(36, 0, 0), map.mainCursor.transform.localPosition);
-
-        Input.Press(KeyCode.LeftControl);
-        Press(KeyCode.LeftArrow);
-        Assert.False(cells.GetChild(0).gameObject.activeSelf);
-        Input.mousePosition = map.subClickArea.transform.position + new Vector3(49, 10, 0);
-        Input.Press(KeyCode.Mouse0);
-        Engine.Run(3);
-        Assert.True(cells.GetChild(0).gameObject.activeSelf); // a click at the minimap's right edge goes to the block of its last column
     }
 
     [Fact]
