@@ -496,8 +496,8 @@ public class KeywordDialog : MonoBehaviour
         }
         else if (this.selectMode == MODE.WORD_SELECT && wordListGroup.GetSelected() >= 0)
         {
-            // An empty group has no selected row and opens nothing. Takes the data index stored on the block, not the row number, because locked terms
-            // are left out of the list.
+            // An empty group has no selected row and opens nothing. Takes the data index stored on
+            // the block, not the row number, because locked terms are left out of the list.
             int index = wordListGroup.GetSelectedObj().GetComponent<KeywordBlock>().GetIndex();
             SetupDetail(selectedGroupIndex, index);
         }

@@ -446,11 +446,9 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
                 col = 0;
             }
         }
+        // The last line, a single line too, counts like the others.
         if(col > maxCol){
             maxCol = col;
-        }
-        if(nnumLine == 1){
-            maxCol = mes.Length;
         }
 
         int width = 98 + maxCol * 44;

@@ -65,9 +65,8 @@ public static class constValue
         }
         else if (str.StartsWith("0x") && int.TryParse(str.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out ret))
         {
-            // Only a whole hex literal starting with "0x" is read here; anything else is an
-            // expression.
-            ret = System.Convert.ToInt32(str.Substring(2, str.Length - 2), 16);
+            // Only a whole hex literal starting with "0x" is read here, by the condition; anything
+            // else is an expression.
         }
         else
         {

@@ -113,24 +113,12 @@ public static class marcoParser
 
                         marco.addMainCmd(splitString[0]);
 
-                        string[] splitStringTab = new string[0];
+                        string[] splitStringTab = splitString;
 
-                        // The first line's fields count like a continuation line's.
-                        for (int jj = 1; jj < splitString.Length; jj++)
+                        // From the first line on, each line with a trailing "\" adds its fields and
+                        // the next line is read, until one has no trailing "\" or the file ends.
+                        while (true)
                         {
-                            if (splitString[jj] != "" && splitString[jj] != "\\")
-                            {
-                                marco.addSubCmd(splitString[jj]);
-                            }
-                        }
-
-                        // Reads continuation lines, when the first line ends with "\", until one
-                        // has no trailing "\" or the file ends.
-                        while (splitString[splitString.Length - 1] == "\\")
-                        {
-                            ii++;
-                            splitStringTab = ii < lines.Length ? lines[ii].Split('\t') : new string[] { "" };
-
                             if (splitStringTab[splitStringTab.Length - 1] == "\\")
                             {//改行状態
                                 for (int jj = 1; jj < splitStringTab.Length; jj++)
@@ -146,6 +134,8 @@ public static class marcoParser
                             {
                                 break;
                             }
+                            ii++;
+                            splitStringTab = ii < lines.Length ? lines[ii].Split('\t') : new string[] { "" };
                         }
                         // The last line, the one without "\", is added here, skipping its first
                         // field like the others.
