@@ -446,8 +446,8 @@ public class AlbumController : MonoBehaviour
 		bool pushChara = Input.GetKeyDown(KeyCode.LeftControl) || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsLeftShoulderTrig();
 		bool pushChara2 = Input.GetKeyDown(KeyCode.RightControl) || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsRightShoulderTrig();
 
-		bool wheelUp = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellUp();
-		bool wheelDown = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellDown();
+		bool wheelUp = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelUp();
+		bool wheelDown = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelDown();
 
 		if(step == STEP.CHARA_SOUND_SELECT && (pushUp || pushDown || pushLeft || pushRight)){
 			SetCharaSoundSelect(1 - selectedCharaSound);

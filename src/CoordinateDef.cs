@@ -16,7 +16,7 @@ static class CoordinateDef
     /// <summary>
     /// 解像度によって変動する高さを返す。
     /// </summary>
-    public static float VaildHeight
+    public static float ValidHeight
     {
         get
         {
@@ -28,7 +28,7 @@ static class CoordinateDef
     /// 解像度によって変動する幅を返す。
     /// 解像度が違っても中心と端の距離を数値として返す
     /// </summary>
-    public static float VaildWidth
+    public static float ValidWidth
     {
         get
         {
@@ -54,8 +54,8 @@ static class CoordinateDef
     /// </summary>
     public static Vector2 FixedCoordinate( Vector2 pos )
     {
-        var width = VaildWidth;
-        var height = VaildHeight;
+        var width = ValidWidth;
+        var height = ValidHeight;
 
         // Moves the origin from the top-left to the centre and flips y; with width 1440 and height
         // 1080, (0,0) becomes (-720, 540).
@@ -69,8 +69,8 @@ static class CoordinateDef
     {
         // Maps a 640x480 position to the current size; at 1080 pixels high, (320,240) becomes
         // (720,540).
-        var x = pos.x * VaildWidth / scriptWidth;
-        var y = pos.y * VaildHeight / scriptHeight;
+        var x = pos.x * ValidWidth / scriptWidth;
+        var y = pos.y * ValidHeight / scriptHeight;
 
         return new Vector2( x, y );
     }

@@ -27,8 +27,8 @@ public class EnvEffFlower : MonoBehaviour
         phaseList.Clear();
         baseXList.Clear();
 
-        float width = CoordinateDef.VaildWidth;
-        float height = CoordinateDef.VaildHeight;
+        float width = CoordinateDef.ValidWidth;
+        float height = CoordinateDef.ValidHeight;
         for (int i = 0; i < count; i++)
         {
             GameObject flower = Instantiate(flowerPrefab, transform);
@@ -42,7 +42,7 @@ public class EnvEffFlower : MonoBehaviour
 
     void Update()
     {
-        float height = CoordinateDef.VaildHeight;
+        float height = CoordinateDef.ValidHeight;
         for (int i = 0; i < flowerList.Count; i++)
         {
             Vector3 pos = flowerList[i].transform.localPosition;

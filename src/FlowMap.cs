@@ -174,8 +174,8 @@ public class FlowMap : MonoBehaviour
 		bool flag7 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_SPACE);
 		bool flagShoulder = SingletonMonoBehaviour<inputEvent>.Instance.isCtrlPush() || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsRightShoulderPress();
 		bool flag8 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_BS);
-		bool flag9 = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellUp();
-		bool flag10 = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellDown();
+		bool flag9 = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelUp();
+		bool flag10 = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelDown();
 		int dirX = 0;
 		int dirY = 0;
 		dirX += (flag3 ? (-1) : (flag4 ? 1 : 0));

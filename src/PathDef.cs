@@ -14,7 +14,7 @@ static class PathDef
     /// 内部リソースパスの一部指定を行うためのパスで使用するほか、アセットバンドルの出力先でも使用
     /// </summary>
 
-    static public readonly List<string> AssetBundleSubFloder = new List<string>{
+    static public readonly List<string> AssetBundleSubFolder = new List<string>{
         "BG",		// 背景
         "EV",		// イベント
         "IMG",		// 画像

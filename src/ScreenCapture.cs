@@ -15,8 +15,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
 	{
 		// Full-size capture of targetCam. The texture is not destroyed here, so the returned
 		// sprite keeps it.
-		Texture2D texture = new Texture2D((int)CoordinateDef.VaildWidth, (int)CoordinateDef.VaildHeight, TextureFormat.RGB24, false);//FHD
-		RenderTexture renderTexture = new RenderTexture((int)CoordinateDef.VaildWidth, (int)CoordinateDef.VaildHeight, 24);
+		Texture2D texture = new Texture2D((int)CoordinateDef.ValidWidth, (int)CoordinateDef.ValidHeight, TextureFormat.RGB24, false);//FHD
+		RenderTexture renderTexture = new RenderTexture((int)CoordinateDef.ValidWidth, (int)CoordinateDef.ValidHeight, 24);
 
 		RenderTexture defaultTarget = targetCam.targetTexture;
 
@@ -53,8 +53,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
     //スクリーンショットをバイトデータで作成。
     public byte[] MakeScreenShotByteData()
     {
-		Texture2D texture = new Texture2D((int)CoordinateDef.VaildWidth, (int)CoordinateDef.VaildHeight, TextureFormat.RGB24, false);//FHD
-		RenderTexture renderTexture = new RenderTexture((int)CoordinateDef.VaildWidth, (int)CoordinateDef.VaildHeight, 0);
+		Texture2D texture = new Texture2D((int)CoordinateDef.ValidWidth, (int)CoordinateDef.ValidHeight, TextureFormat.RGB24, false);//FHD
+		RenderTexture renderTexture = new RenderTexture((int)CoordinateDef.ValidWidth, (int)CoordinateDef.ValidHeight, 0);
 
 		RenderTexture defaultTarget = targetCam.targetTexture;
 
@@ -77,8 +77,8 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
         imgGameScreen.texture = texture;
         LayoutRebuilder.ForceRebuildLayoutImmediate(imgGameScreen.rectTransform);
 
-        var uiTexture = new Texture2D((int)CoordinateDef.VaildWidth, (int)CoordinateDef.VaildHeight, TextureFormat.RGB24, false);//FHD
-        renderTexture = new RenderTexture((int)CoordinateDef.VaildWidth, (int)CoordinateDef.VaildHeight, 0);
+        var uiTexture = new Texture2D((int)CoordinateDef.ValidWidth, (int)CoordinateDef.ValidHeight, TextureFormat.RGB24, false);//FHD
+        renderTexture = new RenderTexture((int)CoordinateDef.ValidWidth, (int)CoordinateDef.ValidHeight, 0);
 
         defaultTarget = targetUICam.targetTexture;
 
@@ -102,7 +102,7 @@ public class ScreenCapture : SingletonMonoBehaviour<ScreenCapture>
         // 映像を縮小して保存する。
         int div = 12;
         // Keeps every 12th pixel in both directions, so a 1920x1080 capture becomes 160x90.
-        Texture2D scaleTexture = new Texture2D((int)CoordinateDef.VaildWidth / div, (int)CoordinateDef.VaildHeight / div, TextureFormat.RGB24, false);
+        Texture2D scaleTexture = new Texture2D((int)CoordinateDef.ValidWidth / div, (int)CoordinateDef.ValidHeight / div, TextureFormat.RGB24, false);
         for (int x = 0; x < scaleTexture.width; x++)
         {
             for (int y = 0; y < scaleTexture.height; y++)

@@ -29,7 +29,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     private float m_fadeBGMVolume = 0.0f;
     private float m_resumeBGMVolume = 0.0f;
     private int m_resumeBGMCount = 0;
-    private string m_NextPlayngBGM;
+    private string m_NextPlayingBGM;
 
     private int m_fadeBGMMode;
 
@@ -43,7 +43,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
 
     /// <summary>
-    /// Must run before CreateAudioSouces and before any Play call, because the per-channel
+    /// Must run before CreateAudioSources and before any Play call, because the per-channel
     /// coroutine and name lists are only filled here.
     /// </summary>
     private void Init()
@@ -68,7 +68,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         //内部で使用するリスト
         for (int ii = 0; ii < BGM_CHANNEL_MAX; ii++)
         {
-            m_nowPlayngBGM.Add("");
+            m_nowPlayingBGM.Add("");
             VolCorBGM.Add(null);
             PanCorBGM.Add(null);
         }
@@ -102,7 +102,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         m_VoiceConfigVolume = (userDataUtil.optionSaveData.VoiceVolumeLV + 1) * 0.1f;
     }
 
-    private void CreateAudioSouces()
+    private void CreateAudioSources()
     {
         for (int ii = 0; ii < BGM_CHANNEL_MAX; ii++)
         {
@@ -142,11 +142,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     // Use this for initialization
     void Start()
     {
-        // Init must precede CreateAudioSouces and the volume calls, since it reads the save data
+        // Init must precede CreateAudioSources and the volume calls, since it reads the save data
         // and sizes the coroutine lists.
         Init();
 
-        CreateAudioSouces();
+        CreateAudioSources();
 
         SetMasterVolume(1.0f);
 
@@ -330,14 +330,14 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     /// <param name="filename"></param>  
     public void PlayBGM(int channel, string filename,bool i_loopFlag =true,float i_volume =1.0f )
     {
-        // An empty name is ignored because an empty entry in m_nowPlayngBGM means the channel is
+        // An empty name is ignored because an empty entry in m_nowPlayingBGM means the channel is
         // free.
         if (filename == "")
         {
             return;
         }
         //同じ曲だったら演奏を止めない
-        if (m_nowPlayngBGM[channel] == filename)
+        if (m_nowPlayingBGM[channel] == filename)
         {
             return;
         }
@@ -345,7 +345,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         m_BGMCompList[channel].Stop();
         m_BGMCompList[channel].clip = assetLoader.getAudioClip(filename,PathDef.BGMPath);
 
-        m_nowPlayngBGM[channel] = filename;
+        m_nowPlayingBGM[channel] = filename;
         m_BGMCompList[channel].loop = i_loopFlag;
 
         // The i_volume argument is not used; the volume comes only from the calculated BGM value.
@@ -358,20 +358,20 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         m_BGMCompList[channel].Stop();
 
-        m_nowPlayngBGM[channel] = "";
+        m_nowPlayingBGM[channel] = "";
     }
 
     public void ReplayBGM()
     {
-        for (int ii = 0; ii < m_nowPlayngBGM.Count; ii++)
+        for (int ii = 0; ii < m_nowPlayingBGM.Count; ii++)
         {
-            if (m_nowPlayngBGM[ii] != "")
+            if (m_nowPlayingBGM[ii] != "")
             {
                 //PlayBGM関数に実装した再生中のものと演奏しようとしてるもの名前が同一の場合は演奏しないのを避けるためこのコードを追加
-                string temp = m_nowPlayngBGM[ii];
+                string temp = m_nowPlayingBGM[ii];
                 // Clearing the name first gets past the same-track check in PlayBGM, so the clip
                 // is loaded again and restarts.
-                m_nowPlayngBGM[ii] = "";
+                m_nowPlayingBGM[ii] = "";
                 PlayBGM(ii, temp, true, DEFAULT_BGM_VOLUME);
             }
         }
@@ -382,11 +382,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     /// </summary>
     public string GetPlayingBGM()
     {
-        for (int ii = 0; ii < m_nowPlayngBGM.Count; ii++)
+        for (int ii = 0; ii < m_nowPlayingBGM.Count; ii++)
         {
-            if (m_nowPlayngBGM[ii] != "")
+            if (m_nowPlayingBGM[ii] != "")
             {
-                return m_nowPlayngBGM[ii];
+                return m_nowPlayingBGM[ii];
             }
         }
         return "";
@@ -475,7 +475,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     }
 
     public void PlaySEAutoChannel(string filename
-        , bool loop = false,bool i_isOverwride = true)
+        , bool loop = false,bool i_isOverwrite = true)
     {
         int ii = 0;
 
@@ -495,11 +495,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         m_SECompList[ii].Play();
     }
 
-    public void PlaySE(int channel, string filename, bool loop = false,bool i_isOverwride = true)
+    public void PlaySE(int channel, string filename, bool loop = false,bool i_isOverwrite = true)
     {
         // With overwrite turned off, a sound already playing on the channel is kept and the new
         // request is dropped.
-        if (!i_isOverwride && m_SECompList[channel].isPlaying)
+        if (!i_isOverwrite && m_SECompList[channel].isPlaying)
         {
             return ;
         }
@@ -633,7 +633,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             contAudio.volume = 1.0f;
             contAudio.panStereo = 0.0f;
             contAudio.Play();
-            m_nowPlayngVoice = filename;
+            m_nowPlayingVoice = filename;
         };
 
         int result = m_VoicePlayIndex;
@@ -647,11 +647,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         return result;
     }
 
-    public string m_nowPlayngVoice = "";
+    public string m_nowPlayingVoice = "";
     public void StopVoice(int channel)
     {
         m_VoiceCompList[channel].Stop();
-        m_nowPlayngVoice = "";
+        m_nowPlayingVoice = "";
     }
 
     public bool IsVoicePanVolCor(int channel)
@@ -681,7 +681,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     public bool IsThisVoicePlaying(string voiceName)
     {
         // Only channel 0 is checked, which fits VOICE_CHANNEL_MAX being 1.
-        if (m_nowPlayngVoice == voiceName &&
+        if (m_nowPlayingVoice == voiceName &&
             IsVoicePlaying(0))
             return true;
         else
@@ -868,9 +868,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         public float volume;
         public float pan;
 
-        public AudioClipData(string i_filenam, float i_volume)
+        public AudioClipData(string i_filename, float i_volume)
         {
-            this.filename = i_filenam;
+            this.filename = i_filename;
             this.volume = i_volume;
             this.pan = 0.0f;
         }
@@ -899,5 +899,5 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     private List<Coroutine> VolCorVoice = new List<Coroutine>();
     private List<Coroutine> PanCorVoice = new List<Coroutine>();
 
-    public List<string> m_nowPlayngBGM = new List<string>();
+    public List<string> m_nowPlayingBGM = new List<string>();
 }

@@ -74,9 +74,9 @@ public static class assetLoader
             return spt;
         }
 
-        for (var i = 0; i < PathDef.AssetBundleSubFloder.Count; i++)
+        for (var i = 0; i < PathDef.AssetBundleSubFolder.Count; i++)
         {
-            String assetSubFolder = PathDef.AssetBundleSubFloder[i];
+            String assetSubFolder = PathDef.AssetBundleSubFolder[i];
             spt = LoadAssetBundleSprite(name, assetSubFolder);
             if (spt != null)
             {

@@ -205,7 +205,7 @@ public class inputEvent : SingletonMonoBehaviour<inputEvent>
     /// マウスホイールが上？
     /// </summary>
     /// <returns>trueマウスホイールが上</returns>
-    public bool isMouseWhellUp()
+    public bool isMouseWheelUp()
     {
         return (UnityEngine.Input.mouseScrollDelta.y > 0.0f);
     }
@@ -214,7 +214,7 @@ public class inputEvent : SingletonMonoBehaviour<inputEvent>
     /// マウスホイールが下？
     /// </summary>
     /// <returns>trueでマウスホイールが下</returns>
-    public bool isMouseWhellDown()
+    public bool isMouseWheelDown()
     {
         return (UnityEngine.Input.mouseScrollDelta.y < 0.0f);
     }

@@ -17,8 +17,8 @@ public class messageController : spriteController
 
 	private bool isEnd;
 
-	public bool autoPlayFalg;
-	public bool skipPlayFalg;
+	public bool autoPlayFlag;
+	public bool skipPlayFlag;
 
 	public  float textinterval = 0.025f;
 
@@ -370,7 +370,7 @@ public class messageController : spriteController
 		nextObject.GetComponentInChildren<imageAnimation>().show(true);
 		inputEvent.Instance.canOpenMenu = true;
 		// このシーンの演出がされてしばらくたつと、次のセリフが始まる。
-		if (autoPlayFalg)
+		if (autoPlayFlag)
 		{
 			// In auto play, waits while voice channel 0 plays, then getInterval2 seconds unless
 			// skipping. Input cuts either wait short.
@@ -382,7 +382,7 @@ public class messageController : spriteController
 					break;
 				}
 			}
-			if(!skipPlayFalg)
+			if(!skipPlayFlag)
 			{
 				yield return null;
 
@@ -408,7 +408,7 @@ public class messageController : spriteController
 			// The key wait ends on input, or as soon as skip, auto or a jump is switched on.
 			while (!inputEvent.Instance.isMessageNextEvent())
 			{
-				if (skipPlayFalg || autoPlayFalg || scriptPlayer.doJump)
+				if (skipPlayFlag || autoPlayFlag || scriptPlayer.doJump)
 					break;
 
 				yield return null;

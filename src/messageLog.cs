@@ -80,13 +80,13 @@ public class messageLog : SingletonMonoBehaviour<messageLog>
 
 		bool isDown5 = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_PAGE_DOWN);
 
-		bool isWhellUp = inputEvent.Instance.isMouseWhellUp();
+		bool isWheelUp = inputEvent.Instance.isMouseWheelUp();
 
-		bool isWhellDown = inputEvent.Instance.isMouseWhellDown();
+		bool isWheelDown = inputEvent.Instance.isMouseWheelDown();
 
 		// Steps of 1 and 5 are clamped to 0..Count-1. For example, with 3 entries and entry 1
 		// selected, page down gives 2.
-		if(isUp || isWhellUp)
+		if(isUp || isWheelUp)
         {
             selected -= 1;
             if(selected < 0)
@@ -94,7 +94,7 @@ public class messageLog : SingletonMonoBehaviour<messageLog>
                 selected = 0;
             }
 		}
-		else if(isDown || isWhellDown)
+		else if(isDown || isWheelDown)
 		{
             selected += 1;
 

@@ -255,8 +255,8 @@ public class savedataUIDialog : MonoBehaviour {
 	
 	}
 	void UpdateInput(){
-		bool pKeyUP = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP) || SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellUp();
-		bool pKeyDown = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN) || SingletonMonoBehaviour<inputEvent>.Instance.isMouseWhellDown();			
+		bool pKeyUP = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP) || SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelUp();
+		bool pKeyDown = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN) || SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelDown();			
 		bool pKeyReturn = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ENTER);			
 		bool pKeyEsc = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ESC);			
 		bool pKeySpace = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_SPACE);

@@ -53,10 +53,10 @@ public class scriptPlayer : MonoBehaviour
         {
             skip = !skip && userDataUtil.isSkip(userDataUtil.now_script_name, true);
         }
-        mesController.skipPlayFalg = skip;
+        mesController.skipPlayFlag = skip;
         if (inputEvent.Instance.isAutoPlayKey())
         {
-            mesController.autoPlayFalg = !mesController.autoPlayFalg;
+            mesController.autoPlayFlag = !mesController.autoPlayFlag;
         }
     }
 

@@ -98,7 +98,7 @@ public class spriteBase : Image
         if (isWave)
         {
             waveTimer += Time.deltaTime;
-            float offset = waveMax * CoordinateDef.VaildHeight / 480.0f * Mathf.Sin(2f * Mathf.PI * waveTimer / waveTime);
+            float offset = waveMax * CoordinateDef.ValidHeight / 480.0f * Mathf.Sin(2f * Mathf.PI * waveTimer / waveTime);
             transform.localPosition = waveBasePos + (waveType == 0 ? new Vector3(offset, 0, 0) : new Vector3(0, offset, 0));
         }
     }

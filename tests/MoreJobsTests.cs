@@ -24,7 +24,7 @@ public class MoreJobsTests : GameTest
         Press(KeyCode.Return);
         Engine.Step();
         Assert.False(userDataUtil.optionSaveData.CharaVoice[0]);
-        Assert.Equal("sv00_33", SoundManager.Instance.m_nowPlayngVoice);
+        Assert.Equal("sv00_33", SoundManager.Instance.m_nowPlayingVoice);
         Image button = page.charaButtonList[0].GetComponent<Image>();
         Assert.Equal("voice_off0", button.sprite.name);
         Press(KeyCode.Return);
@@ -41,7 +41,7 @@ public class MoreJobsTests : GameTest
             types.Add(userDataUtil.optionSaveData.SystemVoiceType);
         }
         Assert.Equal(new[] { 8, 9, 10, 8 }, types);
-        Assert.Equal("sv08_34", SoundManager.Instance.m_nowPlayngVoice);
+        Assert.Equal("sv08_34", SoundManager.Instance.m_nowPlayingVoice);
     }
 
     [Fact]

@@ -127,7 +127,7 @@ public class ScriptPlayerTests : GameTest
         StartScene(-1);
         Press(KeyCode.F12);
 
-        Assert.True(player.mesController.autoPlayFalg);
+        Assert.True(player.mesController.autoPlayFlag);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Title", 1000));
     }
 
