@@ -45,7 +45,7 @@ static class CoordinateDef
     {
         get
         {
-            return (Screen.height / defHeight) * 1.0f;
+            return Screen.height / defHeight;
         }
     }
 

@@ -39,7 +39,7 @@ public class FadeUI : MonoBehaviour, IFade
         Graphics.Blit(texture, rt, mat);
 
         // Maskを一旦無効にして、再び有効にすることでマスク形状を更新する
-        var mask = (Behaviour)GetComponent<Mask>();
+        var mask = GetComponent<Mask>();
         mask.enabled = false;
         mask.enabled = true;
     }

@@ -189,7 +189,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             else if (m_resumeBGMCount > 90)
             {
                 // フェードアップ(0.5秒)
-                m_resumeBGMVolume = ((float)(m_resumeBGMCount - 90)) / (30.0f);
+                m_resumeBGMVolume = (m_resumeBGMCount - 90) / 30.0f;
             }
             else
             {
@@ -368,11 +368,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             if (m_nowPlayingBGM[ii] != "")
             {
                 //PlayBGM関数に実装した再生中のものと演奏しようとしてるもの名前が同一の場合は演奏しないのを避けるためこのコードを追加
-                string temp = m_nowPlayingBGM[ii];
+                string bgmName = m_nowPlayingBGM[ii];
                 // Clearing the name first gets past the same-track check in PlayBGM, so the clip
                 // is loaded again and restarts.
                 m_nowPlayingBGM[ii] = "";
-                PlayBGM(ii, temp, true, DEFAULT_BGM_VOLUME);
+                PlayBGM(ii, bgmName, true, DEFAULT_BGM_VOLUME);
             }
         }
     }

@@ -98,12 +98,12 @@ public static class assetLoader
     /// アセットバンドルを読み込む
     /// </summary>
     /// <param name="name">ファイル名 / すべて小文字で指定</param>
-    /// <param name="catelogName">path</param>
+    /// <param name="folder">path</param>
     /// <returns></returns>
-    public static AssetBundle LoadAssetBundle(string name, string catelogName)
+    public static AssetBundle LoadAssetBundle(string name, string folder)
     {
         name = name.ToLower();
-        String path = catelogName + "/" + name;
+        String path = folder + "/" + name;
         if (path != null && path.Length > 0)
         {
             Debug.Log("アセット読み込み：" + path);
@@ -136,9 +136,9 @@ public static class assetLoader
         return null;
     }
 
-    private static UnityEngine.Sprite LoadAssetBundleSprite(string name, string catelogName)
+    private static UnityEngine.Sprite LoadAssetBundleSprite(string name, string folder)
     {
-        AssetBundle ab = LoadAssetBundle(name, catelogName);
+        AssetBundle ab = LoadAssetBundle(name, folder);
         if (ab != null)
         {
             return ab.LoadAsset<UnityEngine.Sprite>(name);

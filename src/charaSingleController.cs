@@ -39,9 +39,9 @@ public class charaSingleController : MonoBehaviour
     {
         public string name, optionName;
         public int type;
-        public OptionData(string v1, string v2, int v3)
+        public OptionData(string name, string optionName, int type)
         {
-            name=v1; optionName=v2; type=v3;
+            this.name=name; this.optionName=optionName; this.type=type;
         }
     }
     List<OptionData> optionList=new List<OptionData>();
@@ -192,33 +192,33 @@ public class charaSingleController : MonoBehaviour
         if(type==0) 
         {
             optionR.SetActive(true);
-            var tmp = optionR.GetComponent<spriteBase>();
-            tmp.SetTextureFromSprite(s);
-            tmp.setAnchor(spriteBase.AnchorType.Middle);
+            var optionSprite = optionR.GetComponent<spriteBase>();
+            optionSprite.SetTextureFromSprite(s);
+            optionSprite.setAnchor(spriteBase.AnchorType.Middle);
         }
         //右端（右端座標）
         else if(type==1) 
         {
             optionR.SetActive(true);
-            var tmp = optionR.GetComponent<spriteBase>();
-            tmp.SetTextureFromSprite(s);
-            tmp.setAnchor(spriteBase.AnchorType.RightMiddle);
+            var optionSprite = optionR.GetComponent<spriteBase>();
+            optionSprite.SetTextureFromSprite(s);
+            optionSprite.setAnchor(spriteBase.AnchorType.RightMiddle);
         }
         //左端（左端座標）
         else if(type==2) 
         {
             optionL.SetActive(true);
-            var tmp = optionL.GetComponent<spriteBase>();
-            tmp.SetTextureFromSprite(s);
-            tmp.setAnchor(spriteBase.AnchorType.LeftMiddle);
+            var optionSprite = optionL.GetComponent<spriteBase>();
+            optionSprite.SetTextureFromSprite(s);
+            optionSprite.setAnchor(spriteBase.AnchorType.LeftMiddle);
         }
         //左側の装飾を中央アンカーで表示
         else if(type==3) 
         {
             optionL.SetActive(true);
-            var tmp = optionL.GetComponent<spriteBase>();
-            tmp.SetTextureFromSprite(s);
-            tmp.setAnchor(spriteBase.AnchorType.Middle);
+            var optionSprite = optionL.GetComponent<spriteBase>();
+            optionSprite.SetTextureFromSprite(s);
+            optionSprite.setAnchor(spriteBase.AnchorType.Middle);
         }
     }
 

@@ -74,31 +74,31 @@ public static class constValue
 
             // The expression is split into operands and operators; then known constant names are
             // replaced by their values before evaluation.
-            char[] spritChars = { '+', '-', '*', '/', '(', ')' };
+            char[] splitChars = { '+', '-', '*', '/', '(', ')' };
 
             string buffer = "";
 
             for (int ii = 0; ii < str.Length; ii++)
             {
-                string buffer2 = "";
+                string symbol = "";
 
-                for (int jj = 0; jj < spritChars.Length; jj++)
+                for (int jj = 0; jj < splitChars.Length; jj++)
                 {
-                    if (str[ii] == spritChars[jj])
+                    if (str[ii] == splitChars[jj])
                     {
-                        buffer2 += (spritChars[jj]).ToString();
+                        symbol += (splitChars[jj]).ToString();
                         break;
                     }
                 }
 
-                if (buffer2 != "")
+                if (symbol != "")
                 {//記号発見
                     if (buffer != "")
                     {
                         listStr.Add(buffer);
                     }
 
-                    listStr.Add(buffer2);
+                    listStr.Add(symbol);
 
                     buffer = "";
                 }
@@ -112,7 +112,7 @@ public static class constValue
             {
                 listStr.Add(buffer);
             }
-            string str2 = "";
+            string expression = "";
             for (int ss = 0; ss < listStr.Count; ss++)
             {
                 if (constValueTable.ContainsKey(listStr[ss]))
@@ -122,11 +122,11 @@ public static class constValue
                     listStr[ss] = constValueTable[listStr[ss]].value.ToString();
                 }
 
-                str2 += (listStr[ss]);
+                expression += (listStr[ss]);
             }
 
             //RGB()は数値化しない
-            if (str2.Length > 4 && str2[0] == 'R' && str2[1] == 'G' && str2[2] == 'B' && str2[3] == '(')
+            if (expression.Length > 4 && expression[0] == 'R' && expression[1] == 'G' && expression[2] == 'B' && expression[3] == '(')
             {
                 return 0;
             }
@@ -135,7 +135,7 @@ public static class constValue
             {
                 // The result is truncated toward zero, for example 7/2 gives 3 when the
                 // calculation returns 3.5.
-                ret = (int)float.Parse(StringCalculation.Calculation(str2));
+                ret = (int)float.Parse(StringCalculation.Calculation(expression));
             }
             catch (Exception e)
             {

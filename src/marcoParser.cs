@@ -31,12 +31,12 @@ public static class marcoParser
 //通常の#define文字列の置き換えの場合は())が無いものがあるので補完してマクロ扱いにする
    static string  checkMarcoBrackets(string str)
     {
-        int startSt;
-        int startEn;
-        startSt = str.LastIndexOf("(");
-        startEn = str.LastIndexOf(")");
+        int openIndex;
+        int closeIndex;
+        openIndex = str.LastIndexOf("(");
+        closeIndex = str.LastIndexOf(")");
 
-        if (startSt < 0 && startEn < 0)
+        if (openIndex < 0 && closeIndex < 0)
         {
             str = str + "()";
         }
@@ -52,13 +52,13 @@ public static class marcoParser
             for (int ii = 0; ii < lines.Length; ii++)
             {
 
-            int commentCount;
+            int commentIndex;
             // Anything after "//" is dropped, including a "//" that sits inside a quoted string.
-            commentCount = lines[ii].IndexOf("//");
-            if(commentCount >= 0)
+            commentIndex = lines[ii].IndexOf("//");
+            if(commentIndex >= 0)
             {
                 //コメント行をここで囲い込んで削除
-                lines[ii] = lines[ii].Substring(0, commentCount);
+                lines[ii] = lines[ii].Substring(0, commentIndex);
             }
 
             if (lines[ii].Length >= 8)
@@ -170,13 +170,13 @@ public class marcoPart
     public List<string> extendMarco(List<string> para)
     {
         // The parameter names come from the last bracket pair in the definition header.
-        int temp1  = cmdBase.LastIndexOf("(");
-        int temp2  = cmdBase.LastIndexOf(")");
+        int paraStart  = cmdBase.LastIndexOf("(");
+        int paraEnd  = cmdBase.LastIndexOf(")");
 
-        if (temp1 < 0 || temp2 < 0)
+        if (paraStart < 0 || paraEnd < 0)
             return null;
 
-        string[] paraKey = cmdBase.Substring(temp1 + 1, temp2 - temp1-1).Replace(" ", "").Split(',');
+        string[] paraKey = cmdBase.Substring(paraStart + 1, paraEnd - paraStart-1).Replace(" ", "").Split(',');
         List<string> sendCommand = new List<string>();
 
         //定義された変数名が一致しない場合
@@ -209,20 +209,20 @@ public class marcoPart
             string str = cmdSub[ii];
             //関数名を除いてパラメータの置き換えを行う
              
-            int temp3,temp4;
+            int argsStart,argsEnd;
 
-            temp3 =   str.IndexOf("(");
-            temp4 =   str.LastIndexOf(")");
+            argsStart =   str.IndexOf("(");
+            argsEnd =   str.LastIndexOf(")");
 
-            string buffer1 = "";
-            string buffer2 = str;
+            string keptPart = "";
+            string replacePart = str;
 
             // Text before the first "(" is kept as it is, so a function name is never replaced by
             // an argument.
-            if (temp3 >= 0 && temp4 >= 0)
+            if (argsStart >= 0 && argsEnd >= 0)
             {//関数拡張部分以外の置換に移る
-                buffer1 = str.Substring(0, temp3);
-                buffer2 = str.Substring(temp3, (str.Length - temp3));
+                keptPart = str.Substring(0, argsStart);
+                replacePart = str.Substring(argsStart, (str.Length - argsStart));
             }
 
             for (int jj = 0; jj < paraKey.Length; jj++)
@@ -232,14 +232,14 @@ public class marcoPart
                     // Replacement runs one after another, so an argument value that contains a
                     // later parameter name gets replaced again.
                     if (paraKey[jj] != para[jj])
-                        buffer2 = buffer2.Replace(paraKey[jj], para[jj]);
+                        replacePart = replacePart.Replace(paraKey[jj], para[jj]);
                 }
                 catch (Exception)
                 {
                 }
             
             }
-            str = buffer1 + buffer2;
+            str = keptPart + replacePart;
             
             sendCommand.Add(str);
         }

@@ -278,7 +278,7 @@ public class messageController : spriteController
 		string showMes = "";
 		string set = "";
 		bool colorBlock = false;
-		string temp = "";
+		string tag = "";
 
 		for(int k=0;k<mes.Length;k++)
 		{
@@ -300,9 +300,9 @@ public class messageController : spriteController
 
 				if (mes[k] == '<')
 				{
-					temp = mes.Substring(k, 7);
+					tag = mes.Substring(k, 7);
 
-					if (temp == "<color=")
+					if (tag == "<color=")
 					{
 						for(int a=0;a< 14;a++)
 						{
@@ -313,7 +313,7 @@ public class messageController : spriteController
 						continue;
 					}
 
-					if(temp== "</color")
+					if(tag== "</color")
 					{
 						for (int a = 0; a < 7; a++)
 						{
@@ -351,7 +351,7 @@ public class messageController : spriteController
 				while (wait>0)
 				{
 					yield return null;
-					wait -= UnityEngine.Time.deltaTime;
+					wait -= Time.deltaTime;
 					// Input during the wait sets showAll, so the next pass prints the rest of the
 					// message.
 					if (inputEvent.Instance.isMessageToEndEvent())
@@ -392,7 +392,7 @@ public class messageController : spriteController
 				{
 					yield return null;
 
-					wait -= UnityEngine.Time.deltaTime;
+					wait -= Time.deltaTime;
 					if(inputEvent.Instance.isMessageNextEvent())
 					{
 						break;

@@ -240,7 +240,7 @@ public class messageLog : SingletonMonoBehaviour<messageLog>
 			return;
 		}
 
-		GameObject newContent = Instantiate(messageBlockPrefab) as GameObject;
+		GameObject newContent = Instantiate(messageBlockPrefab);
 
 		messageLogBlock log = newContent.GetComponent<messageLogBlock>();
 

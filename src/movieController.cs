@@ -27,7 +27,7 @@ public class movieController : MonoBehaviour
     {
 		// stop deactivates this object, so each play reactivates it, kills any running fade and
 		// starts from alpha 0.
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		moviePlayerObj.SetActive(false);
 		moviePlayerObj.GetComponent<CanvasGroup>().DOKill();
 		moviePlayerObj.GetComponent<CanvasGroup>().alpha = 0;

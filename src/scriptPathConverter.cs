@@ -39,7 +39,7 @@ public static class scriptPathConverter
         string scriptPath = GetLocalizedPath();
         UnityEngine.Debug.Log("Spec_FindFile Directory.EnumerateFiles AS特定開始" + String.Format("{0:yyyy/MM/dd H:mm:ss}", DateTime.Now));
         // スクリプトの検索
-        var scripts = Directory.EnumerateFiles(playerPath + scriptPath, scriptName + ".AS", System.IO.SearchOption.AllDirectories);
+        var scripts = Directory.EnumerateFiles(playerPath + scriptPath, scriptName + ".AS", SearchOption.AllDirectories);
         UnityEngine.Debug.Log("Spec_FindFile .ASファイル " + scriptName + " 検索終了" + String.Format("{0:yyyy/MM/dd H:mm:ss}", DateTime.Now));
         foreach (var scrp in scripts)
         {

@@ -137,22 +137,21 @@ public class spriteController : MonoBehaviour
 
 	public void SetCenterPos( string no, string posx, string posy, bool isChara=false )
 	{
-		// Character images are lifted by 35 units on y, so y 100 becomes 105 for a character...
-		// becomes 135.
+		// Character images are lifted by 35 units on y, so y 100 becomes 135 for a character.
 		int offset = isChara?35:0;
 		int iNo   = constValue.GetIntValue( no );
-		int ipos1 = constValue.GetIntValue( posx );
-		int ipos2 = constValue.GetIntValue( posy );
-		imageList[ iNo ].SetCenter( ipos1, ipos2 +offset  );
+		int iPosX = constValue.GetIntValue( posx );
+		int iPosY = constValue.GetIntValue( posy );
+		imageList[ iNo ].SetCenter( iPosX, iPosY +offset  );
 	}
 
 	public void SetPos( string no, string posx, string posy, bool isChara=false )
 	{
 		int offset = isChara?35:0;
 		int iNo   = constValue.GetIntValue( no );
-		int ipos1 = constValue.GetIntValue( posx );
-		int ipos2 = constValue.GetIntValue( posy );
-		imageList[ iNo ].SetPos( ipos1, ipos2 +offset);
+		int iPosX = constValue.GetIntValue( posx );
+		int iPosY = constValue.GetIntValue( posy );
+		imageList[ iNo ].SetPos( iPosX, iPosY +offset);
 	}
 	
 	public void SetHV( string no, string lr, string ud)
@@ -219,7 +218,7 @@ public class spriteController : MonoBehaviour
 		int iNo = constValue.GetIntValue( no );
 		int t   = constValue.GetIntValue( time );
 		// The rate is a percent: above the current alpha fades in to it, otherwise fades out to it.
-		float rate = constValue.GetIntValue( fadeRate )*1f;
+		float rate = constValue.GetIntValue( fadeRate );
 		//★☆★スキップ★☆★
 		if (scriptPlayer.skip || scriptPlayer.skipSwitch || scriptPlayer.doJump) t = 0;
 		//表示されていなければ表示から

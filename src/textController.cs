@@ -8,9 +8,9 @@ public class textController : MonoBehaviour
 	public GameObject textObject;
 	private Text textTarget;
 	/// <summary>
-	/// This flag is never set in the code shown, so Init repeats its lookups each call.
+	/// This flag is never set, so Init repeats its lookups each call.
 	/// </summary>
-	private bool intiF = false;
+	private bool initDone = false;
 
 	private void Start()
 	{
@@ -19,7 +19,7 @@ public class textController : MonoBehaviour
 
 	public void Init()
 	{
-		if (intiF)
+		if (initDone)
 		{
 			return;
 		}
