@@ -328,7 +328,7 @@ public class MainOption : MonoBehaviour
 		SingletonMonoBehaviour<SoundManager>.Instance.SetSEVolume(volume);
 	}
 
-	public void RestoreContorllerDefault()
+	public void RestoreControllerDefault()
 	{
 		userDataUtil.OptionData oPTION_DATA = new userDataUtil.OptionData();
 		userDataUtil.optionSaveData.isVibrationEnable = oPTION_DATA.isVibrationEnable;

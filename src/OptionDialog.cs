@@ -108,7 +108,7 @@ public class OptionDialog : MonoBehaviour
         else if (openedPage == 2) {
             message = MessageDialog.OPTION_CONTROL_DEFAULT_MESSAGE;
             cb = delegate () {
-                mainOption.GetComponent<MainOption>().RestoreContorllerDefault();
+                mainOption.GetComponent<MainOption>().RestoreControllerDefault();
             };
         }
 

@@ -24,8 +24,8 @@ public class OptionMode : MonoBehaviour
         boot.BootInit();
 
         {
-            string titleBMGName = userDataUtil.GetTitleBMGName();
-            SoundManager.Instance.PlayBGM(0, titleBMGName,true);
+            string titleBGMName = userDataUtil.GetTitleBGMName();
+            SoundManager.Instance.PlayBGM(0, titleBGMName,true);
         }
 
         if (userDataUtil.optionModeSelect == userDataUtil.OPTION_MODE.FLOWMAP)

@@ -80,7 +80,7 @@ public class TitleController : MonoBehaviour
         ApplyLanguageBtn();
 
         // ----BGM流し始め
-        string bgmName = userDataUtil.GetTitleBMGName();
+        string bgmName = userDataUtil.GetTitleBGMName();
         SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(SoundManager.CHANNEL_NUM.CH_0, bgmName, true, 1.0f);
 
         // ----達成率表示の背景を表示するかチェック

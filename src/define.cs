@@ -38,7 +38,7 @@ public static class constValue
         // neither place.
         if(constValueTable.ContainsKey(str))
          ret = constValueTable[str].defString;
-        else if (userDataUtil.cotains(str))
+        else if (userDataUtil.contains(str))
         {
             ret = userDataUtil.getValue(str).ToString();
         }
@@ -59,7 +59,7 @@ public static class constValue
         {
             ret =   constValueTable[str].value;
         }
-        else if(userDataUtil.cotains(str))
+        else if(userDataUtil.contains(str))
         {
             ret = userDataUtil.getValue(str);
         }

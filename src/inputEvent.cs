@@ -107,7 +107,7 @@ public class inputEvent : SingletonMonoBehaviour<inputEvent>
         return isKeyEvent(KEY_EVENT.PUSH_KEYQSAVE);
     }
 
-    public bool isQucikLoadKey()
+    public bool isQuickLoadKey()
     {
         return isKeyEvent(KEY_EVENT.PUSH_KEYQLOAD);
     }

@@ -65,11 +65,11 @@ public class savedataUIBlock : MonoBehaviour
 	/// <param name="bloodmeter">タイムパラドックスメーター</param>
 	/// <param name="timeStamp">時間</param>
 	/// <param name="index">セーブデータ番号</param>
-	/// <param name="thumnailPath">サムネイルパス</param>
+	/// <param name="thumbnailPath">サムネイルパス</param>
 	/// <param name="cb">コールバック関数</param>
 	/// <param name="languageIdx">言語</param>
 	/// <param name="byteData">バイトデータ</param>
-	public void		Setup(string title, int day, int moon, float bloodmeter, string timeStamp, int index, string thumnailPath, Action<int, GameObject> cb, int languageIdx = 0, byte[] byteData = null)
+	public void		Setup(string title, int day, int moon, float bloodmeter, string timeStamp, int index, string thumbnailPath, Action<int, GameObject> cb, int languageIdx = 0, byte[] byteData = null)
 	{
 		this.saveDataIndex				= index;
 		// The "00" format pads to at least two digits, so 3 shows as "no. 03" and 123 shows as
@@ -132,12 +132,12 @@ public class savedataUIBlock : MonoBehaviour
 			bloodMeter.GetComponent<bloodmeter>().percentage		= bloodmeter * 0.01f;
 		}
 		// "quick" always hides the thumbnail. Otherwise the image is built only from byteData, and
-		// thumnailPath is used only to decide whether to try.
-		if(thumnailPath == "quick")
+		// thumbnailPath is used only to decide whether to try.
+		if(thumbnailPath == "quick")
 		{
 			thumnail.SetActive(false);
 		}
-		else if (thumnailPath != "" || byteData != null)
+		else if (thumbnailPath != "" || byteData != null)
 		{
 			thumnail.SetActive(true);
 			Sprite		sprite					= ScreenCapture.GetScreenShot(byteData);

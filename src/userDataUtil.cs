@@ -223,7 +223,7 @@ public static class userDataUtil
     public static readonly string SINGLE_SAVEDATA_KEY = "script_save_data_";
     public static readonly string OPTION_SAVEDATA_KEY = "option_save_data";
     public static readonly string QUICK_SAVEDATA_KEY = "quick_save_data_";
-    public static int qiuckIndex = 0;
+    public static int quickIndex = 0;
     public static readonly int SAVEDATA_MAX = 99;
     public static readonly int QUICKDATA_MAX = 8;
 
@@ -406,7 +406,7 @@ public static class userDataUtil
         return true;
     }
 
-    public static bool cotains(string name)
+    public static bool contains(string name)
     {
         if (name[0] == 'S' && name[1] == 'S') {
             return SystemDataTable.ContainsKey(name);
@@ -417,7 +417,7 @@ public static class userDataUtil
 
     public static int getValue(string name)
     {
-        if (cotains(name) == false) {
+        if (contains(name) == false) {
             return 0;
         }
 
@@ -855,10 +855,10 @@ public static class userDataUtil
         System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + filename_single_data + KeyToIndex(key).ToString() + ".dat", System.Text.Encoding.UTF8.GetBytes(json));
     }
 
-    public static ScriptSaveData loadSingle(int index, bool qiuck)
+    public static ScriptSaveData loadSingle(int index, bool quick)
     {
         string key = SINGLE_SAVEDATA_KEY + (index).ToString();
-        if (qiuck) {
+        if (quick) {
             key = QUICK_SAVEDATA_KEY + (index).ToString();
         }
 
@@ -929,7 +929,7 @@ public static class userDataUtil
         // The key is chosen as load chooses it: the quick flag, or an index above SAVEDATA_MAX,
         // reads a quick slot. A missing slot reports a mismatch.
         string key = SINGLE_SAVEDATA_KEY + (index).ToString();
-        if (quick) key = QUICK_SAVEDATA_KEY + (qiuckIndex).ToString();
+        if (quick) key = QUICK_SAVEDATA_KEY + (quickIndex).ToString();
         if (index > SAVEDATA_MAX) key = QUICK_SAVEDATA_KEY + (index - (SAVEDATA_MAX + 1)).ToString();
         string json = PlayerPrefs.GetString(key, "");
         if (json != "") {
@@ -947,7 +947,7 @@ public static class userDataUtil
     {
         string key = SINGLE_SAVEDATA_KEY + (index).ToString();
         if (quick) {
-            key = QUICK_SAVEDATA_KEY + (qiuckIndex).ToString();
+            key = QUICK_SAVEDATA_KEY + (quickIndex).ToString();
         }
 
         // Indexes above SAVEDATA_MAX address quick slots: with SAVEDATA_MAX 99, index 100 becomes
@@ -1015,12 +1015,12 @@ public static class userDataUtil
             // The quick index advances before it is used and wraps at QUICKDATA_MAX: with a
             // maximum of 8, saves cycle through slots 1..7 then 0, so the ninth quick save
             // overwrites the first.
-            qiuckIndex++;
-            if (qiuckIndex >= QUICKDATA_MAX) {
-                qiuckIndex -= QUICKDATA_MAX;
+            quickIndex++;
+            if (quickIndex >= QUICKDATA_MAX) {
+                quickIndex -= QUICKDATA_MAX;
             }
 
-            key = QUICK_SAVEDATA_KEY + (qiuckIndex).ToString();
+            key = QUICK_SAVEDATA_KEY + (quickIndex).ToString();
         }
 
         singleSaveData.key = key;
@@ -1313,16 +1313,16 @@ public static class userDataUtil
 
     public static bool checkEndingAlbumFlag(string key)
     {
-        bool alblumPass = checkValue("SSF_FLAG_BEGIN", "bitset", key);  // オープンされた場合
+        bool albumPass = checkValue("SSF_FLAG_BEGIN", "bitset", key);  // オープンされた場合
 
         if (optionSaveData.openEnd) {
-            alblumPass = true;
+            albumPass = true;
         }
 
-        return alblumPass;
+        return albumPass;
     }
 
-    public static string GetTitleBMGName()
+    public static string GetTitleBGMName()
     {
         string bgmName = "BGM06";
         // The title music changes once the ending flag SSF_END_32 is open, or when all endings are
