@@ -38,7 +38,7 @@ public class ButtonGroup : MonoBehaviour
     [SerializeField]
     float                    offAlpha = 0.5f;
 
-    Action<int>              ccb;
+    Action<int>              clickCb;
     Action<int>              onCb;
     Action                   onNothingCb;
 
@@ -115,9 +115,9 @@ public class ButtonGroup : MonoBehaviour
                         SetSelect( i );
                     }
 
-                    if ( ccb != null )
+                    if ( clickCb != null )
                     {
-                        ccb( i );
+                        clickCb( i );
                     }
                 }
             }
@@ -142,7 +142,7 @@ public class ButtonGroup : MonoBehaviour
 
     public void SetClickCallBack( Action<int> callback )
     {
-        ccb = callback;
+        clickCb = callback;
     }
 
     public void SetMouseOnCallBack( Action<int> callback )

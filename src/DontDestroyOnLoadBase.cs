@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class DontDestroyOnLoadBase : MonoBehaviour
 {
-    static public DontDestroyOnLoadBase V;
+    static public DontDestroyOnLoadBase Instance;
 
     //==============================================
     //変数
@@ -12,12 +12,12 @@ public class DontDestroyOnLoadBase : MonoBehaviour
     bool isMsgReceived;
 
     /// <summary>
-    /// V always points to the last instance whose Start ran, and that instance's object survives
-    /// scene loads.
+    /// Instance always points to the last instance whose Start ran, and that instance's object
+    /// survives scene loads.
     /// </summary>
     void Start()
     {
-        V = this;
+        Instance = this;
         DontDestroyOnLoad(this.gameObject);
     }
 

@@ -17,8 +17,8 @@ public class LocalizedAssetMgr : SingletonMonoBehaviour<LocalizedAssetMgr>
     private int languageNow=0;
 
     /// <summary>
-    /// LocalizedFontSetting switches on these values as plain integers, so reordering the entries
-    /// changes which font each language gets.
+    /// The options and save data store these values as plain integers, so reordering the entries
+    /// changes the language a stored index stands for.
     /// </summary>
     public enum eLanguage
     {
@@ -69,7 +69,7 @@ public class LocalizedAssetMgr : SingletonMonoBehaviour<LocalizedAssetMgr>
     public void LoadCommonAssetbyLanguageIndex(int lang)
     {
         // Out-of-range indices are clamped, e.g. 7 becomes 3 (zh_tw) and -1 becomes 0 (ja_jp).
-        languageNow = Mathf.Clamp(lang, 0, 3);
+        languageNow = Mathf.Clamp(lang, (int)eLanguage.ja_jp, (int)eLanguage.zh_tw);
         ReloadCommonAsset();
     }
 
@@ -490,8 +490,8 @@ public class LocalizedAssetMgr : SingletonMonoBehaviour<LocalizedAssetMgr>
     {
         // multipleName must be a dictionary key whose group has finished loading; if names repeat,
         // the first match wins.
-        var cash = listMultiSpriteHandle[multipleName];
-        foreach (Sprite t in cash.Result)
+        var handle = listMultiSpriteHandle[multipleName];
+        foreach (Sprite t in handle.Result)
         {
             if (t.name == name)
             {

@@ -44,19 +44,19 @@ public class LocalizedFontSetting : MonoBehaviour
         // unchanged.
         switch (language)
         {
-            case 0:
+            case (int)LocalizedAssetMgr.eLanguage.ja_jp:
                 text.font = font_jp;
                 text.lineSpacing = lineSpacing_jp;
                 break;
-            case 1:
+            case (int)LocalizedAssetMgr.eLanguage.en_us:
                 text.font = font_us;
                 text.lineSpacing = lineSpacing_us;
                 break;
-            case 2:
+            case (int)LocalizedAssetMgr.eLanguage.zh_cn:
                 text.font = font_cn;
                 text.lineSpacing = lineSpacing_cn;
                 break;
-            case 3:
+            case (int)LocalizedAssetMgr.eLanguage.zh_tw:
                 text.font = font_tw;
                 text.lineSpacing = lineSpacing_tw;
                 break;

@@ -47,18 +47,18 @@ public class MainOption : MonoBehaviour
 		{
 			return;
 		}
-		int num = -1;
+		int enabledIndex = -1;
 		// The highest index whose control reports enabled wins the selection for this frame.
 		for (int i = 0; i < optionList.Count; i++)
 		{
 			if (CheckSelect(i))
 			{
-				num = i;
+				enabledIndex = i;
 			}
 		}
-		if (num >= 0)
+		if (enabledIndex >= 0)
 		{
-			SetSelect(num);
+			SetSelect(enabledIndex);
 		}
 		if (SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP))
 		{
@@ -71,7 +71,7 @@ public class MainOption : MonoBehaviour
 			SetSelect(lastSelect + 1);
 		}
 		// The detail button is hidden every frame and shown again only while row 6 is selected.
-		detailSettingButton.SetActive(value: false);
+		detailSettingButton.SetActive(false);
 		// Only the selected row is written back each frame, so the other settings keep their
 		// stored values until they are selected.
 		if (lastSelect == 0)
@@ -112,15 +112,15 @@ public class MainOption : MonoBehaviour
 		}
 		if (lastSelect == 5)
 		{
-			int selected2 = optionList[5].GetComponent<OptionSelectSwitch>().selected;
-			userDataUtil.optionSaveData.SoundType = selected2;
+			int soundType = optionList[5].GetComponent<OptionSelectSwitch>().selected;
+			userDataUtil.optionSaveData.SoundType = soundType;
 			// Applies the sound type every frame while the row is selected; SetSoundType does
 			// nothing unless the speaker mode actually changes.
-			SetSoundType(selected2);
+			SetSoundType(soundType);
 		}
 		else if (lastSelect == 6)
 		{
-			detailSettingButton.SetActive(value: true);
+			detailSettingButton.SetActive(true);
 			if (SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ENTER))
 			{
 				OptionDialog.changePage = true;
@@ -130,26 +130,26 @@ public class MainOption : MonoBehaviour
 				OptionDialog.changePage = true;
 			}
 			// Volume level 0-9 becomes 0.1-1.0, so the lowest dot still plays at 10%.
-			float volume = (float)(optionList[6].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
-			SingletonMonoBehaviour<SoundManager>.Instance.SetVoiceVolume(volume);
+			float voiceVolume = (optionList[6].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
+			SingletonMonoBehaviour<SoundManager>.Instance.SetVoiceVolume(voiceVolume);
 			userDataUtil.optionSaveData.VoiceVolumeLV = optionList[6].GetComponent<OptionSelectDotRange>().selected;
 		}
 		else if (lastSelect == 7)
 		{
-			float volume2 = (float)(optionList[7].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
-			SingletonMonoBehaviour<SoundManager>.Instance.SetBGMVolume(volume2);
+			float bgmVolume = (optionList[7].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
+			SingletonMonoBehaviour<SoundManager>.Instance.SetBGMVolume(bgmVolume);
 			userDataUtil.optionSaveData.BGMVolumeLV = optionList[7].GetComponent<OptionSelectDotRange>().selected;
 		}
 		else if (lastSelect == 8)
 		{
-			float volume3 = (float)(optionList[8].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
-			SingletonMonoBehaviour<SoundManager>.Instance.SetSEVolume(volume3);
+			float seVolume = (optionList[8].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
+			SingletonMonoBehaviour<SoundManager>.Instance.SetSEVolume(seVolume);
 			userDataUtil.optionSaveData.SEVolumeLV = optionList[8].GetComponent<OptionSelectDotRange>().selected;
 		}
 		else if (lastSelect == 9)
 		{
-			int selected3 = optionList[9].GetComponent<OptionSelectSwitch>().selected;
-			userDataUtil.optionSaveData.isVibrationEnable = selected3 == 0;
+			int vibration = optionList[9].GetComponent<OptionSelectSwitch>().selected;
+			userDataUtil.optionSaveData.isVibrationEnable = vibration == 0;
 		}
 		// Rows 0-4, 5-8 and 9 belong to three panels; only the panel holding the selected row is
 		// drawn at full opacity, the other two at half.
@@ -249,9 +249,9 @@ public class MainOption : MonoBehaviour
 		// as the selection.
 		for (int i = 0; i < optionList.Count; i++)
 		{
-			optionList[i].GetComponent<OptionSelectBase>().SetEnable(_enable: false);
+			optionList[i].GetComponent<OptionSelectBase>().SetEnable(false);
 		}
-		optionList[index].GetComponent<OptionSelectBase>().SetEnable(_enable: true);
+		optionList[index].GetComponent<OptionSelectBase>().SetEnable(true);
 		lastSelect = index;
 	}
 
@@ -289,49 +289,49 @@ public class MainOption : MonoBehaviour
 
 	public void RestoreTextDefault()
 	{
-		userDataUtil.OptionData oPTION_DATA = new userDataUtil.OptionData();
-		userDataUtil.optionSaveData.skipType = oPTION_DATA.skipType;
-		userDataUtil.optionSaveData.keySkipType = oPTION_DATA.keySkipType;
-		userDataUtil.optionSaveData.alarmType = oPTION_DATA.alarmType;
-		userDataUtil.optionSaveData.textintervalLV = oPTION_DATA.textintervalLV;
-		userDataUtil.optionSaveData.textinterval2LV = oPTION_DATA.textinterval2LV;
-		userDataUtil.optionSaveData.readedAll = oPTION_DATA.readedAll;
-		userDataUtil.optionSaveData.notextinterval = oPTION_DATA.notextinterval;
-		userDataUtil.optionSaveData.changeTextColor = oPTION_DATA.changeTextColor;
-		userDataUtil.optionSaveData.changeKeywordColor = oPTION_DATA.changeKeywordColor;
-		userDataUtil.optionSaveData.textColor = oPTION_DATA.textColor;
-		userDataUtil.optionSaveData.keywordColorTag = oPTION_DATA.keywordColorTag;
+		userDataUtil.OptionData defaultData = new userDataUtil.OptionData();
+		userDataUtil.optionSaveData.skipType = defaultData.skipType;
+		userDataUtil.optionSaveData.keySkipType = defaultData.keySkipType;
+		userDataUtil.optionSaveData.alarmType = defaultData.alarmType;
+		userDataUtil.optionSaveData.textintervalLV = defaultData.textintervalLV;
+		userDataUtil.optionSaveData.textinterval2LV = defaultData.textinterval2LV;
+		userDataUtil.optionSaveData.readedAll = defaultData.readedAll;
+		userDataUtil.optionSaveData.notextinterval = defaultData.notextinterval;
+		userDataUtil.optionSaveData.changeTextColor = defaultData.changeTextColor;
+		userDataUtil.optionSaveData.changeKeywordColor = defaultData.changeKeywordColor;
+		userDataUtil.optionSaveData.textColor = defaultData.textColor;
+		userDataUtil.optionSaveData.keywordColorTag = defaultData.keywordColorTag;
 		ShowSaveData();
 	}
 
 	public void RestoreSoundDefault()
 	{
-		userDataUtil.OptionData oPTION_DATA = new userDataUtil.OptionData();
-		userDataUtil.optionSaveData.SoundType = oPTION_DATA.SoundType;
-		userDataUtil.optionSaveData.BGMVolumeLV = oPTION_DATA.BGMVolumeLV;
-		userDataUtil.optionSaveData.SEVolumeLV = oPTION_DATA.SEVolumeLV;
-		userDataUtil.optionSaveData.VoiceVolumeLV = oPTION_DATA.VoiceVolumeLV;
-		userDataUtil.optionSaveData.CharaVoice = oPTION_DATA.CharaVoice;
-		userDataUtil.optionSaveData.SystemVoiceType = oPTION_DATA.SystemVoiceType;
-		userDataUtil.optionSaveData.isBGMSoftWhenVoicePlaying = oPTION_DATA.isBGMSoftWhenVoicePlaying;
-		userDataUtil.optionSaveData.isHideWindowWhenVoicePlaying = oPTION_DATA.isHideWindowWhenVoicePlaying;
+		userDataUtil.OptionData defaultData = new userDataUtil.OptionData();
+		userDataUtil.optionSaveData.SoundType = defaultData.SoundType;
+		userDataUtil.optionSaveData.BGMVolumeLV = defaultData.BGMVolumeLV;
+		userDataUtil.optionSaveData.SEVolumeLV = defaultData.SEVolumeLV;
+		userDataUtil.optionSaveData.VoiceVolumeLV = defaultData.VoiceVolumeLV;
+		userDataUtil.optionSaveData.CharaVoice = defaultData.CharaVoice;
+		userDataUtil.optionSaveData.SystemVoiceType = defaultData.SystemVoiceType;
+		userDataUtil.optionSaveData.isBGMSoftWhenVoicePlaying = defaultData.isBGMSoftWhenVoicePlaying;
+		userDataUtil.optionSaveData.isHideWindowWhenVoicePlaying = defaultData.isHideWindowWhenVoicePlaying;
 		ShowSaveData();
 		// The volumes are read back from the controls after ShowSaveData, so they use the same
 		// level-to-volume mapping as Update.
 		SetSoundType(userDataUtil.optionSaveData.SoundType);
 		float volume = 0f;
-		volume = (float)(optionList[6].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
+		volume = (optionList[6].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
 		SingletonMonoBehaviour<SoundManager>.Instance.SetVoiceVolume(volume);
-		volume = (float)(optionList[7].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
+		volume = (optionList[7].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
 		SingletonMonoBehaviour<SoundManager>.Instance.SetBGMVolume(volume);
-		volume = (float)(optionList[8].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
+		volume = (optionList[8].GetComponent<OptionSelectDotRange>().selected + 1) * 0.1f;
 		SingletonMonoBehaviour<SoundManager>.Instance.SetSEVolume(volume);
 	}
 
 	public void RestoreControllerDefault()
 	{
-		userDataUtil.OptionData oPTION_DATA = new userDataUtil.OptionData();
-		userDataUtil.optionSaveData.isVibrationEnable = oPTION_DATA.isVibrationEnable;
+		userDataUtil.OptionData defaultData = new userDataUtil.OptionData();
+		userDataUtil.optionSaveData.isVibrationEnable = defaultData.isVibrationEnable;
 		ShowSaveData();
 	}
 
@@ -351,21 +351,21 @@ public class MainOption : MonoBehaviour
 	/// </summary>
 	private void SetSoundType(int type)
 	{
-		bool flag = false;
+		bool changed = false;
 		if (type == 0)
 		{
 			if (AudioSettings.speakerMode != AudioSpeakerMode.Mono)
 			{
 				AudioSettings.speakerMode = AudioSpeakerMode.Mono;
-				flag = true;
+				changed = true;
 			}
 		}
 		else if (AudioSettings.speakerMode != AudioSpeakerMode.Stereo)
 		{
 			AudioSettings.speakerMode = AudioSpeakerMode.Stereo;
-			flag = true;
+			changed = true;
 		}
-		if (flag)
+		if (changed)
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.ReplayBGM();
 		}

@@ -432,7 +432,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
     }
 
     private int SetBgSizeAuto(string mes, bool hasButton){
-        int nnumLine = 1;
+        int lineCount = 1;
         int maxCol = 0;
         int col = 0;
         for(int i=0; i<mes.Length; i++){
@@ -442,7 +442,7 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
                     maxCol = col;
                 }
 
-                nnumLine += 1;
+                lineCount += 1;
                 col = 0;
             }
         }
@@ -452,14 +452,14 @@ public class MessageDialog : SingletonMonoBehaviour<MessageDialog> {
         }
 
         int width = 98 + maxCol * 44;
-        int height = 115 + nnumLine * 44;
-        int nnumAfter = nnumLine * 44;
+        int height = 115 + lineCount * 44;
+        int textHeight = lineCount * 44;
         if(hasButton){
             height += 120;
         }
         bg.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(width, height);
 
-        return nnumAfter;
+        return textHeight;
     }
     public bool isOpened(){
         return root.activeSelf;

@@ -25,7 +25,7 @@ public class OptionMode : MonoBehaviour
 
         {
             string titleBGMName = userDataUtil.GetTitleBGMName();
-            SoundManager.Instance.PlayBGM(0, titleBGMName,true);
+            SoundManager.Instance.PlayBGM(SoundManager.CHANNEL_NUM.CH_0, titleBGMName,true);
         }
 
         if (userDataUtil.optionModeSelect == userDataUtil.OPTION_MODE.FLOWMAP)
@@ -86,7 +86,7 @@ public class OptionMode : MonoBehaviour
             {
                 SeriSavedata(index, group, self);
             });
-            seriDialog.GetComponent<savedataUIDialog>().SetCallBackSeiri2((index, group, self) =>
+            seriDialog.GetComponent<savedataUIDialog>().SetCallBackChangeOrder((index, group, self) =>
             {
                 SeriChangeSavedataOrder(index, group, self);
             });
@@ -171,11 +171,11 @@ public class OptionMode : MonoBehaviour
     private void SeriSavedata(int index, int group, GameObject self)
     {
         Vector3 pos = self.transform.position;
-        Vector2 pos2 = RectTransformUtility.WorldToScreenPoint(null, pos);
+        Vector2 screenPos = RectTransformUtility.WorldToScreenPoint(null, pos);
 
         // Places the menu relative to the clicked slot's screen height; the null camera means
         // screen-space overlay coordinates.
-        savedataSeri.Instance.setMenuPosY(pos2.y - 550.0f);
+        savedataSeri.Instance.setMenuPosY(screenPos.y - 550.0f);
 
         savedataSeri.Instance.OpenMenu(index, group,
             //復帰用コールバック

@@ -202,16 +202,16 @@ public class SoundOption : MonoBehaviour
 
         // Maps the stored value to a checker choice: -1 (off) gives 9, any value 8 or higher gives
         // the cycling choice 8, and 0 to 7 map directly.
-        int voiceot = 9;
+        int voiceChoice = 9;
         if (userDataUtil.optionSaveData.SystemVoiceType >= 8)
         {
-            voiceot = 8;
+            voiceChoice = 8;
         }
         else if (userDataUtil.optionSaveData.SystemVoiceType >= 0)
         {
-            voiceot = userDataUtil.optionSaveData.SystemVoiceType;
+            voiceChoice = userDataUtil.optionSaveData.SystemVoiceType;
         }
-        optionList[1].GetComponent<OptionSelectChecker>().SetCheck(voiceot);
+        optionList[1].GetComponent<OptionSelectChecker>().SetCheck(voiceChoice);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class T_Ease
         if(isEaseEnd) return;
 
         //経過時間を進める
-        timeNow += UnityEngine.Time.deltaTime * timeRate * deltaRate;
+        timeNow += Time.deltaTime * timeRate * deltaRate;
         // Clamped so the curve functions never see a time past 1.
         if(timeNow >= 1.0f)
         {

@@ -14,8 +14,7 @@ using UnityEngine.Events;
 public class TitleController : MonoBehaviour
 {
     /// <summary>
-    /// Main menu buttons occupy indices 0 to 4 of buttonObjList; the sub menu starts at index 5,
-    /// the value the hard-coded 5 checks assume.
+    /// Main menu buttons occupy indices 0 to 4 of buttonObjList; the sub menu starts at this index.
     /// </summary>
     private const int MAIN_MENUITEMS_NUM = 5;
     public GameObject titleBG;
@@ -192,7 +191,7 @@ public class TitleController : MonoBehaviour
             {
                 // Sub menu starts at 5, so Up stops at 5 and never moves into the hidden main
                 // menu.
-                if (num > 5) --num;
+                if (num > MAIN_MENUITEMS_NUM) --num;
             }
             SetSelect(num);
         }
@@ -257,7 +256,7 @@ public class TitleController : MonoBehaviour
         buttonObjList[index].GetComponent<CanvasGroup>().alpha = 1f;
 
         // ----メニュー呼出（メイン）
-        if (index < 5)
+        if (index < MAIN_MENUITEMS_NUM)
         {
             mainMenu.SetActive(true);
             subMenu.SetActive(false);
@@ -378,7 +377,7 @@ public class TitleController : MonoBehaviour
         StartCoroutine(ChangeMenu(1, () =>
         {
             // ----選択状態にする
-            selectedItem = 5;
+            selectedItem = MAIN_MENUITEMS_NUM;
             SetSelect(selectedItem);
         }));
     }
@@ -756,8 +755,8 @@ public class TitleController : MonoBehaviour
         })
         .Append(() =>
         {
-            // isBtnShown is never set in the code shown, so this step is what would have to change
-            // for the input step after it to run.
+            // isBtnShown is never set, so this step is what would have to change for the input
+            // step after it to run.
             return isBtnShown;
         })
         .Append(() =>

@@ -20,7 +20,7 @@ public class savedataSeri : SingletonMonoBehaviour<savedataSeri>
     private int saveDataIndex;      //セーブデータの番号
     private int saveDataGroup;      //セーブデータのグループ
 
-    private savedataSeri.STEP stepNow;
+    private STEP stepNow;
 
     private int FirstMenuSelect;
 

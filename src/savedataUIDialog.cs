@@ -36,10 +36,10 @@ public class savedataUIDialog : MonoBehaviour {
 	System.Action<int> cbLoad = null;
   /// <summary>
   /// The reorganise callbacks receive the slot index, the current group and the row object.
-  /// cbSeiri2 is used only while savedataSeri.changeMode is set.
+  /// cbChangeOrder is used only while savedataSeri.changeMode is set.
   /// </summary>
   System.Action<int,int,GameObject> cbSeiri = null;
-  System.Action<int,int,GameObject> cbSeiri2 = null;
+  System.Action<int,int,GameObject> cbChangeOrder = null;
 
   ButtonGroup _bgroup = null;
   private ButtonGroup bgroup{
@@ -75,8 +75,8 @@ public class savedataUIDialog : MonoBehaviour {
   }
 
 
-  public void SetCallBackSeiri2 (System.Action<int,int,GameObject> cb){
-    cbSeiri2 = cb;
+  public void SetCallBackChangeOrder (System.Action<int,int,GameObject> cb){
+    cbChangeOrder = cb;
   }
 
   public int GetGroupIndex(){ return this.selectedGroupIndex;}
@@ -141,8 +141,8 @@ public class savedataUIDialog : MonoBehaviour {
 			}
 		}else if(type == 2){
     if(SingletonMonoBehaviour<savedataSeri>.Instance.changeMode){
-      if(cbSeiri2 != null){
-       cbSeiri2(index,selectedGroupIndex, self );
+      if(cbChangeOrder != null){
+       cbChangeOrder(index,selectedGroupIndex, self );
       }
     }else{
       if(cbSeiri != null){
@@ -307,7 +307,7 @@ public class savedataUIDialog : MonoBehaviour {
    selectedGroupIndex = groupIndex;
   userDataUtil.optionSaveData.selectedGroup = selectedGroupIndex;
   for(int i=0;i<saveList.Count;i++){
-    GameObject obj = Instantiate(blockPrefab) as GameObject;
+    GameObject obj = Instantiate(blockPrefab);
     savedataUIBlock UIBlock = obj.GetComponent<savedataUIBlock>();
     
     int slotIndex = userDataUtil.KeyToIndex(saveList[i].key);
@@ -337,7 +337,7 @@ public class savedataUIDialog : MonoBehaviour {
   if(type == 0 && userDataUtil.GetAllSaveCount() < userDataUtil.SAVEDATA_MAX){
     int newSaveIndex = userDataUtil.FindNewSavedataindex();
     if(0 <= newSaveIndex){
-      GameObject obj = Instantiate(blockPrefab) as GameObject;
+      GameObject obj = Instantiate(blockPrefab);
       obj.GetComponent<savedataUIBlock>().Setup(MessageDialog.NEW_SAVEDATA_TEXT, 0,0,-1, "",newSaveIndex , "", doCallBack, 0, null);    
       obj.transform.SetParent(contentsRoot.transform);
       obj.transform.localScale = Vector2.one; 

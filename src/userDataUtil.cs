@@ -593,26 +593,23 @@ public static class userDataUtil
 
     public static void SetSaveDataBloodMeter(int fixInt, int type)
     {
-        int fixValue = fixInt;
-        int getflag = getValue("SUW_BLOOD_METER");
-
-        singleSaveData.bloodmeter = getflag;
+        singleSaveData.bloodmeter = getValue("SUW_BLOOD_METER");
         // Type 1 adds with a cap at 100, type 2 subtracts with a floor at 0, and any other type
         // sets the value directly without clamping.
         if (type == 1) {
-            singleSaveData.bloodmeter = singleSaveData.bloodmeter + fixValue;
+            singleSaveData.bloodmeter = singleSaveData.bloodmeter + fixInt;
             if (singleSaveData.bloodmeter > 100) {
                 singleSaveData.bloodmeter = 100;
             }
         }
         else if (type == 2) {
-            singleSaveData.bloodmeter = singleSaveData.bloodmeter - fixValue;
+            singleSaveData.bloodmeter = singleSaveData.bloodmeter - fixInt;
             if (singleSaveData.bloodmeter < 0) {
                 singleSaveData.bloodmeter = 0;
             }
         }
         else {
-            singleSaveData.bloodmeter = fixValue;
+            singleSaveData.bloodmeter = fixInt;
         }
 
         setValue("SUW_BLOOD_METER", singleSaveData.bloodmeter);
@@ -800,8 +797,7 @@ public static class userDataUtil
     {
         string key = SINGLE_SAVEDATA_KEY + (index).ToString();
         string json = PlayerPrefs.GetString(key, "");
-        ScriptSaveData savedata = new ScriptSaveData();
-        savedata = JsonUtility.FromJson<ScriptSaveData>(json);
+        ScriptSaveData savedata = JsonUtility.FromJson<ScriptSaveData>(json);
         List<ScriptSaveData> saveListGroup = GetSaveListGroup(targetGroup);
 
         savedata.groupID = targetGroup;
@@ -818,10 +814,8 @@ public static class userDataUtil
         string keyTo = SINGLE_SAVEDATA_KEY + (indexTo).ToString();
         string jsonFrom = PlayerPrefs.GetString(keyFrom, "");
         string jsonTo = PlayerPrefs.GetString(keyTo, "");
-        ScriptSaveData savedataFrom = new ScriptSaveData();
-        savedataFrom = JsonUtility.FromJson<ScriptSaveData>(jsonFrom);
-        ScriptSaveData savedataTo = new ScriptSaveData();
-        savedataTo = JsonUtility.FromJson<ScriptSaveData>(jsonTo);
+        ScriptSaveData savedataFrom = JsonUtility.FromJson<ScriptSaveData>(jsonFrom);
+        ScriptSaveData savedataTo = JsonUtility.FromJson<ScriptSaveData>(jsonTo);
         int swapGroupOrder = savedataFrom.groupOrder;		// 一時格納用
 
         savedataFrom.groupOrder = savedataTo.groupOrder;
@@ -992,11 +986,11 @@ public static class userDataUtil
             return tmp;
         }
 
-        // Keys are expected to start with a 17-character prefix; "script_save_data_" is exactly 17
-        // characters, so "script_save_data_12" gives 12. A key shorter than 17 characters makes
-        // Substring throw, and a quick key such as "quick_save_data_3" (16 characters) does not
-        // yield its slot number.
-        if (int.TryParse(key.Substring(17), out tmp)) {
+        // Keys are expected to start with SINGLE_SAVEDATA_KEY, 17 characters, so
+        // "script_save_data_12" gives 12. A key shorter than 17 characters makes Substring throw,
+        // and a quick key such as "quick_save_data_3" (16 characters) does not yield its slot
+        // number.
+        if (int.TryParse(key.Substring(SINGLE_SAVEDATA_KEY.Length), out tmp)) {
             return tmp;
         }
 
@@ -1035,8 +1029,7 @@ public static class userDataUtil
 
         singleSaveData.stepIndex = scriptStep;
         singleSaveData.playingBGMName = SoundManager.Instance.GetPlayingBGM();
-        int bm = getValue("SUW_BLOOD_METER");
-        singleSaveData.bloodmeter = bm;
+        singleSaveData.bloodmeter = getValue("SUW_BLOOD_METER");
 
         // クイックセーブはスクショ保存しない
         if (!quick) {
