@@ -124,7 +124,7 @@ public class AlbumController : MonoBehaviour
 		int value = 0;
 		int valueMax = 0;
 		for (int i = 0; i < AlbumTable.CharaMax; i++) {
-			foreach (string[] album in AlbumTable.getAlumbList (i)) {
+			foreach (string[] album in AlbumTable.getAlbumList (i)) {
 				if (AlbumBlock.check (album [0])) {
 					value++;
 				}
@@ -230,7 +230,7 @@ public class AlbumController : MonoBehaviour
 
 	void SetAlbumStep1(int index)
 	{
-		var list = AlbumTable.getAlumbList (index);
+		var list = AlbumTable.getAlbumList (index);
 
 		// The list stays hidden and the new thumbnails start at alpha 0 until ChangeListEffect
 		// shows them, so the old and new lists are never drawn mixed.
@@ -292,7 +292,7 @@ public class AlbumController : MonoBehaviour
 	{
 		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(0, "BGM08", true, 1f);
 		selectedGroup = index2;
-		var list = AlbumTable.getAlumbList (index1);
+		var list = AlbumTable.getAlbumList (index1);
 		// A single-entry group opens its picture straight away. When returning from the viewer it
 		// redraws the character list, since no group list exists for it.
 		if (list [index2].Length == 1) {
@@ -349,7 +349,7 @@ public class AlbumController : MonoBehaviour
 	void ShowCGView(int index1,int setId,int cgId)
 	{
 		selectedPic = cgId;
-		string name = AlbumTable.getAlumbList(index1)[setId][cgId];
+		string name = AlbumTable.getAlbumList(index1)[setId][cgId];
 
         // Locked entries do nothing, and the step stays as it was.
         if (!userDataUtil.checkAlbumFlag(name))

@@ -22,7 +22,7 @@ public static class AlbumTable
     //キャラクターごとに表示する立ち絵（空文字列は立ち絵なし）
     static readonly string[] charaFace = new string[] { "C01", "C02", "C03", "C04", "C05", "C06", "" };
 
-    public static string[][] getAlumbList(int chara)
+    public static string[][] getAlbumList(int chara)
     {
         return albumList[chara];
     }

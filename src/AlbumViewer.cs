@@ -22,14 +22,14 @@ public class AlbumViewer : MonoBehaviour
 
     void Show()
     {
-        string name = AlbumTable.getAlumbList(chara)[set][pic];
+        string name = AlbumTable.getAlbumList(chara)[set][pic];
         imageObj.GetComponent<Image>().sprite = assetLoader.getSprite(name);
     }
 
     //セット内の次の解放済みの絵へ。なければ閉じる
     public void ShowNext()
     {
-        string[] list = AlbumTable.getAlumbList(chara)[set];
+        string[] list = AlbumTable.getAlbumList(chara)[set];
         for (int i = pic + 1; i < list.Length; i++)
         {
             if (userDataUtil.checkAlbumFlag(list[i]))

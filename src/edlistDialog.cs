@@ -34,14 +34,14 @@ public class edlistDialog : MonoBehaviour {
 		public string fileNameFull;
 		public string flagName;
 		public int type;
-		public string thumnailName;
+		public string thumbnailName;
 		public string titleName;
 
-		public EndScriptData(string _fileNameFull,string _flagName,int _type,string _thumnailName,string _titleName){
+		public EndScriptData(string _fileNameFull,string _flagName,int _type,string _thumbnailName,string _titleName){
 			fileNameFull = _fileNameFull;
 			flagName = _flagName;
 			type = _type;
-			thumnailName = _thumnailName;
+			thumbnailName = _thumbnailName;
 			titleName = _titleName;
 		}
 
@@ -272,7 +272,7 @@ public class edlistDialog : MonoBehaviour {
 				thumnailObj.GetComponent<UnityEngine.UI.Image>().sprite = assetLoader.getSprite(edHideThumb[edData[selected].type]);										             
 				titleObj.GetComponent<UnityEngine.UI.Text>().text = "";
 			}else{
-				thumnailObj.GetComponent<UnityEngine.UI.Image>().sprite = assetLoader.getSprite(edData[selected].thumnailName);										             
+				thumnailObj.GetComponent<UnityEngine.UI.Image>().sprite = assetLoader.getSprite(edData[selected].thumbnailName);										             
 				string titleName = edData[selected].titleName;
 				// Languages without a case keep the Japanese title from edData.
 				switch((LocalizedAssetMgr.eLanguage)SingletonMonoBehaviour<LocalizedAssetMgr>.Instance.GetLanguageIndexNow())
