@@ -47,22 +47,22 @@ public class AlbumBGMBlock : MonoBehaviour
 
 
 		bgmName = filename;
-		int pnum = 0;
+		int pointIndex = 0;
 
-		// Only the point at index pnum is turned on; the title picks it, and index 0 is the
+		// Only the point at index pointIndex is turned on; the title picks it, and index 0 is the
 		// default.
 		if(name.Contains("BLUE Remix"))
 		{
-			pnum = 1;
+			pointIndex = 1;
 		}
 		else if(name.Contains("RED Original"))
 		{
-			pnum = 2;
+			pointIndex = 2;
 		}
 
 		for(int i=0;i<point.Count;i++)
 		{
-			if(i == pnum)
+			if(i == pointIndex)
 			{
 				point[i].SetActive(true);
 			}
@@ -77,6 +77,6 @@ public class AlbumBGMBlock : MonoBehaviour
     public void click() {
     	// Locked entries have an empty name and are skipped here.
     	if(bgmName != "")
-    		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(0, bgmName, true, 1f);
+    		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(SoundManager.CHANNEL_NUM.CH_0, bgmName, true, 1f);
     }
 }

@@ -48,11 +48,11 @@ public class AlbumBlock : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
     public bool Setup(string imageName, bool extentFlag, System.Action cb) {
 
         // アルバムで見たことがあるか
-        bool flag = check(imageName);
+        bool seen = check(imageName);
 
         // Seen images get the "thumb_" sprite and a click callback; unseen ones get "thumb2_" and
         // a null callback, so click() does nothing for them.
-        if (flag) {
+        if (seen) {
             baseImage.GetComponent<spriteBase>().sprite = assetLoader.getSprite("thumb_" + imageName.ToLower());
             callback = cb;
         } else {
@@ -64,7 +64,7 @@ public class AlbumBlock : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
         extent.SetActive(extentFlag);
 
         // 見たことの有無
-        return flag;
+        return seen;
     }
 
     

@@ -99,15 +99,15 @@ public class AlbumCharaSetController : MonoBehaviour {
     public string getCharaFileName(int index, int size, int time, int pose, int face) {
         Init();
 
-        int setChara = index;
+        int nameIndex = index;
         // Character 10 spreads its poses over consecutive table entries, two per entry: pose 5
         // reads entry 12 (10 + 5/2) with pose 1 (5 % 2).
-        if (setChara==10) { 
+        if (nameIndex==10) { 
             // 匠の場合（ポーズ・表情を2アニメで3セットで計6パターンあるとする）
-            setChara += (pose/2);
+            nameIndex += (pose/2);
             pose %= 2;
         }
-        string[][] nameList = AlbumTable.getNameList(setChara);
+        string[][] nameList = AlbumTable.getNameList(nameIndex);
 
         int face_max = nameList[2].Length;
         // Face max is reset from the entry actually used, since for character 10 it can differ
@@ -115,7 +115,7 @@ public class AlbumCharaSetController : MonoBehaviour {
         menuList[3].SetMax(face_max);
         // A face past the new entry's count wraps to the first, as the face menu wraps it.
         if (face > face_max - 1) {
-            menuList[3].Setup(face, this.setChara);
+            menuList[3].Setup(face, setChara);
             face = menuList[3].getSelect();
         }
 

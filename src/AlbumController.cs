@@ -98,7 +98,7 @@ public class AlbumController : MonoBehaviour
 
 	void Start()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(0, "BGM08", true, 1f);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(SoundManager.CHANNEL_NUM.CH_0, "BGM08", true, 1f);
         SystemSoundPlayer.playSystemVoice(80);
 
 		//ボタンコールバック
@@ -183,9 +183,6 @@ public class AlbumController : MonoBehaviour
 		charaNamePlate.GetComponent<Image>().sprite = sprite;
 
 		charaMain.SetActive(true);
-		int time = userDataUtil.optionSaveData.AlbumTime[index];
-		int pose = userDataUtil.optionSaveData.AlbumPose[index];
-		int face = userDataUtil.optionSaveData.AlbumFace[index];
 		string setting = AlbumTable.getCharaRandom(index);
 		charaMain.GetComponent<charaSingleController>().SetFace(setting);
 
@@ -246,12 +243,12 @@ public class AlbumController : MonoBehaviour
 			GameObject itemObj = Instantiate (albumPrefab);
 			AlbumBlock albumblock = itemObj.GetComponent<AlbumBlock>();
 			albumblock.GetComponent<CanvasGroup>().alpha = 0.0f;
-			int index1 = i;
+			int groupIndex = i;
 			if (albumblock.Setup (list [i][0], (list [i].Length > 1),
 				() => {
 					if(isAlbumInput()){
 						selectedPic = 0;
-						SetAlbumStep2(index,index1);
+						SetAlbumStep2(index,groupIndex);
 					}
 				})) {
 				value++;
@@ -288,23 +285,23 @@ public class AlbumController : MonoBehaviour
 	/// <summary>
 	/// アルバムセットアップ
 	/// </summary>
-	void SetAlbumStep2(int index1,int index2,bool back = false)
+	void SetAlbumStep2(int charaIndex,int groupIndex,bool back = false)
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(0, "BGM08", true, 1f);
-		selectedGroup = index2;
-		var list = AlbumTable.getAlbumList (index1);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(SoundManager.CHANNEL_NUM.CH_0, "BGM08", true, 1f);
+		selectedGroup = groupIndex;
+		var list = AlbumTable.getAlbumList (charaIndex);
 		// A single-entry group opens its picture straight away. When returning from the viewer it
 		// redraws the character list, since no group list exists for it.
-		if (list [index2].Length == 1) {
+		if (list [groupIndex].Length == 1) {
 			if (back) {
-				SetAlbumStep1(index1);
+				SetAlbumStep1(charaIndex);
 				return;
 			}
 			// Converts the scroll position back into a top row index so the list returns to the
 			// same row afterwards. With a step of 0 this divides by zero, and the cast of the
 			// float result gives an undefined integer.
 			scrollTemp = (int)Mathf.Round ((1.0f - scroll.verticalNormalizedPosition) / scrollStepFix);
-			ShowCGView (index1, index2, 0);
+			ShowCGView (charaIndex, groupIndex, 0);
 		} else {
 			scrollObj.SetActive (false);
 
@@ -316,14 +313,14 @@ public class AlbumController : MonoBehaviour
 			}
 			albumThumList.Clear();
 
-			for (int i = 0; i < list [index2].Length; i++) {
+			for (int i = 0; i < list [groupIndex].Length; i++) {
 				GameObject itemObj = Instantiate (albumPrefab);
 				AlbumBlock albumblock = itemObj.GetComponent<AlbumBlock>();
 				albumblock.GetComponent<CanvasGroup>().alpha = 0.0f;
-				int index3 = i;
-				var result = albumblock.Setup (list [index2] [i], false, () => {
+				int picIndex = i;
+				albumblock.Setup (list [groupIndex] [i], false, () => {
 						if(isAlbumInput()){
-							ShowCGView (index1, index2, index3);
+							ShowCGView (charaIndex, groupIndex, picIndex);
 						}
 					}
 				);
@@ -334,7 +331,7 @@ public class AlbumController : MonoBehaviour
 				albumThumList.Add (albumblock);
 			}
 			selectedItem = selectedPic;
-			selectedItemMax = list [index2].Length;
+			selectedItemMax = list [groupIndex].Length;
 			CalcScrollStepFix ();
 			int temp = selectedPic / LineX;
 			float fix = 1f - (temp * scrollStepFix);
@@ -346,10 +343,10 @@ public class AlbumController : MonoBehaviour
 	/// <summary>
 	/// CGビューアーを表示
 	/// </summary>
-	void ShowCGView(int index1,int setId,int cgId)
+	void ShowCGView(int charaIndex,int setId,int cgId)
 	{
 		selectedPic = cgId;
-		string name = AlbumTable.getAlbumList(index1)[setId][cgId];
+		string name = AlbumTable.getAlbumList(charaIndex)[setId][cgId];
 
         // Locked entries do nothing, and the step stays as it was.
         if (!userDataUtil.checkAlbumFlag(name))
@@ -372,7 +369,7 @@ public class AlbumController : MonoBehaviour
 			// get here.
 			name = name.ToUpper();
 
-			SingletonMonoBehaviour<SoundManager>.Instance.StopBGM(0);
+			SingletonMonoBehaviour<SoundManager>.Instance.StopBGM(SoundManager.CHANNEL_NUM.CH_0);
 
 			m_movieController.play (name, false);
 			step = STEP.MOVIE;
@@ -380,7 +377,7 @@ public class AlbumController : MonoBehaviour
 		}
 
 		cgViewerObj.SetActive (true);
-		cgViewerObj.GetComponent<AlbumViewer> ().Setup (index1,setId,cgId);
+		cgViewerObj.GetComponent<AlbumViewer> ().Setup (charaIndex,setId,cgId);
 		step = STEP.VIEWER;
 
 	}
@@ -425,9 +422,9 @@ public class AlbumController : MonoBehaviour
 		}
 		for (int i = 0; i < charaSelectorObjList.Count; i++) {
 			Image image = charaSelectorObjList [i].GetComponent<Image>();
-			bool bResult = SingletonMonoBehaviour<inputEvent>.Instance.isMouseInGameObject(charaSelectorObjList[i].gameObject, null);
+			bool isHover = SingletonMonoBehaviour<inputEvent>.Instance.isMouseInGameObject(charaSelectorObjList[i].gameObject, null);
 			if (i != selectedChara) {
-				if (bResult) {
+				if (isHover) {
 					image.color = new Color (0.6f, 0.6f, 0.6f, 1.0f);
 				} else {
 					image.color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
@@ -443,8 +440,8 @@ public class AlbumController : MonoBehaviour
 		bool pushEsc = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ESC);
 		bool pushSpace = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_SPACE);
 
-		bool pushChara = Input.GetKeyDown(KeyCode.LeftControl) || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsLeftShoulderTrig();
-		bool pushChara2 = Input.GetKeyDown(KeyCode.RightControl) || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsRightShoulderTrig();
+		bool pushPrevChara = Input.GetKeyDown(KeyCode.LeftControl) || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsLeftShoulderTrig();
+		bool pushNextChara = Input.GetKeyDown(KeyCode.RightControl) || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsRightShoulderTrig();
 
 		bool wheelUp = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelUp();
 		bool wheelDown = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelDown();
@@ -497,11 +494,11 @@ public class AlbumController : MonoBehaviour
 			}
 
 			//キャラ選択
-			if (pushChara2) {
+			if (pushNextChara) {
 				nextChara ();
 				selectedItem = 0;
 				SetSelect ();
-			} else if (pushChara) {
+			} else if (pushPrevChara) {
 				prevChara ();
 				selectedItem = 0;
 				SetSelect ();	
@@ -521,8 +518,9 @@ public class AlbumController : MonoBehaviour
 	public void prevChara(){
 		selectedChara--;
 		if (selectedChara < 0) {
-			// Wraps through characters 0 to 6 only, whatever the length of charaSelectorObjList.
-			selectedChara = 6;
+			// Wraps through the AlbumTable characters only, whatever the length of
+			// charaSelectorObjList.
+			selectedChara = AlbumTable.CharaMax - 1;
 		}
 		SetCharaAlbum (selectedChara);
 	}
@@ -532,7 +530,7 @@ public class AlbumController : MonoBehaviour
 	/// </summary>
 	public void nextChara(){
 		selectedChara++;
-		if (selectedChara > 6) {
+		if (selectedChara > AlbumTable.CharaMax - 1) {
 			selectedChara = 0;
 		}
 		SetCharaAlbum (selectedChara);
@@ -568,10 +566,9 @@ public class AlbumController : MonoBehaviour
 		if(inputWait){
 			return;
 		}
-		int temp = targetLine;
 		// Row 0 is the top, at a normalized position of 1; each row down takes off one
 		// scrollStepFix.
-		scroll.verticalNormalizedPosition = 1.0f - (temp * scrollStepFix);
+		scroll.verticalNormalizedPosition = 1.0f - (targetLine * scrollStepFix);
 
 		checkScrollIfNeed();
 	}
@@ -584,13 +581,13 @@ public class AlbumController : MonoBehaviour
 		if(inputWait)return;
 		// Top visible row, taken from the scroll position. If the selected row lies above it,
 		// scroll up to show it; if it lies past the last visible row, scroll down by one row.
-		int temp = (int)Mathf.Round((1.0f - scroll.verticalNormalizedPosition) / scrollStepFix);
-		int tempA = selectedItem / LineX;
+		int topRow = (int)Mathf.Round((1.0f - scroll.verticalNormalizedPosition) / scrollStepFix);
+		int selectedRow = selectedItem / LineX;
 
-		if(tempA < temp){
-			scroll.verticalNormalizedPosition = 1.0f - (tempA * scrollStepFix);
-		}else if(tempA >= temp + PageY){
-			scroll.verticalNormalizedPosition = 1.0f - (temp+1) * scrollStepFix;
+		if(selectedRow < topRow){
+			scroll.verticalNormalizedPosition = 1.0f - (selectedRow * scrollStepFix);
+		}else if(selectedRow >= topRow + PageY){
+			scroll.verticalNormalizedPosition = 1.0f - (topRow+1) * scrollStepFix;
 		}
 		
 		// Calls itself again whenever the position changed, so repeated single-row moves bring the
@@ -775,8 +772,6 @@ public class AlbumController : MonoBehaviour
 
 	IEnumerator ChangeListEffect(int index,float fix,int step)
 	{
-		// The value computed here is never read.
-		int line = index/4;
 
 		scrollObj.SetActive (true);
 		for (int i = 0; i < albumThumList.Count; i++) {

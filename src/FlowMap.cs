@@ -90,19 +90,19 @@ public class FlowMap : MonoBehaviour
 		{
 			for (int j = 0; j < FlowData.mapSizeX; j++)
 			{
-				GameObject gameObject = Object.Instantiate(flowBlockPrefab);
-				gameObject.name = j + "_" + i;
-				gameObject.transform.SetParent(mainMapBase.transform);
+				GameObject block = Instantiate(flowBlockPrefab);
+				block.name = j + "_" + i;
+				block.transform.SetParent(mainMapBase.transform);
 				// Rows go downward in local space: the cell at (j=3, i=2) sits at (108, -72) with
 				// the 36-unit cell size.
-				gameObject.transform.localPosition = new Vector2(j * cellSize, i * -1 * cellSize);
-				blockList.Add(gameObject.GetComponent<FlowBlock>());
+				block.transform.localPosition = new Vector2(j * cellSize, i * -1 * cellSize);
+				blockList.Add(block.GetComponent<FlowBlock>());
 			}
 		}
 		cursorNowX = 0;
 		cursorNowY = 0;
 		SetMainCursor();
-		mainCursor.GetComponent<imageAnimation>().show(flag: true);
+		mainCursor.GetComponent<imageAnimation>().show(true);
 		// Each arrow button loops forever, drifting 20 units outward from its start over 0.8 s
 		// after a 0.6 s delay.
 		buttonUp.transform.DOLocalMoveY(buttonUp.transform.localPosition.y + 20f, 0.8f).SetLoops(-1).SetDelay(0.6f).SetEase(Ease.InCirc);
@@ -112,15 +112,15 @@ public class FlowMap : MonoBehaviour
 			.SetEase(Ease.InCirc);
 		buttonRight.transform.DOLocalMoveX(buttonRight.transform.localPosition.x + 20f, 0.8f).SetLoops(-1).SetDelay(0.6f)
 			.SetEase(Ease.InCirc);
-		RectTransform component = subClickArea.GetComponent<RectTransform>();
+		RectTransform clickAreaRect = subClickArea.GetComponent<RectTransform>();
 		// The click area's bottom-left corner in screen space, used as the origin for turning a
 		// mouse position into a block column and row.
-		subCalcBaseX = subClickArea.transform.position.x - component.sizeDelta.x * 0.5f;
-		subCalcBaseY = subClickArea.transform.position.y - component.sizeDelta.y * 0.5f;
+		subCalcBaseX = subClickArea.transform.position.x - clickAreaRect.sizeDelta.x * 0.5f;
+		subCalcBaseY = subClickArea.transform.position.y - clickAreaRect.sizeDelta.y * 0.5f;
 		// The cell size keeps its fraction, so a 200-wide area over 6 columns gives 33.33 and a
 		// click at the right edge stays in the last column.
-		subCalcSizeX = component.sizeDelta.x / FlowData.tableMaxX;
-		subCalcSizeY = component.sizeDelta.y / FlowData.tableMaxY;
+		subCalcSizeX = clickAreaRect.sizeDelta.x / FlowData.tableMaxX;
+		subCalcSizeY = clickAreaRect.sizeDelta.y / FlowData.tableMaxY;
 	}
 
 	private void OnEnable()
@@ -156,52 +156,50 @@ public class FlowMap : MonoBehaviour
 		if (SingletonMonoBehaviour<inputEvent>.Instance.isTouch() && SingletonMonoBehaviour<inputEvent>.Instance.isMouseInGameObject(subClickArea))
 		{
 			float x = Input.mousePosition.x - subCalcBaseX;
-			float num = Input.mousePosition.y - subCalcBaseY;
-			float num2 = (int)(x / subCalcSizeX);
+			float y = Input.mousePosition.y - subCalcBaseY;
+			int column = (int)(x / subCalcSizeX);
 			// Screen y grows upward while block rows grow downward, so the row is flipped; the
 			// bottom cell of a 12-row table maps to row 11.
-			int num3 = FlowData.tableMaxY - (int)(num / subCalcSizeY) - 1;
+			int row = FlowData.tableMaxY - (int)(y / subCalcSizeY) - 1;
 			// The clicked block is turned into a relative step from the current block, because
 			// inputWayKey takes directions rather than positions.
-			inputWayKey((int)num2 - blockNowX, num3 - blockNowY, ctrl: true);
+			inputWayKey(column - blockNowX, row - blockNowY, ctrl: true);
 		}
-		bool flag = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP);
-		bool flag2 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN);
-		bool flag3 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_LEFT);
-		bool flag4 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_RIGHT);
-		bool flag5 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_A) || SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ENTER);
-		bool flag6 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ESC);
-		bool flag7 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_SPACE);
-		bool flagShoulder = SingletonMonoBehaviour<inputEvent>.Instance.isCtrlPush() || SingletonMonoBehaviour<PCGamepadInput>.Instance.IsRightShoulderPress();
-		bool flag8 = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_BS);
-		bool flag9 = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelUp();
-		bool flag10 = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelDown();
+		bool pushUp = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP);
+		bool pushDown = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN);
+		bool pushLeft = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_LEFT);
+		bool pushRight = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_RIGHT);
+		bool pushEsc = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_ESC);
+		bool pushSpace = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_SPACE);
+		bool pushBS = SingletonMonoBehaviour<inputEvent>.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_BS);
+		bool wheelUp = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelUp();
+		bool wheelDown = SingletonMonoBehaviour<inputEvent>.Instance.isMouseWheelDown();
 		int dirX = 0;
 		int dirY = 0;
-		dirX += (flag3 ? (-1) : (flag4 ? 1 : 0));
-		dirY += (flag ? (-1) : (flag2 ? 1 : 0));
+		dirX += (pushLeft ? (-1) : (pushRight ? 1 : 0));
+		dirY += (pushUp ? (-1) : (pushDown ? 1 : 0));
 		// Arrow keys move the cursor inside the block; with Ctrl held they move to a neighbouring
 		// block instead.
 		inputWayKey(dirX, dirY, SingletonMonoBehaviour<inputEvent>.Instance.isCtrlPush());
 		// Only one of reset, Esc or Space is handled per frame, in that order of priority.
-		if (flag8)
+		if (pushBS)
 		{
 			clickInit();
 		}
-		else if (flag6)
+		else if (pushEsc)
 		{
 			clickEsc();
 		}
-		else if (flag7)
+		else if (pushSpace)
 		{
 			clickSpace();
 		}
 		// The wheel always moves between blocks, up meaning the row above.
-		if (flag9)
+		if (wheelUp)
 		{
 			inputWayKey(0, -1, ctrl: true);
 		}
-		else if (flag10)
+		else if (wheelDown)
 		{
 			inputWayKey(0, 1, ctrl: true);
 		}
@@ -259,8 +257,8 @@ public class FlowMap : MonoBehaviour
 			// Chapter lookup takes 1-based coordinates in the order block row, block column, cell
 			// row, cell column.
 			FlowData.ChapterTitleData chapterData = FlowData.getChapterData(blockNowY + 1, blockNowX + 1, cursorNowY + 1, cursorNowX + 1);
-			mainCursorPlateL.SetActive(value: false);
-			mainCursorPlateR.SetActive(value: false);
+			mainCursorPlateL.SetActive(false);
+			mainCursorPlateR.SetActive(false);
 			if (chapterData != null)
 			{
 				string scriptName = chapterData.scriptName + ".AS";
@@ -270,12 +268,12 @@ public class FlowMap : MonoBehaviour
 				{
 					if (chapterData.plateType == 1)
 					{
-						mainCursorPlateL.SetActive(value: true);
+						mainCursorPlateL.SetActive(true);
 						mainCursorPlateL.GetComponent<ChapterPlate>().Setup(chapterData.titleName);
 					}
 					else
 					{
-						mainCursorPlateR.SetActive(value: true);
+						mainCursorPlateR.SetActive(true);
 						mainCursorPlateR.GetComponent<ChapterPlate>().Setup(chapterData.titleName);
 					}
 				}
@@ -340,29 +338,29 @@ public class FlowMap : MonoBehaviour
 	public void Setup()
 	{
 		int[] table = FlowData.getTable(blockNowX, blockNowY);
-		int num = 0;
+		int dayIndex = 0;
 		// Block rows pick a day sprite index: rows 0-1 give 0, 2-4 give 1, 5-6 give 2, 7-9 give 3,
 		// and 10 and up give 4; daySpriteList needs at least five entries.
 		if (blockNowY >= 10)
 		{
-			num = 4;
+			dayIndex = 4;
 		}
 		else if (blockNowY >= 7)
 		{
-			num = 3;
+			dayIndex = 3;
 		}
 		else if (blockNowY >= 5)
 		{
-			num = 2;
+			dayIndex = 2;
 		}
 		else if (blockNowY >= 2)
 		{
-			num = 1;
+			dayIndex = 1;
 		}
 		string fileName = "flow_parts1";
-		string name = daySpriteList[num].name;
-		Sprite multiSpriteByName = SingletonMonoBehaviour<LocalizedAssetMgr>.Instance.GetMultiSpriteByName(fileName, name);
-		dayObj.GetComponent<Image>().sprite = multiSpriteByName;
+		string name = daySpriteList[dayIndex].name;
+		Sprite daySprite = SingletonMonoBehaviour<LocalizedAssetMgr>.Instance.GetMultiSpriteByName(fileName, name);
+		dayObj.GetComponent<Image>().sprite = daySprite;
 		// Relies on the table being no longer than blockList, that is mapSizeX * mapSizeY.
 		for (int i = 0; i < table.Length; i++)
 		{
@@ -387,9 +385,9 @@ public class FlowMap : MonoBehaviour
 	public void clickToGame()
 	{
 		SystemSoundPlayer.playSystemSe(SystemSoundPlayer.SYS_SE.CANCEL);
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 		// Hides the parent as well, so the whole map overlay closes and play resumes.
-		base.gameObject.transform.parent.gameObject.SetActive(value: false);
+		gameObject.transform.parent.gameObject.SetActive(false);
 	}
 
 	public void clickSpace()
@@ -412,7 +410,7 @@ public class FlowMap : MonoBehaviour
 		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "scriptPlayer")
 		{
 			SingletonMonoBehaviour<GameMenuMode>.Instance.ResetMenu();
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 		else
 		{

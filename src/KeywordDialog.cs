@@ -62,7 +62,7 @@ public class KeywordDialog : MonoBehaviour
     /// Rows moved by Page Up/Down; equal to NUM_WORD_PER_PAGE, so a page jump moves by one
     /// screenful.
     /// </summary>
-    const int PageStep = 13;
+    const int PageStep = NUM_WORD_PER_PAGE;
 
     public int GetGroupIndex()
     {
@@ -209,18 +209,18 @@ public class KeywordDialog : MonoBehaviour
 
         //キーボードイベントの処理
         {
-            bool u = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP);
-            bool d = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN);
-            bool pu = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_PAGE_UP);
-            bool pd = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_PAGE_DOWN);
-            if (u | pu)
+            bool pushUp = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_UP);
+            bool pushDown = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_DOWN);
+            bool pushPageUp = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_PAGE_UP);
+            bool pushPageDown = inputEvent.Instance.isKeyEvent(inputEvent.KEY_EVENT.PUSH_PAGE_DOWN);
+            if (pushUp | pushPageUp)
             {
                 if (this.selectMode == MODE.WORD_SELECT)
                 {
-                    int ox = pu ? PageStep : 1;
+                    int step = pushPageUp ? PageStep : 1;
                     // Uses the group's current selection rather than select, so a mouse selection
                     // is the starting point for the keyboard step.
-                    select = Mathf.Max(0, wordListGroup.selected - ox);
+                    select = Mathf.Max(0, wordListGroup.selected - step);
                     wordListGroup.SetSelect(select);
                 }
                 else if (this.selectMode == MODE.GROUP_SELECT)
@@ -245,12 +245,12 @@ public class KeywordDialog : MonoBehaviour
                 // when only the detail text moved.
                 SetScroll();
             }
-            else if (d | pd)
+            else if (pushDown | pushPageDown)
             {
                 if (this.selectMode == MODE.WORD_SELECT)
                 {
-                    int ox = pd? PageStep : 1;
-                    select = Mathf.Min(wordListGroup.selected + ox, wordListGroup.buttonList.Count - 1);
+                    int step = pushPageDown? PageStep : 1;
+                    select = Mathf.Min(wordListGroup.selected + step, wordListGroup.buttonList.Count - 1);
                     wordListGroup.SetSelect(select);
                 }
                 else if (this.selectMode == MODE.GROUP_SELECT)
@@ -317,10 +317,9 @@ public class KeywordDialog : MonoBehaviour
         // being destroyed; Destroy only takes effect at the end of the frame.
         wordListGroup.buttonList.Clear();
 
-        var l = listupRoot.transform;
-        foreach (Transform n in l)
+        foreach (Transform child in listupRoot.transform)
         {
-            GameObject.Destroy(n.gameObject);
+            GameObject.Destroy(child.gameObject);
         }
         List<KeywordData.KeywordSingle> keywordDataList = KeywordData.getKeywordData(groupIndex);
         this.selectedGroupIndex = groupIndex;

@@ -57,10 +57,10 @@ public class dbg_ReadedScriptAndFlag : SingletonMonoBehaviour<dbg_ReadedScriptAn
     void UpdateFlag ()
     {
         textFlag.text = "フラグ一覧：";
-        var va = userDataUtil.SingleDataTable;
-        foreach (var i in va.Keys)
+        var table = userDataUtil.SingleDataTable;
+        foreach (var key in table.Keys)
         {
-            textFlag.text += ("\n　" + i + " : " + va[i].ToString());
+            textFlag.text += ("\n　" + key + " : " + table[key].ToString());
         }
 	}
 

@@ -320,14 +320,14 @@ public class edlistDialog : MonoBehaviour {
 				dirFlag = -1;
 			}
 			for(int i=0;i<openFlagList.Count;i++){
-				int temp = currentTarget + i*dirFlag;
-				if(temp<0){
-					temp+= openFlagList.Count;
-				}else if(temp >= openFlagList.Count){
-					temp -= openFlagList.Count;
+				int candidate = currentTarget + i*dirFlag;
+				if(candidate<0){
+					candidate+= openFlagList.Count;
+				}else if(candidate >= openFlagList.Count){
+					candidate -= openFlagList.Count;
 				}
-				if(openFlagList[temp]){
-					currentTarget = temp;
+				if(openFlagList[candidate]){
+					currentTarget = candidate;
 					break;
 				}
 			}
