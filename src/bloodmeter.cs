@@ -80,7 +80,7 @@ public class bloodmeter : MonoBehaviour
 
     public void SetMeterAuto()
     {
-        float valueInt = userDataUtil.getValue("SUW_BLOOD_METER");
-        percentage = valueInt / 100f;
+        float meterValue = userDataUtil.getValue("SUW_BLOOD_METER");
+        percentage = meterValue / 100f;
     }
 }
